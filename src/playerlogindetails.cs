@@ -161,7 +161,7 @@ public class playerlogindetails : MonoBehaviour
 
 	public bool dataGet = true;
 
-	IEnumerator getData() {	
+	public IEnumerator getData() {	
 		var truthy = true;
 		if (guest == truthy) {
 

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using System.Linq;
 //--------------------------------------
 [System.Serializable]
-public class lootManager : MonoBehaviour {
+public class lootManager2 : MonoBehaviour {
 
 	public Transform[] lootSlots;
 	public GameObject lootSlotHolderOB;
@@ -17,7 +17,7 @@ public class lootManager : MonoBehaviour {
 	public GameObject inventoryOB;
 		
 	public int slotNum2 = default;
-	public string lootString = "1019|1020";
+	public string baseLootString = "1019|1020";
 	public string[] lootSplit;
 	public Image slotImage;
 	public Sprite defaultSpr;
@@ -141,7 +141,7 @@ public class lootManager : MonoBehaviour {
 	public void openLootWindow(){
 		if (!chestOpen) {
 			chestOpen = true;
-			setupLoot (lootString);
+			setupLoot (baseLootString);
 			this.gameObject.SetActive (true);
 		}
 	}
@@ -173,6 +173,9 @@ public class lootManager : MonoBehaviour {
 	/// is drawn at random, so duplicates can occur. With "1019|1020", Range(0,1) is always 0, so
 	/// every slot gets 1019.
 	/// </summary>
+	public void setupLoot(){
+		setupLoot (baseLootString);
+	}
 	public void setupLoot(string lString){
 		Debug.LogError ("GENERATING LOOT: "+lString);
 		lootSplit = lString.Split (new char[] {'|'}); 
