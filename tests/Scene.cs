@@ -14,6 +14,7 @@ public static partial class Scene
 	/// <summary>Empties the engine and PlayerPrefs, with a fixed random seed.</summary>
 	public static void New()
 	{
+		Server();
 		Engine.Reset();
 		PlayerPrefs.path = Path.Combine(Path.GetTempPath(), "unity-standin-tests", "PlayerPrefs.txt");
 		PlayerPrefs.DeleteAll();
