@@ -121,17 +121,14 @@ namespace UnityEngine.AI
 	/// <summary>When enabled, walks its object straight toward destination at speed each frame.</summary>
 	public class NavMeshAgent : Behaviour
 	{
-		public float speed = 3.5f, acceleration = 8f, stoppingDistance;
-		public Vector3 destination;
-		bool hasDestination;
-		public Vector3 Destination { set { destination = value; } }
+		public float speed = 3.5f, acceleration = 8f;
+		Vector3? target;
+		public Vector3 destination { get { return target ?? transform.position; } set { target = value; } }
 		internal void Step()
 		{
-			if (!enabled || destroyed) return;
-			Vector3 to = new Vector3(destination.x, transform.position.y, destination.z);
-			if (to == Vector3.zero && !hasDestination) return;
+			if (!enabled || destroyed || target == null) return;
+			Vector3 to = new Vector3(target.Value.x, transform.position.y, target.Value.z);
 			Vector3 d = to - transform.position;
-			if (d.magnitude <= stoppingDistance) return;
 			transform.position = Vector3.MoveTowards(transform.position, to, speed * Time.deltaTime);
 			if (d != Vector3.zero) transform.rotation = Quaternion.LookRotation(d);
 		}

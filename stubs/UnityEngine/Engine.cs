@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine (not Unity's code): the frame loop that the host (a test or the
 // example) drives. It awakes and starts scripts, runs FixedUpdate with physics, Update, coroutines,
-// Invoke, LateUpdate and OnGUI, and applies Destroy and LoadLevel at the end of each frame.
+// LateUpdate and OnGUI, and applies Destroy and LoadLevel at the end of each frame.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -22,9 +22,7 @@ namespace UnityEngine
 		internal static bool creatingAsset;
 		internal static int pendingLevel = -1;
 		internal class Routine : Coroutine { internal MonoBehaviour owner; internal IEnumerator body; internal Func<bool> ready; }
-		internal class Invocation { internal MonoBehaviour owner; internal string method; internal float at, rate; }
 		internal static List<Routine> coroutines = new List<Routine>();
-		internal static List<Invocation> invokes = new List<Invocation>();
 		static List<KeyValuePair<Object, float>> pendingDestroy = new List<KeyValuePair<Object, float>>();
 		static float fixedAccumulator;
 		static readonly Dictionary<string, MethodInfo> methodCache = new Dictionary<string, MethodInfo>();
@@ -38,7 +36,7 @@ namespace UnityEngine
 		public static void Reset()
 		{
 			foreach (GameObject g in objects) g.destroyed = true;
-			objects.Clear(); coroutines.Clear(); invokes.Clear(); pendingDestroy.Clear(); errors.Clear();
+			objects.Clear(); coroutines.Clear(); pendingDestroy.Clear(); errors.Clear();
 			pendingLevel = -1; fixedAccumulator = 0; OnLoadLevel = null;
 			Time.Reset(); Input.Reset(); Physics.Reset(); Resources.Reset(); Application.Reset(); GUI.drawn.Clear();
 			RenderSettings.Reset(); QualitySettings.level = 3; AudioListener.volume = 1f;
@@ -71,13 +69,6 @@ namespace UnityEngine
 			Send("Update");
 			foreach (GameObject g in objects.ToArray())
 				if (g.activeInHierarchy) foreach (AI.NavMeshAgent a in g.GetComponents(typeof(AI.NavMeshAgent))) a.Step();
-			foreach (Invocation i in invokes.ToArray())
-			{
-				if (i.at > Time.time || !invokes.Contains(i)) continue;
-				if (!i.owner) { invokes.Remove(i); continue; }
-				if (i.rate > 0) i.at += i.rate; else invokes.Remove(i);
-				Call(i.owner, i.method);
-			}
 			foreach (Routine r in coroutines.ToArray())
 			{
 				if (!Alive(r)) { coroutines.Remove(r); continue; }
@@ -233,7 +224,6 @@ namespace UnityEngine
 				if (OnLoadLevel != null) OnLoadLevel(level);
 			}
 			coroutines.RemoveAll(r => !Alive(r));
-			invokes.RemoveAll(i => !i.owner);
 		}
 
 		static void DestroyNow(Object obj)

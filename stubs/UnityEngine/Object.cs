@@ -138,13 +138,6 @@ namespace UnityEngine
 		internal bool started;
 		public static void print(object message) { Debug.Log(message); }
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
-		public void StopAllCoroutines() { Engine.coroutines.RemoveAll(c => c.owner == this); }
-		public void Invoke(string method, float time) { InvokeRepeating(method, time, -1f); }
-		public void InvokeRepeating(string method, float time, float repeatRate)
-		{
-			Engine.invokes.Add(new Engine.Invocation { owner = this, method = method, at = Time.time + time, rate = repeatRate });
-		}
-		public void CancelInvoke() { Engine.invokes.RemoveAll(i => i.owner == this); }
 	}
 
 	public class Transform : Component, IEnumerable
