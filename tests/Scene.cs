@@ -16,7 +16,7 @@ public static partial class Scene
 	{
 		Server();
 		Engine.Reset();
-		PlayerPrefs.path = Path.Combine(Path.GetTempPath(), "unity-standin-tests", "PlayerPrefs.txt");
+		PlayerPrefs.path = Path.Combine(AppContext.BaseDirectory, "PlayerPrefs.txt");
 		PlayerPrefs.DeleteAll();
 		UnityEngine.Random.InitState(7);
 	}
