@@ -39,7 +39,7 @@ public partial class shop : MonoBehaviour
 	public int WEP_SMG_LEVEL = 10;
 	public string WEP_SMG_TEXT = "TEST\nTEST";
 	public Texture WEP_SMG_TEXTURE;
-	public bool WEP_SMG_PURCHASED;
+	public bool WEP_SMG_PURCHASED = true;
 	public bool WEP_SMG_EQUIPPED = true;
 	public int WEP_SMG_MINDAM = 1;
 	public int WEP_SMG_MAXDAM = 5;
@@ -63,7 +63,7 @@ public partial class shop : MonoBehaviour
 	public bool WEP_AK_EQUIPPED;
 	public int WEP_AK_MINDAM = 11;
 	public int WEP_AK_MAXDAM = 20;
-	public string WEP_DE_NAME = "P90";
+	public string WEP_DE_NAME = "DESERT EAGLE";
 	public int WEP_DE_COST = 2000;
 	public float WEP_DE_FIRERATE = 0.184f;
 	public int WEP_DE_LEVEL = 5;
@@ -73,7 +73,7 @@ public partial class shop : MonoBehaviour
 	public bool WEP_DE_EQUIPPED;
 	public int WEP_DE_MINDAM = 40;
 	public int WEP_DE_MAXDAM = 50;
-	public string WEP_P90_NAME = "DESERT EAGLE";
+	public string WEP_P90_NAME = "P90";
 	public int WEP_P90_COST = 2000;
 	public float WEP_P90_FIRERATE = 0.184f;
 	public int WEP_P90_LEVEL = 15;
@@ -197,8 +197,7 @@ public partial class shop : MonoBehaviour
 	public Renderer playerArms;
 
 	/// <summary>
-	/// Runs in Awake rather than Start so that btnPress, which reads this canvas, has it even if it
-	/// is called before Start.
+	/// Finds the highscores (menu) canvas.
 	/// </summary>
 	public virtual void Awake()
 	{
@@ -347,12 +346,11 @@ public partial class shop : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Toggles the shop. The highscores canvas being disabled counts as "shop closed", so the two
-	/// must stay in step.
+	/// Toggles the shop: opens it while it is hidden, closes it while it is shown.
 	/// </summary>
 	public virtual void btnPress()
 	{
-		if (!((Canvas)hs).enabled)
+		if (!gameObject.activeSelf)
 		{
 			Open();
 		}
@@ -769,6 +767,7 @@ public partial class shop : MonoBehaviour
 		if (ARMOR_RED_PURCHASED)
 		{
 			buy_button.active = false;
+			equip_button.active = true;
 		}
 		else
 		{
@@ -792,6 +791,7 @@ public partial class shop : MonoBehaviour
 		if (ARMOR_BLUE_PURCHASED)
 		{
 			buy_button.active = false;
+			equip_button.active = true;
 		}
 		else
 		{
@@ -815,6 +815,7 @@ public partial class shop : MonoBehaviour
 		if (ARMOR_GREEN_PURCHASED)
 		{
 			buy_button.active = false;
+			equip_button.active = true;
 		}
 		else
 		{
