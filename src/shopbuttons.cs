@@ -84,7 +84,9 @@ public class shopbuttons : MonoBehaviour
 			this.wepOpen = false;
 			shopWeps.SetActive(false);
 			this.armOpen = false;
+			shopArm.SetActive(false);
 			this.mapOpen = false;
+			shopMap.SetActive(false);
 			this.abilOpen = true;
 			shopAbil.SetActive(true);
 		}
@@ -100,7 +102,9 @@ public class shopbuttons : MonoBehaviour
 			this.abilOpen = false;
 			shopAbil.SetActive(false);
 			this.armOpen = true;
+			shopArm.SetActive(true);
 			this.mapOpen = false;
+			shopMap.SetActive(false);
 		}
 	}
 
