@@ -255,8 +255,8 @@ public class HSController : MonoBehaviour {
 
 			} else if(hs_get2.text == "Success"){
 
-				((Text)usersDBTXT.GetComponent (typeof(Text))).text  = "SUCCESS! logging " + playername + " in!";
 				StartCoroutine (postScore ());
+				((Text)usersDBTXT.GetComponent (typeof(Text))).text  = "SUCCESS! logging " + playername + " in!";
 				Debug.LogError (hs_get2.text);
 
 			}
