@@ -1,0 +1,133 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// The login screen (scene 0), the loading scene (1) and the parts of the wave scene (2) that the
+/// profile, cloud save, chat, high scores and respawn use, as the scenes would hold them; and
+/// accounts made on the web-server stand-in.
+/// </summary>
+public static partial class Scene
+{
+	public const string Cp = "http://warz-game.example/cp/";
+	public static Text status, loadingInfo;
+	public static GameParts game;
+
+	public class GameParts
+	{
+		public gameSettings gs;
+		public LevelS player;
+		public gun2 gun;
+		public Text saved, scores;
+		public globalChat chat;
+	}
+
+	/// <summary>A GET to the web-server stand-in, waited for; returns the reply.</summary>
+	public static string Get(string url)
+	{
+		WWW w = new WWW(url);
+		while (!w.isDone) System.Threading.Thread.Sleep(5);
+		return w.text;
+	}
+
+	/// <summary>Registers an account; returns its id.</summary>
+	public static int Account(string user, string pass)
+	{
+		Get(Cp + "register.php?myusername=" + user + "&mypassword=" + pass + "&myemail=" + user + "@mail.example");
+		return int.Parse(Get(Cp + "admin.php?myusername=" + user).Split('|')[0]);
+	}
+
+	/// <summary>Saves a profile for the account on the server (level 4, exp 30/180, health 200/300, ammo 640/1200, at 5.5, 2, -7, pro, 3 revives).</summary>
+	public static void Profile(int id, int gold)
+	{
+		Get(Cp + "save.php?id=" + id + "&mygold=" + gold + "&mylevel=4&myexp=30&myexpmax=180&myhealth=200&myhealthmax=300"
+			+ "&myammo=640&myammomax=1200&myposx=5.5&myposy=2&myposz=-7&isPro=1&qrevives=3");
+	}
+
+	public static InputField Field(GameObject go) { return go.GetComponent<InputField>(); }
+
+	/// <summary>The login screen; LoadLevel(1) and (2) build the loading and wave scenes.</summary>
+	public static HSController Login()
+	{
+		game = null;
+		playerlogindetails d = Obj("PlayerDetails", "PLAYERDETAILS", typeof(playerlogindetails)).GetComponent<playerlogindetails>();
+		d.status = Obj("Status", "Untagged", typeof(Image)).GetComponent<Image>();
+		d.onlineSprite = new Sprite { name = "online" };
+		d.offlineSprite = new Sprite { name = "offline" };
+		status = Text("USERSDB_TEXT");
+		HSController hs = Obj("Login", "Untagged", typeof(HSController)).GetComponent<HSController>();
+		hs.addScoreUrl = Cp + "login.php?";
+		hs.regUrl = Cp + "register.php?";
+		hs.usernameOBJ = Obj("Username", "Untagged", typeof(InputField));
+		hs.passwordOBJ = Obj("Password", "Untagged", typeof(InputField));
+		hs.emailOBJ = Obj("Email", "Untagged", typeof(InputField));
+		hs.usernamePlaceHolder = Child(hs.usernameOBJ, "Placeholder", "Untagged", typeof(Text));
+		hs.passwordPlaceHolder = Child(hs.passwordOBJ, "Placeholder", "Untagged", typeof(Text));
+		hs.rememberObj = Obj("Remember", "Untagged", typeof(Toggle));
+		hs.autoLoginObj = Obj("AutoLogin", "Untagged", typeof(Toggle));
+		hs.clearDetailsButton = Obj("Clear", "Untagged", typeof(Button));
+		hs.updateText = Obj("UpdateMessage", "Untagged", typeof(Text)).GetComponent<Text>();
+		Engine.OnLoadLevel = level =>
+		{
+			if (level == 1) { loadingInfo = Text("LOADING_INFO"); Obj("Loading", "Untagged", typeof(loading)); }
+			if (level == 2) game = Game();
+		};
+		return hs;
+	}
+
+	/// <summary>Presses login with these details typed in, and runs until the wave scene has started.</summary>
+	public static HSController Play(string user, string pass)
+	{
+		HSController hs = Login();
+		Engine.Frame(0.02f);
+		Field(hs.usernameOBJ).text = user;
+		Field(hs.passwordOBJ).text = pass;
+		hs.LOGIN();
+		if (!Engine.RunUntil(() => game != null && game.gs.pDetails != null, 10)) throw new TimeoutException(status.text);
+		return hs;
+	}
+
+	/// <summary>The wave scene's settings, player, gun, HUD, menu, death screen, chat and save icon.</summary>
+	public static GameParts Game()
+	{
+		GameParts g = new GameParts();
+		GameObject settings = Obj("Settings", "Settings", typeof(gameSettings), typeof(Highscores), typeof(dataupdate));
+		GameObject player = Obj("Player", "Player", typeof(LevelS), typeof(health), typeof(rewards), typeof(PlayerRelativeControl), typeof(MouseLook));
+		g.gs = settings.GetComponent<gameSettings>();
+		g.player = player.GetComponent<LevelS>();
+		g.gs.cam = Child(player, "Camera", "MainCamera", typeof(Camera)).GetComponent<Camera>();
+		g.gs.camPositions = new[] { Child(player, "Cam1"), Child(player, "Cam2"), Child(player, "Cam3") };
+		g.gs.playerBod = Child(player, "Body"); g.gs.playerArms = Child(player, "Arms");
+		g.gs.playerHead = Child(player, "Head"); g.gs.playerHelmet = Child(player, "Helmet");
+		g.gs.zoomButtonOBJ = Obj("Zoom");
+		g.gs.slowmoButtonOBJ = Obj("SlowMo", "Untagged", typeof(Button));
+		g.gs.hud = Obj("HUD");
+		g.gs.menuButton = Obj("Menu", "Untagged", typeof(Button)).GetComponent<Button>();
+		g.gs.totalKillsText = Obj("Kills", "Untagged", typeof(Text)).GetComponent<Text>();
+		Text("qualityText"); Text("sliderVal"); Obj("Sense", "senseSlider", typeof(Slider));
+		Obj("Shop", "shop", typeof(shop));
+		GameObject scores = Obj("HighScores", "highscores", typeof(Canvas));
+		g.scores = settings.GetComponent<Highscores>().highscoreText = Child(scores, "List", "Untagged", typeof(Text)).GetComponent<Text>();
+		GameObject sub = Obj("SubmitScore", "sub", typeof(submitusername));
+		Child(sub, "Placeholder", "SUBNAME_INPUTPLACE", typeof(Text));
+		Child(sub, "Name", "SUBNAME_INPUT", typeof(InputField));
+		Child(sub, "Score", "score", typeof(Text));
+		Child(sub, "Submit", "BTN_SUB", typeof(Button));
+		g.gun = Obj("Gun", "gun", typeof(gun2), typeof(AudioSource)).GetComponent<gun2>();
+		Obj("MuzzleFlash", "MuzzleFlash", typeof(muzzleFlashGenerator));
+		Obj("Reload", "UI_RELOAD");
+		Child(Obj("AutoFire", "UI_AUTOFIRE"), "Label", "Untagged", typeof(Text));
+		Obj("PlayerSave", "PLAYERRELATIVESAVE");
+		Obj("DisableAutoLogin", "UI_disableAuto", typeof(Button));
+		Text("LOADING_INFO");
+		g.saved = Text("GAMESAVEDTEXT");
+		Obj("SaveIcon", "UI_SAVEICON", typeof(Image));
+		g.gs.globalChatUI = Obj("ChatWindow");
+		g.chat = Obj("Chat", "Untagged", typeof(globalChat)).GetComponent<globalChat>();
+		g.chat.gs = g.gs;
+		g.chat.chatText = Child(g.gs.globalChatUI, "Messages", "Untagged", typeof(Text)).GetComponent<Text>();
+		g.chat.MSG = Child(g.gs.globalChatUI, "Message", "Untagged", typeof(Text)).GetComponent<Text>();
+		g.chat.sendButton = Child(g.gs.globalChatUI, "Send", "Untagged", typeof(Button)).GetComponent<Button>();
+		return g;
+	}
+}
