@@ -20,7 +20,13 @@ namespace UnityEngine
 	{
 		public bool enabled = true;
 		Material mat;
-		public Material material { get { return mat ?? (mat = new Material()); } set { mat = value; } }
+		[NonSerialized] bool own;
+		/// <summary>As in Unity, reading it gives this renderer its own copy of the material it was given.</summary>
+		public Material material
+		{
+			get { if (!own) { mat = mat == null ? new Material() : (Material)mat.Copy(); own = true; } return mat; }
+			set { mat = value; own = false; }
+		}
 	}
 	public class LineRenderer : Renderer { }
 
