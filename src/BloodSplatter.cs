@@ -25,7 +25,7 @@ public class BloodSplatter : MonoBehaviour
         // If AllowedTags is empty this loop never runs, so no splatter is made.
         for (int i=0; i < AllowedTags.Length; i++)
         {
-             if(col.gameObject.tag == "Zomb" || !string.IsNullOrEmpty("Dirt") || !string.IsNullOrEmpty("Untagged"))
+             if(col.gameObject.tag == AllowedTags[i])
              {
                     Size = Random.Range(RandomSizeFrom, RandomSizeTo);
                     // The scale is set on the prefab before cloning, so the clone takes the random
