@@ -36,7 +36,7 @@ public class jsanimat : MonoBehaviour
 					PlayWalk ();
 				} else if (Input.GetKey ("s")) {
 					GetComponent< Animation> ()["soldierWalk"].speed = -1;
-					PlayWalk ();
+					GetComponent< Animation> ().Play ("soldierWalk", PlayMode.StopAll);
 				} else if (Input.GetKey ("a")) {
 					return;
 				} else if (Input.GetKey ("d")) {
