@@ -104,6 +104,7 @@ public class lootManager2 : MonoBehaviour {
 		if (!lootingItem) {
 			lootingItem = true;
 			invManager.pickUpItem (lootSlots [slotNum2].gameObject.GetComponent<lootSlot> ().id.ToString ());
+			invManager.setupInv3 ();
 			if (cManager.targetChest != null) {
 				// Writing "0" back into the chest array removes the item from what the chest
 				// rebuilds on close.
@@ -158,7 +159,8 @@ public class lootManager2 : MonoBehaviour {
 			cManager.targetChest = null;	
 		}
 		for (int i = 0; i < lootSlots.Length; i++) {
-			if (lootSlots [i] != null && lootSlots [i].gameObject.GetComponent<lootSlot> ().id == 0) {
+			if (lootSlots [i] != null) {
+				lootSlots [i].gameObject.GetComponent<lootSlot> ().id = 0;
 				slotImage = lootSlots [i].gameObject.GetComponent<Image> ();
 				slotImage.sprite = defaultSpr;
 				lootSlots [i].gameObject.SetActive (false);
@@ -169,27 +171,26 @@ public class lootManager2 : MonoBehaviour {
 		chestOpen = false;
 	}
 	/// <summary>
-	/// lString holds ids separated by '|'. The number of filled slots is random, and each slot's id
-	/// is drawn at random, so duplicates can occur. With "1019|1020", Range(0,1) is always 0, so
-	/// every slot gets 1019.
+	/// Quest rewards call this without a string: it opens the window with baseLootString. lString
+	/// holds ids separated by '|'; slot i shows entry i, and a "0" entry (taken) leaves it empty.
 	/// </summary>
 	public void setupLoot(){
-		setupLoot (baseLootString);
+		openLootWindow ();
 	}
 	public void setupLoot(string lString){
 		Debug.LogError ("GENERATING LOOT: "+lString);
 		lootSplit = lString.Split (new char[] {'|'}); 
-		for (int i = 0; i < UnityEngine.Random.Range(0,lootSplit.Length); i++) {
+		for (int i = 0; i < lootSplit.Length; i++) {
 			Debug.LogError ("SPLITTING LOOT IDS: "+lootSplit[i]);
 
 			slotImage = lootSlots [i].gameObject.GetComponent<Image> ();
 			Boolean found = false;
 			if (!found) {
-				if (lootSplit [i] != "0" || lootSplit[i] != null || lootSplit[i] != string.Empty || lootSplit[i] != "|") {
+				if (lootSplit [i] != "0" && lootSplit[i] != null && lootSplit[i] != string.Empty && lootSplit[i] != "|") {
 					found = true;
 
 					lootSlots [i].gameObject.SetActive (true);
-					lootSlots [i].gameObject.GetComponent<lootSlot>().id = int.Parse(lootSplit[UnityEngine.Random.Range(0,lootSplit.Length-1)]);
+					lootSlots [i].gameObject.GetComponent<lootSlot>().id = int.Parse(lootSplit[i]);
 					iManager.findItem (lootSlots [i].gameObject.GetComponent<lootSlot> ().id.ToString ());
 					slotImage.sprite = iManager.icon;
 					lootCount++;
