@@ -398,11 +398,11 @@ public class equipmentManager : UnityEngine.MonoBehaviour
 							int previousID = this.trinket2;
 							this.trinket2 = this.equipItemID;
 							this.eTrinket2.GetComponent<UnityEngine.UI.Image>().sprite = this.db.icon;
+							// The replaced item's bonuses are taken off before it goes back to the bag.
+							this.itemUnEquipped(previousID);
 							// The flag is set immediately before pickUpItem so the bag can tell a
 							// returned worn item from a world pickup.
 							this.inv.equipPickUp = true;
-							// Only the slot and the bag are updated here. The stat bonus of the
-							// replaced item is not subtracted in this method.
 							this.inv.pickUpItem(System.Convert.ToString(previousID));
 						}
 					}
@@ -425,6 +425,7 @@ public class equipmentManager : UnityEngine.MonoBehaviour
 							int previousID = this.trinket1;
 							this.trinket1 = this.equipItemID;
 							this.eTrinket1.GetComponent<UnityEngine.UI.Image>().sprite = this.db.icon;
+							this.itemUnEquipped(previousID);
 							this.inv.equipPickUp = true;
 							this.inv.pickUpItem(System.Convert.ToString(previousID));
 						}
@@ -448,6 +449,7 @@ public class equipmentManager : UnityEngine.MonoBehaviour
 							int previousID = this.RH;
 							this.RH = this.equipItemID;
 							this.eRH.GetComponent<UnityEngine.UI.Image>().sprite = this.db.icon;
+							this.itemUnEquipped(previousID);
 							this.inv.equipPickUp = true;
 							this.inv.pickUpItem(System.Convert.ToString(previousID));
 						}
@@ -488,6 +490,7 @@ public class equipmentManager : UnityEngine.MonoBehaviour
 							int previousID = this.LH;
 							this.LH = this.equipItemID;
 							this.eLH.GetComponent<UnityEngine.UI.Image>().sprite = this.db.icon;
+							this.itemUnEquipped(previousID);
 							this.inv.equipPickUp = true;
 							this.inv.pickUpItem(System.Convert.ToString(previousID));
 						}
@@ -519,6 +522,7 @@ public class equipmentManager : UnityEngine.MonoBehaviour
 							int previousID = this.boots;
 							this.boots = this.equipItemID;
 							this.eBoots.GetComponent<UnityEngine.UI.Image>().sprite = this.db.icon;
+							this.itemUnEquipped(previousID);
 							this.inv.equipPickUp = true;
 							this.inv.pickUpItem(System.Convert.ToString(previousID));
 						}
@@ -559,6 +563,7 @@ public class equipmentManager : UnityEngine.MonoBehaviour
 							int previousID = this.legs;
 							this.legs = this.equipItemID;
 							this.eLegs.GetComponent<UnityEngine.UI.Image>().sprite = this.db.icon;
+							this.itemUnEquipped(previousID);
 							this.inv.equipPickUp = true;
 							this.inv.pickUpItem(System.Convert.ToString(previousID));
 						}
@@ -625,6 +630,7 @@ public class equipmentManager : UnityEngine.MonoBehaviour
 							int previousID = this.belt;
 							this.belt = this.equipItemID;
 							this.eBelt.GetComponent<UnityEngine.UI.Image>().sprite = this.db.icon;
+							this.itemUnEquipped(previousID);
 							this.inv.equipPickUp = true;
 							this.inv.pickUpItem(System.Convert.ToString(previousID));
 						}
@@ -656,6 +662,7 @@ public class equipmentManager : UnityEngine.MonoBehaviour
 							int previousID = this.gloves;
 							this.gloves = this.equipItemID;
 							this.eGloves.GetComponent<UnityEngine.UI.Image>().sprite = this.db.icon;
+							this.itemUnEquipped(previousID);
 							this.inv.equipPickUp = true;
 							this.inv.pickUpItem(System.Convert.ToString(previousID));
 						}
@@ -696,6 +703,7 @@ public class equipmentManager : UnityEngine.MonoBehaviour
 							int previousID = this.bracers;
 							this.bracers = this.equipItemID;
 							this.eBracers.GetComponent<UnityEngine.UI.Image>().sprite = this.db.icon;
+							this.itemUnEquipped(previousID);
 							this.inv.equipPickUp = true;
 							this.inv.pickUpItem(System.Convert.ToString(previousID));
 						}
@@ -735,6 +743,7 @@ public class equipmentManager : UnityEngine.MonoBehaviour
 							int previousID = this.neck;
 							this.neck = this.equipItemID;
 							this.eNeck.GetComponent<UnityEngine.UI.Image>().sprite = this.db.icon;
+							this.itemUnEquipped(previousID);
 							this.inv.equipPickUp = true;
 							this.inv.pickUpItem(System.Convert.ToString(previousID));
 						}
@@ -758,6 +767,7 @@ public class equipmentManager : UnityEngine.MonoBehaviour
 							int previousID = this.shoulders;
 							this.shoulders = this.equipItemID;
 							this.eShoulders.GetComponent<UnityEngine.UI.Image>().sprite = this.db.icon;
+							this.itemUnEquipped(previousID);
 							this.inv.equipPickUp = true;
 							this.inv.pickUpItem(System.Convert.ToString(previousID));
 						}
@@ -789,6 +799,7 @@ public class equipmentManager : UnityEngine.MonoBehaviour
 							int previousID = this.chest;
 							this.chest = this.equipItemID;
 							this.eChest.GetComponent<UnityEngine.UI.Image>().sprite = this.db.icon;
+							this.itemUnEquipped(previousID);
 							this.inv.equipPickUp = true;
 							this.inv.pickUpItem(System.Convert.ToString(previousID));
 						}
@@ -820,6 +831,7 @@ public class equipmentManager : UnityEngine.MonoBehaviour
 							int previousID = this.head;
 							this.head = this.equipItemID;
 							this.eHead.GetComponent<UnityEngine.UI.Image>().sprite = this.db.icon;
+							this.itemUnEquipped(previousID);
 							this.inv.equipPickUp = true;
 							// The inner Convert.ToString already yields a string, so the outer
 							// call leaves it unchanged.
