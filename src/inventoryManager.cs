@@ -534,6 +534,7 @@ public class inventoryManager : MonoBehaviour
 		}
 		
 		loadingInventory = false;
+		hideUpdate = false;
 	}
 	
 	public void loadEquipment()
