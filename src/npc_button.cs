@@ -23,6 +23,15 @@ public class npc_button : MonoBehaviour {
 
 			qManager.checkQStatus (qID);
 			nManager.qManager.findQ (qID.ToString ());
+			// The accept button is hidden when the quest is already in the log; a completed 1007
+			// below hides it too.
+			qManager.findQinLog (qID);
+			if (qManager.questFound) {
+				nManager.acceptButton.SetActive (false);
+			} else {
+				nManager.acceptButton.SetActive (true);
+			}
+			qManager.questFound = false;
 			if (qID == 1007) {
 				if (qManager.q1007_completed) {
 					nManager.acceptButton.SetActive (false);
@@ -38,13 +47,6 @@ public class npc_button : MonoBehaviour {
 			}
 			nManager.selectedButton = buttonID;
 			nManager.qName.text = nManager.qManager.questName;
-			// The accept button is hidden when the quest is already in the log.
-			qManager.findQinLog (qID);
-			if (qManager.questFound) {
-				nManager.acceptButton.SetActive (false);
-			} else {
-				nManager.acceptButton.SetActive (true);
-			}
 		}
 		else{
 			nManager.acceptButton.SetActive (false);

@@ -296,10 +296,10 @@ public class questManager : MonoBehaviour
 nManager.npcOBJ = nManager.questGivers[0]; // set NPC to the village leader
 		nManager.npcOBJ.GetComponent<NPC>().questIcon.SetActive(true);
 		i = 0;
-		// There is no break, so every empty quest slot on that giver is filled with the same id.
+		// Only the first empty quest slot on that giver gets the id, so 1001 is offered once.
 		for (; i < nManager.questGivers[0].GetComponent<NPC>().questID.Length; i++) // put find head quest into open npc slot
 			 if(nManager.questGivers[0].GetComponent<NPC>().questID[i] == 0)
-				nManager.questGivers[0].GetComponent<NPC>().questID[i] = 1001;
+			{	nManager.questGivers[0].GetComponent<NPC>().questID[i] = 1001; break; }
 
 		nManager.setupQuests();
 		// Cleared after setupQuests, which uses npcOBJ to know which giver to rebuild.
@@ -316,6 +316,7 @@ nManager.npcOBJ = nManager.questGivers[0]; // set NPC to the village leader
 		nManager.npcOBJ = nManager.questGivers[0];
 		Debug.LogError("QUEST ADDED TO NPC");
 		i = 0;
+		// Every empty slot gets 1007: the copy left after accepting is where its reward is collected.
 		for (; i < nManager.questGivers[0].GetComponent<NPC>().questID.Length; i++) // put spider quest into open npc slot
 			 if(nManager.questGivers[0].GetComponent<NPC>().questID[i] == 0)
 				nManager.questGivers[0].GetComponent<NPC>().questID[i] = 1007;
