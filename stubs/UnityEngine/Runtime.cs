@@ -144,6 +144,7 @@ namespace UnityEngine
 		{
 			Object o;
 			if (registered.TryGetValue(path, out o)) return type.IsInstanceOfType(o) ? o : null;
+			if (Path.HasExtension(path)) return null; // Resources paths carry no extension, so Unity finds nothing
 			string file = Path.Combine(folder, path + ".txt");
 			if ((type == typeof(Object) || type == typeof(TextAsset)) && File.Exists(file))
 				return new TextAsset(File.ReadAllText(file)) { name = Path.GetFileName(path) };
