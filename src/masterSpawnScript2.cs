@@ -56,6 +56,7 @@ public class masterSpawnScript2 : MonoBehaviour
 				Debug.Log ("Boss Spawned");
 				bossWave += delayBossWave;  // Set the next boss wave
 				bossCounter++;
+				enemyCounter++;
 			}
 			
 			if (waveNumber != bossWave) {
