@@ -251,7 +251,11 @@ public class AI3 : MonoBehaviour
     }
 
     public virtual void spell01(){
-
+        GameObject effect01 = (GameObject)Instantiate(spelleffects[0], transform.position, transform.rotation);
+        effect01.transform.parent = transform;
+        AI_ANI.Play("Attack", PlayMode.StopAll);
+        enemyDamage = Random.Range(minEnemyDamage,maxEnemyDamage);
+        ((_health)objToAttack.GetComponent(typeof(_health))).doDamage(enemyDamage);
     }
 
     public virtual void jump(){
@@ -370,7 +374,8 @@ public class AI3 : MonoBehaviour
                         lastShotFired = (int)Time.time;
                         if(rangedAttack == false){
 
-                            Debug.LogError("DO DAMAGE TO PLAYER");
+                            enemyDamage = Random.Range(minEnemyDamage,maxEnemyDamage);
+                            ((_health)objToAttack.GetComponent(typeof(_health))).doDamage(enemyDamage);
 
                          if(_HUMANWARRIOR == test)
                            StartCoroutine(humanBody.GetComponent<combat>().meleeAttack());

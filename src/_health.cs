@@ -100,6 +100,7 @@ public class _health : MonoBehaviour
             }
 
             if(isEnemy){
+                dead = true;
 
                 if(this.ragDoll != null)
                    Instantiate(this.ragDoll, transform.position, transform.rotation);
@@ -108,12 +109,12 @@ public class _health : MonoBehaviour
                 // leave a ragdoll but stay in the scene.
                 if(wasSpawned){
 
+                    // rpg3Spawns counts a boss in both bossCounter and enemyCounter.
                     if(boss == true){
                         spawnedFrom.bossCounter -= 1;
 
-                    }else{
-                        spawnedFrom.enemyCounter -= 1;
                     }
+                    spawnedFrom.enemyCounter -= 1;
                     Destroy(gameObject);
 
 

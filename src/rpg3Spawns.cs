@@ -77,6 +77,8 @@ public class rpg3Spawns : MonoBehaviour
 							bossObject = bossPrefabs[0];
 						   	GameObject spawnedBoss = Instantiate(bossObject, positions.position + new Vector3(UnityEngine.Random.Range(spawnXOffsetMin,spawnXOffsetMax),0,UnityEngine.Random.Range(spawnZOffsetMin,spawnZOffsetMax)), positions.rotation);
 						   	((_health)spawnedBoss.GetComponent(typeof(_health))).boss = true;
+						   	((_health)spawnedBoss.GetComponent(typeof(_health))).wasSpawned = true;
+						   	((_health)spawnedBoss.GetComponent(typeof(_health))).spawnedFrom = this;
 						   	Debug.Log("Boss Spawned");
 							bossCounter++;
 							enemyCounter++;
@@ -87,6 +89,8 @@ public class rpg3Spawns : MonoBehaviour
 							bossObject = bossPrefabs[1];
 							GameObject spawnedBoss = Instantiate(bossObject, positions.position + new Vector3(UnityEngine.Random.Range(spawnXOffsetMin,spawnXOffsetMax),0,UnityEngine.Random.Range(spawnZOffsetMin,spawnZOffsetMax)), positions.rotation);
 							((_health)spawnedBoss.GetComponent(typeof(_health))).boss = true;
+							((_health)spawnedBoss.GetComponent(typeof(_health))).wasSpawned = true;
+							((_health)spawnedBoss.GetComponent(typeof(_health))).spawnedFrom = this;
 							Debug.Log("Boss Spawned");
 							bossCounter++;
 							enemyCounter++;
@@ -94,7 +98,9 @@ public class rpg3Spawns : MonoBehaviour
 						}
 						default:
 						{
-							Instantiate(thisBoss, positions.position + new Vector3(UnityEngine.Random.Range(spawnXOffsetMin,spawnXOffsetMax),0,UnityEngine.Random.Range(spawnZOffsetMin,spawnZOffsetMax)), positions.rotation);
+							GameObject spawnedEnemy = Instantiate(thisBoss, positions.position + new Vector3(UnityEngine.Random.Range(spawnXOffsetMin,spawnXOffsetMax),0,UnityEngine.Random.Range(spawnZOffsetMin,spawnZOffsetMax)), positions.rotation);
+							((_health)spawnedEnemy.GetComponent(typeof(_health))).wasSpawned = true;
+							((_health)spawnedEnemy.GetComponent(typeof(_health))).spawnedFrom = this;
 							Debug.Log("Zombie Spawned");
 							enemyCounter++;
 							break;

@@ -152,4 +152,88 @@ public class RPGCombatTests
 		Assert.True(Engine.RunUntil(() => sp.waveNumber == 2 && sp.enemyCounter == 1, 4));
 		Assert.Empty(Engine.errors);
 	}
+
+	static rpg3Spawns Spawns(RPGScene s, float z, int bossWave)
+	{
+		rpg3Spawns sp = Scene.Obj("Spawner", "Untagged", typeof(rpg3Spawns)).GetComponent<rpg3Spawns>();
+		sp.spawnPoints = new[] { Scene.Obj("SpawnPoint").transform.At(0, 0, z) };
+		sp.enemyPrefabs = new[] { s.warrior }; sp.bossPrefabs = new[] { s.warrior, s.spider };
+		sp.defaultSpawnNumber = 1; sp.yieldTimeMin = sp.yieldTimeMax = .5f; sp.bossWave = bossWave;
+		return sp;
+	}
+
+	[Fact]
+	public void CompanionFollowsThePlayerAndKillsASpawnedWarriorThenTheNextWaveComes()
+	{
+		Scene.New();
+		RPGScene s = Scene.RPG();
+		AIcompanion buddy = s.companion.GetComponent<AIcompanion>();
+		s.companion.GetComponent<_health>().maxHealth = 500;
+		s.companion.transform.position = new Vector3(0, 0, 10);
+		Engine.Frame(.02f);
+		Assert.Equal("running", buddy.AI_ANI.clip);
+		Assert.True(Engine.RunUntil(() => buddy.range < 4, 8));
+		Engine.Frame(.02f);
+		Assert.False(buddy.runToPlayer || buddy.agent.enabled);
+
+		s.player.transform.position = new Vector3(0, 0, -18);
+		rpg3Spawns sp = Spawns(s, -2, 3);
+		Assert.True(Engine.RunUntil(() => sp.enemyCounter == 1, 2));
+		AI3 warrior = GameObject.FindWithTag("Enemy").GetComponent<AI3>();
+		_health h = warrior.GetComponent<_health>();
+		Assert.True(Engine.RunUntil(() => h.health < 25, 6));
+		Assert.Same(warrior.transform, buddy.target);
+		Assert.Same(s.companion, warrior.objToAttack);
+		Assert.Equal(h.health.ToString(), h.healthOBJ.GetComponent<TextMesh>().text);
+		Assert.Contains(h.hitAudioClip, h.aSource.oneShots);
+		Assert.True(s.companion.GetComponent<_health>().health < 500);
+		Assert.True(Engine.RunUntil(() => !warrior, 30));
+		Assert.Single(GameObject.FindGameObjectsWithTag("Ragdoll"));
+		Assert.True(Engine.RunUntil(() => sp.waveNumber == 2, 1));
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void SpiderBitesAndCastsAtThePlayerWhoComesBackAtTheSpawnAndItsLabelShowsWhileNear()
+	{
+		RPGScene s = Ready();
+		AI3 spider = ((GameObject)Object.Instantiate(s.spider, new Vector3(0, 0, 5), Quaternion.identity)).GetComponent<AI3>();
+		GameObject label = spider.GetComponent<_health>().healthOBJ;
+		Assert.True(Engine.RunUntil(() => s.playerHealth.health < 25, 8));
+		Assert.InRange(s.playerHealth.health, 25 - 6, 25 - 2);
+		Assert.Equal((s.player, "Attack"), (spider.objToAttack, spider.AI_ANI.clip));
+		Assert.True(label.activeSelf);
+
+		s.playerHealth.health = 1;
+		Assert.True(Engine.RunUntil(() => s.player.transform.position == s.playerSpawn.position, 4));
+		Assert.True(s.playerHealth.health > 0);
+		s.playerHealth.heal(100);
+		Assert.Equal(25, s.playerHealth.health);
+		Engine.Frame(.02f);
+		Assert.False(label.activeSelf);
+
+		spider.rangedAttack = true;
+		spider.spelleffects = new[] { Scene.Prefab("Spell", "Untagged") };
+		spider.rangeAttackDistance = 15;
+		Assert.True(Engine.RunUntil(() => s.playerHealth.health < 25, 4));
+		Assert.InRange(spider.range, 3, 15);
+		Assert.Equal("Spell(Clone)", spider.transform.GetChild(spider.transform.childCount - 1).name);
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void BossWaveSpawnsCountBackDownWhenKilledSoTheWavesGoOn()
+	{
+		RPGScene s = Ready();
+		rpg3Spawns sp = Spawns(s, 20, 1);
+		sp.defaultSpawnNumber = 5;
+		Engine.Run(2.6f);
+		Assert.Equal(5, sp.enemyCounter);
+		Assert.InRange(sp.bossCounter, 1, 4);
+		foreach (GameObject e in GameObject.FindGameObjectsWithTag("Enemy")) e.GetComponent<_health>().doDamage(100);
+		Assert.True(Engine.RunUntil(() => sp.waveNumber == 2, 1));
+		Assert.Equal((0, 0, 4), (sp.enemyCounter, sp.bossCounter, sp.bossWave));
+		Assert.Empty(GameObject.FindGameObjectsWithTag("Enemy"));
+		Assert.Empty(Engine.errors);
+	}
 }

@@ -47,7 +47,7 @@ public static partial class Scene
 		if (warrior) Child(c, "Body", "Untagged", typeof(Animation), typeof(combat)); else c.AddComponent(typeof(Animation));
 		ai.GetField(warrior ? "_HUMANWARRIOR" : "_SPIDER").SetValue(c.GetComponent(ai), true);
 		_health h = c.GetComponent<_health>();
-		h.animato = c; h.isEnemy = ai == typeof(AI3);
+		h.animato = c; h.isEnemy = ai == typeof(AI3); h.hitAudioClip = new AudioClip { name = "hit" };
 		h.healthOBJ = Child(c, "HealthLabel", "Untagged", typeof(TextMesh));
 		GameObject rd = Obj("Ragdoll", "Ragdoll", typeof(ragDoll));
 		rd.GetComponent<ragDoll>().Pelvis = Child(rd, "Pelvis", "Untagged", typeof(Rigidbody));
