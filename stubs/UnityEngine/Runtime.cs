@@ -148,7 +148,6 @@ namespace UnityEngine
 			string file = Path.Combine(folder, path + ".txt");
 			if ((type == typeof(Object) || type == typeof(TextAsset)) && File.Exists(file))
 				return new TextAsset(File.ReadAllText(file)) { name = Path.GetFileName(path) };
-			if (Path.HasExtension(path)) return null; // Resources paths have no extension: Unity finds nothing
 			string n = Path.GetFileName(path);
 			if (type == typeof(Sprite)) return new Sprite { name = n };
 			if (typeof(Texture).IsAssignableFrom(type)) return new Texture2D { name = n };
