@@ -63,7 +63,7 @@ public class RPGCombatTests
 		GameObject chest = (GameObject)Object.Instantiate(s.chest, new Vector3(-40, 0, 40), Quaternion.identity);
 		Engine.Frame(.02f);
 		foreach (var (o, name, text) in new[] { (gloves, "Leather Gloves", "Worn leather gloves that keep a firm grip."),
-			(spider.gameObject, "Spider", "100.00/100.00"), (chest, "CHEST", "Full of treasure"), (s.npc.gameObject, "Village Leader", "AN NPC") })
+			(spider.gameObject, "Spider", "100.00/100.00"), (chest, "CHEST", "Full of treasure"), (s.leader.gameObject, "Village Leader", "AN NPC") })
 		{
 			Vector3 away = o.transform.position;
 			o.transform.position = new Vector3(0, 0, 0);
@@ -76,7 +76,7 @@ public class RPGCombatTests
 			s.camera.transform.rotation = Quaternion.identity;
 		}
 
-		s.eq.baseWeaponDamage = 10; s.stats.str1 = 2; s.stats.dex1 = 5;
+		s.equip.baseWeaponDamage = 10; s.stats.str1 = 2; s.stats.dex1 = 5;
 		spider.transform.position = new Vector3(0, 0, -7);
 		Engine.Run(2f);
 		Click();
@@ -123,7 +123,7 @@ public class RPGCombatTests
 		Assert.InRange(spider.range, 0, 2);
 		Assert.Equal((100 - s.stats.curHealth).ToString(), s.cm.damageRecieved.text);
 
-		s.eq.baseWeaponDamage = 10; s.stats.str1 = 2;
+		s.equip.baseWeaponDamage = 10; s.stats.str1 = 2;
 		Click();
 		Assert.True(spider.enemyHealth <= 0);
 		Assert.Equal("Death", spider.GetComponent<Animation>().clip);
