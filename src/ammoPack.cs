@@ -37,10 +37,11 @@ public class ammoPack : MonoBehaviour {
 	{
 		playerGO = GameObject.FindWithTag("Player");
       player = playerGO.transform;
-      // Objects tagged Player, Settings and shop must exist when this starts.
+      // Objects tagged Player and Settings must exist when this starts. The shop is hidden while
+      // closed, so it is taken from gameSettings, as gun2 takes it.
       GameSettingsGO = GameObject.FindWithTag("Settings");
       GameSettings = GameSettingsGO.transform;
-      SShop = GameObject.FindWithTag("shop");
+      SShop = ((gameSettings)GameSettingsGO.GetComponent(typeof(gameSettings))).shop;
       RaycastHit hit = new RaycastHit();
          // Drops onto the first collider below, then lifts 0.5 units. Ground at y 2 gives y 2.5.
          // If nothing is below, it stays where it spawned.

@@ -55,6 +55,7 @@ public class bossSpawnScript : MonoBehaviour
                 spawnIndex.position + new Vector3(UnityEngine.Random.Range(spawnXOffsetMin, spawnXOffsetMax), 0,
                     UnityEngine.Random.Range(spawnZOffsetMin, spawnZOffsetMax)), spawnIndex.rotation);
             enemyCounter++;
+            ((masterSpawnScript)GetComponent(typeof(masterSpawnScript))).enemyCounter++;
         }
 
         isSpawning = false;

@@ -22,7 +22,7 @@ public class masterSpawnScript : MonoBehaviour {
    public float yieldTimeMin = 2;
    public float yieldTimeMax = 5;
    /// <summary>
-   /// Only raised here; the next wave waits until it is back to zero.
+   /// Raised here and by bossSpawnScript for its boss; the next wave waits until it is back to zero.
    /// </summary>
    public int enemyCounter;
    public int spawnXOffsetMin;
@@ -95,7 +95,7 @@ public class masterSpawnScript : MonoBehaviour {
                switch  (bossOrNorm){
                   case 2:
                     bossObject = bossPrefabs[0];
-                     Instantiate (bossObject, positions.position + new Vector3((float)UnityEngine.Random.Range(spawnXOffsetMin, spawnXOffsetMax),0,(float)UnityEngine.Random.Range(spawnZOffsetMin, spawnZOffsetMax)), positions.rotation); 
+                     bossObject = Instantiate (bossObject, positions.position + new Vector3((float)UnityEngine.Random.Range(spawnXOffsetMin, spawnXOffsetMax),0,(float)UnityEngine.Random.Range(spawnZOffsetMin, spawnZOffsetMax)), positions.rotation); 
                      ((EnemyHealth)bossObject.GetComponent(typeof(EnemyHealth))).boss = true;;
                      Debug.Log("Boss Spawned");
                      bossCounter++;
@@ -103,7 +103,7 @@ public class masterSpawnScript : MonoBehaviour {
                      break;
                   case 1:
                      bossObject = bossPrefabs[1];
-                     Instantiate (bossObject, positions.position + new Vector3((float)UnityEngine.Random.Range(spawnXOffsetMin, spawnXOffsetMax),0,(float)UnityEngine.Random.Range(spawnZOffsetMin, spawnZOffsetMax)), positions.rotation); 
+                     bossObject = Instantiate (bossObject, positions.position + new Vector3((float)UnityEngine.Random.Range(spawnXOffsetMin, spawnXOffsetMax),0,(float)UnityEngine.Random.Range(spawnZOffsetMin, spawnZOffsetMax)), positions.rotation); 
                      ((EnemyHealth)bossObject.GetComponent(typeof(EnemyHealth))).boss = true;
                      Debug.Log("Boss Spawned");
                      bossCounter++;

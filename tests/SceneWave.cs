@@ -105,7 +105,7 @@ public static partial class Scene
 		w.lava.GetComponent<BoxCollider>().isTrigger = true;
 
 		// Enemies.
-		w.deadZombie = Prefab("ZombieDead", "Untagged");
+		w.deadZombie = Prefab("ZombieDead", "Dead");
 		GameObject spit = Prefab("Spit", "Untagged", typeof(bulletTrace));
 		spit.GetComponent<bulletTrace>().speed = 20;
 		GameObject effect = Prefab("SpellEffect", "Untagged", typeof(destroy1));
@@ -133,7 +133,7 @@ public static partial class Scene
 		w.ammoPack = Pickup("AmmoPack", typeof(ammoPack));
 		w.upgrade = Pickup("WeaponUpgrade", typeof(weaponUpgrade));
 		w.packPoint = Obj("HealthSpawn").transform;
-		w.packPoint.position = new Vector3(10, 3, 20);
+		w.packPoint.position = new Vector3(25, 1, 10);
 		w.packs.spawnPoints = new[] { w.packPoint };
 		w.packs.healthPrefabs = new[] { w.healthUp, w.healthPack, w.ammoRefill, w.ammoPack, w.upgrade };
 		return w;
@@ -158,14 +158,14 @@ public static partial class Scene
 			n.rangedProjectile = spit;
 			n.spelleffects = new[] { effect };
 			n.rangedSpawn = Child(e, "RangedSpawn").transform;
-			n.rangedSpawn.localPosition = new Vector3(0, 1, 0.7f);
+			n.rangedSpawn.localPosition = new Vector3(0, 0.5f, 0.7f);
 		}
 		return Engine.Prefab(e);
 	}
 
 	static GameObject Pickup(string name, System.Type script)
 	{
-		GameObject p = Prefab(name, "Untagged", typeof(BoxCollider), script);
+		GameObject p = Prefab(name, "pickup", typeof(BoxCollider), script);
 		p.GetComponent<BoxCollider>().isTrigger = true;
 		return p;
 	}
