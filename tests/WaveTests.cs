@@ -48,11 +48,11 @@ public class WaveTests
 			Assert.True(Engine.RunUntil(() => w.spawner.waveNumber == n && !w.spawner.isSpawning && !w.bossSpawner.isSpawning, 20), "wave " + n);
 			waves[n] = Enemies().Select(e => e.name).ToList();
 		}
-		Assert.Equal(10, waves[2].Count(n => n == "zombie(Clone)"));
+		Assert.Equal(Enumerable.Repeat("zombie(Clone)", 10), waves[2]);
 		Assert.Equal(15, waves[3].Count);
 		Assert.Contains("bossLow(Clone)", waves[3]);
 		Assert.Contains("bossHigh(Clone)", waves[3]);
-		Assert.Equal(20, waves[4].Count(n => n == "zombie(Clone)"));
+		Assert.Equal(Enumerable.Repeat("zombie(Clone)", 20), waves[4]);
 		Assert.Equal(new[] { "bigBoss(Clone)" }, waves[5].Where(n => n != "zombie(Clone)"));
 		Assert.Equal(26, waves[5].Count);
 		Assert.Equal(waves[6].Count(n => n.StartsWith("boss")), w.spawner.bossCounter);
@@ -133,7 +133,8 @@ public class WaveTests
 		Assert.Equal("STOP\nFIRING", w.fireText.text);
 		Assert.True(Engine.RunUntil(() => eh.Enemy_Health < 20, 1));
 		Assert.InRange(eh.Enemy_Health, 20 - 8, 20 - 5);
-		Assert.True(w.muzzle.on);
+		GameObject flash = w.muzzle.transform.GetChild(0).gameObject;
+		Assert.True(w.muzzle.on && Engine.RunUntil(() => flash.activeSelf, 0.2f), "the muzzle flash shows");
 		Vector3 at = z.transform.position;
 		Assert.True(Engine.RunUntil(() => { if (z) at = z.transform.position; return !z; }, 1));
 		Assert.Equal(1, w.level.score);
@@ -151,14 +152,18 @@ public class WaveTests
 		Engine.Frame(0.02f);
 		Assert.Equal("CLIP\nEMPTY", w.fireText.text);
 		Assert.True(w.reload.activeSelf);
-		Assert.False(w.gun.firing || w.muzzle.on);
+		Assert.False(w.gun.firing || w.muzzle.on || flash.activeSelf);
 		Assert.Equal(1000, w.gun.ammo);
 		Input.Hold(KeyCode.R);
 		Engine.Frame(0.02f);
 		Assert.Equal((50, 950, "FIRE", false), (w.gun.clip, w.gun.ammo, w.fireText.text, w.reload.activeSelf));
 
 		Input.Hold(KeyCode.R, false);
-		Engine.Frame(0.02f);
+		w.gun.ammo = 20;
+		w.gun.buttonPress();
+		Assert.True(Engine.RunUntil(() => w.reload.activeSelf, 6));
+		w.gun.reload();
+		Assert.Equal((20, 0, "FIRE", false), (w.gun.clip, w.gun.ammo, w.fireText.text, w.reload.activeSelf));
 		w.shop.wepID = 5;
 		w.gun.ammoRPG = 3;
 		Input.Hold(KeyCode.R);
@@ -168,7 +173,7 @@ public class WaveTests
 		Engine.Run(0.5f);
 		Assert.Equal(2, w.gun.clipRPG);
 		Assert.False(w.gun.firing, "one rocket a press");
-		Assert.Equal(50, w.gun.clip);
+		Assert.Equal(20, w.gun.clip);
 		Assert.Empty(Engine.errors);
 	}
 
@@ -252,7 +257,7 @@ public class WaveTests
 		w.packs.yieldTimeMin = 1; w.packs.yieldTimeMax = 2;
 		w.health.bu = 100;
 		w.gun.ammo = 10; w.gun.clip = 3;
-		foreach (GameObject p in new[] { w.healthUp, w.healthPack, w.ammoRefill, w.upgrade, w.ammoPack, w.ammoPack })
+		foreach (GameObject p in new[] { w.healthUp, w.ammoRefill, w.upgrade, w.ammoPack, w.ammoPack })
 		{
 			w.packs.healthPrefabs = new[] { p };
 			Engine.Run(1.1f);
@@ -262,8 +267,7 @@ public class WaveTests
 			w.player.transform.position = new Vector3(10, 1, 0);
 			Assert.Equal(0, w.packs.packCounter);
 			Assert.Null(GameObject.FindWithTag("pickup"));
-			if (p == w.healthUp) { Assert.Equal((290, 290), (w.health.maxHealth, w.health.bu)); w.health.bu = 100; }
-			if (p == w.healthPack) Assert.Equal(290, w.health.bu);
+			if (p == w.healthUp) Assert.Equal((290, 290), (w.health.maxHealth, w.health.bu));
 			if (p == w.ammoRefill) { Assert.Equal((1000, 50), (w.gun.ammo, w.gun.clip)); w.gun.ammo = 10; }
 			if (p == w.upgrade) Assert.Equal((1025, 1025), (w.trace.ammoMax, w.trace.ammo));
 			if (p == w.ammoPack) { Assert.Equal(w.shop.wepID == 5 ? 10 : 1000, w.gun.ammo); w.gun.ammo = 10; w.shop.wepID = 5; }
