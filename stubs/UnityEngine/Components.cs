@@ -56,7 +56,7 @@ namespace UnityEngine
 	/// <summary>Legacy animation: any clip name has a state; Play makes it the one playing.</summary>
 	public class Animation : Behaviour
 	{
-		public Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
+		internal Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
 		public string clip = "";
 		public bool isPlaying;
 		public AnimationState this[string name]
@@ -72,7 +72,6 @@ namespace UnityEngine
 		public bool Play(string animation, PlayMode mode) { this[animation].time = 0; clip = animation; isPlaying = true; return true; }
 		public bool Play(PlayMode mode) { isPlaying = true; return true; }
 		public bool Play() { isPlaying = true; return true; }
-		public bool IsPlaying(string name) { return isPlaying && clip == name; }
 		public void Stop() { isPlaying = false; }
 	}
 
@@ -152,5 +151,5 @@ namespace UnityEngine.UI
 	public class Button : Selectable { }
 	public class Toggle : Selectable { public bool isOn; }
 	public class InputField : Selectable { public string text = ""; }
-	public class Slider : Selectable { public float value, minValue, maxValue = 1f; }
+	public class Slider : Selectable { public float value; }
 }

@@ -275,7 +275,7 @@ namespace UnityEngine
 			GameObject g = new GameObject(source.name);
 			map[source] = g;
 			map[source.transform] = g.transform;
-			g.tag = source.tag; g.layer = source.layer; g.activeSelfField = source.activeSelfField;
+			g.tag = source.tag; g.activeSelfField = source.activeSelfField;
 			if (parent != null) g.transform.SetParent(parent, false);
 			g.transform.localPosition = source.transform.localPosition;
 			g.transform.localRotation = source.transform.localRotation;

@@ -52,7 +52,6 @@ namespace UnityEngine
 		internal readonly List<Component> components = new List<Component>();
 		internal bool activeSelfField = true, keepOnLoad, isAsset, awoken;
 		public string tag = "Untagged";
-		public int layer;
 
 		public GameObject() : this("GameObject") { }
 		public GameObject(string name, params Type[] components)
@@ -103,7 +102,7 @@ namespace UnityEngine
 			foreach (Component c in components) if (c.GetType().Name == type) return c;
 			return null;
 		}
-		public Component[] GetComponents(Type type) { return components.FindAll(type.IsInstanceOfType).ToArray(); }
+		internal Component[] GetComponents(Type type) { return components.FindAll(type.IsInstanceOfType).ToArray(); }
 
 		public static GameObject FindWithTag(string tag)
 		{
@@ -172,8 +171,7 @@ namespace UnityEngine
 		public Vector3 localPosition { get { return localPos; } set { localPos = value; } }
 		public Quaternion localRotation { get { return localRot; } set { localRot = value; } }
 		public Vector3 localScale { get { return scale; } set { scale = value; } }
-		public Vector3 localEulerAngles { get { return localRot.eulerAngles; } set { localRot = Quaternion.Euler(value); } }
-		public Vector3 lossyScale { get { return parentField == null ? scale : Vector3.Scale(parentField.lossyScale, scale); } }
+		internal Vector3 lossyScale { get { return parentField == null ? scale : Vector3.Scale(parentField.lossyScale, scale); } }
 		public Vector3 position
 		{
 			get { return parentField == null ? localPos : parentField.TransformPoint(localPos); }
@@ -189,8 +187,8 @@ namespace UnityEngine
 		public Vector3 up { get { return rotation * Vector3.up; } set { rotation = Quaternion.FromToRotation(Vector3.up, value); } }
 		public Vector3 right { get { return rotation * Vector3.right; } }
 
-		public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
-		public Vector3 InverseTransformPoint(Vector3 p)
+		internal Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
+		internal Vector3 InverseTransformPoint(Vector3 p)
 		{
 			Vector3 l = Quaternion.Inverse(rotation) * (p - position), s = lossyScale;
 			return new Vector3(s.x == 0 ? 0 : l.x / s.x, s.y == 0 ? 0 : l.y / s.y, s.z == 0 ? 0 : l.z / s.z);
@@ -205,6 +203,5 @@ namespace UnityEngine
 		}
 		public void Rotate(Vector3 eulers) { localRotation = localRotation * Quaternion.Euler(eulers); }
 		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
-		public void Translate(Vector3 t) { position += rotation * t; }
 	}
 }

@@ -77,47 +77,32 @@ namespace UnityEngine
 		internal override Vector3 HalfSize { get { return new Vector3(radius, Math.Max(height / 2, radius), radius); } }
 	}
 
-	public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
-
 	public class CharacterController : Collider
 	{
 		public float radius = 0.5f, height = 2f;
-		public bool isGrounded;
 		internal override Vector3 HalfSize { get { return new Vector3(radius, Math.Max(height / 2, radius), radius); } }
 
 		/// <summary>Moves by motion, then stands on top of any solid collider that the move sank into.</summary>
-		public CollisionFlags Move(Vector3 motion)
+		public void Move(Vector3 motion)
 		{
 			transform.position += motion;
-			isGrounded = false;
 			foreach (Collider c in Physics.All())
 			{
 				if (c == this || c.isTrigger || c.transform.root == transform.root || !Physics.Overlap(this, c)) continue;
 				float top = c.WorldCenter.y + c.Extents.y, bottom = WorldCenter.y - Extents.y;
 				if (WorldCenter.y < top || bottom > top) continue;
 				transform.position += new Vector3(0, top - bottom, 0);
-				isGrounded = true;
 			}
-			return isGrounded ? CollisionFlags.Below : CollisionFlags.None;
 		}
 	}
-
-	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
 
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity;
-		public float mass = 1f;
-		public bool useGravity = true, isKinematic;
-		public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
+		public bool useGravity = true;
+		/// <summary>A force on a body of mass 1 for one fixed step.</summary>
+		public void AddForce(Vector3 force) { velocity += force * Time.fixedDeltaTime; }
 		public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z)); }
-		public void AddForce(Vector3 force, ForceMode mode)
-		{
-			if (mode == ForceMode.Force) velocity += force / mass * Time.fixedDeltaTime;
-			else if (mode == ForceMode.Acceleration) velocity += force * Time.fixedDeltaTime;
-			else if (mode == ForceMode.Impulse) velocity += force / mass;
-			else velocity += force;
-		}
 	}
 
 	public struct RaycastHit
@@ -126,13 +111,11 @@ namespace UnityEngine
 		public float distance;
 		public Collider collider;
 		public Transform transform { get { return collider == null ? null : collider.transform; } }
-		public Rigidbody rigidbody { get { return collider == null ? null : collider.GetComponent<Rigidbody>(); } }
 	}
 
 	public struct ContactPoint
 	{
 		public Vector3 point, normal;
-		public Collider thisCollider, otherCollider;
 	}
 
 	public class Collision
@@ -141,12 +124,11 @@ namespace UnityEngine
 		public ContactPoint[] contacts;
 		public GameObject gameObject { get { return collider.gameObject; } }
 		public Transform transform { get { return collider.transform; } }
-		public Rigidbody rigidbody { get { return collider.GetComponent<Rigidbody>(); } }
 	}
 
 	public static class Physics
 	{
-		public static Vector3 gravity = new Vector3(0, -9.81f, 0);
+		internal static Vector3 gravity = new Vector3(0, -9.81f, 0);
 		static HashSet<Tuple<Collider, Collider>> touching = new HashSet<Tuple<Collider, Collider>>();
 
 		internal static void Reset() { touching.Clear(); gravity = new Vector3(0, -9.81f, 0); }
@@ -209,7 +191,7 @@ namespace UnityEngine
 			{
 				if (!g.activeInHierarchy) continue;
 				Rigidbody rb = g.GetComponent<Rigidbody>();
-				if (rb == null || rb.isKinematic) continue;
+				if (rb == null) continue;
 				if (rb.useGravity) rb.velocity += gravity * dt;
 				g.transform.position += rb.velocity * dt;
 			}
@@ -251,7 +233,7 @@ namespace UnityEngine
 			Vector3 n = pen.x < pen.y && pen.x < pen.z ? new Vector3(Math.Sign(d.x), 0, 0)
 				: pen.y <= pen.z ? new Vector3(0, d.y >= 0 ? 1 : -1, 0) : new Vector3(0, 0, Math.Sign(d.z));
 			Vector3 point = self.WorldCenter - Vector3.Scale(n, self.Extents);
-			return new Collision { collider = other, contacts = new[] { new ContactPoint { point = point, normal = n, thisCollider = self, otherCollider = other } } };
+			return new Collision { collider = other, contacts = new[] { new ContactPoint { point = point, normal = n } } };
 		}
 	}
 }

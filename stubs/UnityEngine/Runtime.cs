@@ -13,10 +13,11 @@ namespace UnityEngine
 	{
 		static float dt;
 		internal static bool inFixed;
-		public static float time, fixedDeltaTime = 0.02f, timeScale = 1f, unscaledDeltaTime;
+		public static float time, timeScale = 1f;
+		internal static float fixedDeltaTime = 0.02f;
 		public static int frameCount;
 		public static float deltaTime { get { return inFixed ? fixedDeltaTime : dt; } }
-		internal static void Advance(float realDt) { unscaledDeltaTime = realDt; dt = realDt * timeScale; time += dt; frameCount++; }
+		internal static void Advance(float realDt) { dt = realDt * timeScale; time += dt; frameCount++; }
 		internal static void Reset() { dt = 0; time = 0; timeScale = 1f; frameCount = 0; fixedDeltaTime = 0.02f; inFixed = false; }
 	}
 
