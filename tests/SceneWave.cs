@@ -5,7 +5,7 @@ using UnityEngine.UI;
 /// <summary>The wave scene's parts, as Scene.Wave() sets them up (prefabs are out of the scene).</summary>
 public class WaveScene
 {
-	public GameObject settings, player, shopGO, submit, reload, lava;
+	public GameObject player, submit, reload;
 	public gameSettings gs;
 	public masterSpawnScript spawner;
 	public bossSpawnScript bossSpawner;
@@ -16,15 +16,16 @@ public class WaveScene
 	public rewards rewards;
 	public gun2 gun;
 	public shop shop;
+	public shopbuttons1 tabs;
+	public shopbuttons oldTabs;
 	public bulletTraceGenerator trace;
 	public muzzleFlashGenerator muzzle;
 	public Text fireText, score;
-	/// <summary>Enemy prefabs: zombie (newAI), ai (AI), ai2 (AI2), bosses (newAI), bigBoss (bossSpawnScript's), deadZombie (death prefab).</summary>
-	public GameObject zombie, ai, ai2, bossLow, bossHigh, bigBoss, deadZombie;
+	/// <summary>Enemy prefabs: zombie (newAI, the spawner's), ai (AI), ai2 (AI2).</summary>
+	public GameObject zombie, ai, ai2;
 	/// <summary>Pickup prefabs: healthUp, pack (health), pack (ammo), ammoPack, weaponUpgrade.</summary>
 	public GameObject healthUp, healthPack, ammoRefill, ammoPack, upgrade;
 	public Transform[] spawnPoints;
-	public Transform packPoint, pcSpawn;
 
 	/// <summary>Puts a copy of prefab at x, z (dropped from y 1 by its own scripts) facing -z, as a spawner would.</summary>
 	public GameObject Spawn(GameObject prefab, float x, float z)
@@ -35,96 +36,117 @@ public class WaveScene
 
 public static partial class Scene
 {
+	static GameObject Ui(GameObject parent, string tag, System.Type type) { return Child(parent, tag, tag, type); }
+
 	/// <summary>
-	/// The wave-survival scene: ground, the Settings object (gameSettings, masterSpawnScript,
-	/// bossSpawnScript, SpawnHealthPack, GetScore, Highscores), the Player at (10, 1, 0) facing +z with
-	/// the gun, the BulletTrace and MuzzleFlash objects, the HUD and menu panels, a shop object as far
-	/// as gun2 needs it, enemy and pickup prefabs, spawn points 50+ away and a lava pool at (-20, 0, 0).
+	/// The wave-survival scene, on an empty engine and PlayerPrefs (keepPrefs: PlayerPrefs kept, as
+	/// at a restart). In this order: ground; the shop canvas (tabs, detail panel, buttons, quick
+	/// slots), first so that its Start runs before gameSettings.Start hides it; the menu
+	/// (highscores) canvas with the settings widgets, the submit panel, menu button and a hidden
+	/// chat; the HUD with statsUpdate (also started before the shop is hidden); the Settings object
+	/// (gameSettings, masterSpawnScript, bossSpawnScript, SpawnHealthPack, GetScore, Highscores,
+	/// oldGUI); the Player at (10, 1, 0) facing +z with the gun and its weapon models; BulletTrace
+	/// and MuzzleFlash; enemy and pickup prefabs; eight spawn points at (10i, 1, 60), 60+ away (the
+	/// last four only for the forest); the forest gate, a PC spawn at (0, 1, 20), lava at (-20, 0, 0).
 	/// </summary>
-	public static WaveScene Wave()
+	public static WaveScene Wave(bool keepPrefs = false)
 	{
-		New();
+		if (keepPrefs) Engine.Reset(); else New();
 		Ground();
 		WaveScene w = new WaveScene();
-		w.settings = Obj("Settings", "Settings", typeof(gameSettings), typeof(masterSpawnScript), typeof(bossSpawnScript),
-			typeof(SpawnHealthPack), typeof(GetScore), typeof(Highscores));
-		w.gs = w.settings.GetComponent<gameSettings>();
-		w.spawner = w.settings.GetComponent<masterSpawnScript>();
-		w.bossSpawner = w.settings.GetComponent<bossSpawnScript>();
-		w.packs = w.settings.GetComponent<SpawnHealthPack>();
-		w.getScore = w.settings.GetComponent<GetScore>();
+		GameObject shopGO = Obj("Shop", "shop", typeof(Canvas), typeof(shop), typeof(shopbuttons1), typeof(shopbuttons));
+		w.shop = shopGO.GetComponent<shop>(); w.tabs = shopGO.GetComponent<shopbuttons1>(); w.oldTabs = shopGO.GetComponent<shopbuttons>();
+		Child(shopGO, "Weapons", "SHOP_WEAPONS");
+		foreach (string t in new[] { "SHOP_MENU_WEP", "SHOP_MENU_MAP", "SHOP_MENU_STATS", "SHOP_MENU_ABIL" }) Child(shopGO, t, t);
+		w.shop.SHOP_MENU_COL = Child(shopGO, "Colours");
+		w.oldTabs.shopAbil = Child(shopGO, "Abilities"); w.oldTabs.shopArm = Child(shopGO, "Armour"); w.oldTabs.shopMap = Child(shopGO, "Maps");
+		w.oldTabs.shopAbil.SetActive(false); w.oldTabs.shopArm.SetActive(false); w.oldTabs.shopMap.SetActive(false);
+		foreach (string t in new[] { "ITEM_NAME", "ITEM_COST", "ITEM_FIRERATE", "ITEM_LEVEL", "ITEM_TEXT", "fire_rate", "ITEM_MINDAM", "ITEM_MAXDAM" }) Ui(shopGO, t, typeof(Text));
+		Ui(shopGO, "ITEM_IMAGE", typeof(RawImage));
+		foreach (string t in new[] { "buybtn", "equipbtn", "BuyAmmoGO" }) Ui(shopGO, t, typeof(Button));
+		GameObject slots = Child(shopGO, "QuickSlots", "quickSlotsOB");
+		Ui(slots, "quickslot1", typeof(Button)); Child(slots, "QuickSlot2", "Untagged", typeof(Button));
+		w.shop.quickRevives = Child(shopGO, "QuickRevives", "Untagged", typeof(Text)).GetComponent<Text>();
+		w.shop.defaultTexture = new Texture2D();
+		w.shop.WEP_AK_TEXTURE = new Texture2D(); w.shop.WEP_M4_TEXTURE = new Texture2D();
 
-		// The player: parts the camera views show or hide, three camera positions, the gun in front.
+		GameObject menu = Obj("Menu", "highscores", typeof(Canvas));
+		Ui(menu, "qualityText", typeof(Text)); Ui(menu, "senseSlider", typeof(Slider)); Ui(menu, "sliderVal", typeof(Text));
+		w.submit = Obj("Submit", "sub");
+		w.score = Child(w.submit, "Score", "score", typeof(Text), typeof(updateScore)).GetComponent<Text>();
+		Child(w.submit, "SubmitButton", "BTN_SUB", typeof(Button));
+		GameObject chat = Obj("Chat");
+		chat.SetActive(false);
+
+		GameObject hud = Obj("HUD", "Untagged", typeof(statsUpdate));
+		w.reload = Ui(hud, "UI_RELOAD", typeof(Button));
+		w.fireText = Child(Ui(hud, "UI_AUTOFIRE", typeof(Button)), "Label", "Untagged", typeof(Text)).GetComponent<Text>();
+		Ui(hud, "WeaponSelectOB01", typeof(RawImage)); Ui(hud, "WeaponSelectOB02", typeof(RawImage));
+		foreach (string t in new[] { "playerLEVEL", "expMAX", "expCUR", "healthCUR", "healthMAX", "ammoCUR", "ammoMAX", "killNO", "waveNO", "gold", "UI_CLIP" }) Ui(hud, t, typeof(Text));
+
+		GameObject settings = Obj("Settings", "Settings", typeof(gameSettings), typeof(masterSpawnScript), typeof(bossSpawnScript),
+			typeof(SpawnHealthPack), typeof(GetScore), typeof(Highscores), typeof(oldGUI));
+		w.gs = settings.GetComponent<gameSettings>();
+		w.spawner = settings.GetComponent<masterSpawnScript>();
+		w.bossSpawner = settings.GetComponent<bossSpawnScript>();
+		w.packs = settings.GetComponent<SpawnHealthPack>();
+		w.getScore = settings.GetComponent<GetScore>();
+		settings.GetComponent<Highscores>().highscoreText = Child(menu, "Scores", "Untagged", typeof(Text)).GetComponent<Text>();
+		w.gs.totalKillsText = Child(menu, "Kills", "Untagged", typeof(Text)).GetComponent<Text>();
+		w.gs.hud = hud; w.gs.globalChatUI = chat;
+		w.gs.menuButton = Obj("MenuButton", "BTN_MENU", typeof(Button)).GetComponent<Button>();
+		w.gs.slowmoButtonOBJ = w.shop.slowMoButton = Child(hud, "SlowMo", "Untagged", typeof(Button));
+		w.gs.zoomButtonOBJ = Child(hud, "Zoom", "Untagged", typeof(Button));
+
+		// The player: parts the camera views show or hide (body and arms take the armour colour),
+		// three camera positions, the gun in front with the shop's weapon models.
 		w.player = Obj("Player", "Player", typeof(CharacterController), typeof(health), typeof(LevelS), typeof(rewards),
-			typeof(PlayerRelativeControl), typeof(MouseLook), typeof(FPSInputController));
+			typeof(PlayerRelativeControl), typeof(MouseLook), typeof(FPSInputController), typeof(CharacterMotor));
 		w.player.transform.position = new Vector3(10, 1, 0);
 		w.player.GetComponent<FPSInputController>().enabled = false;
 		w.health = w.player.GetComponent<health>();
 		w.level = w.player.GetComponent<LevelS>();
 		w.rewards = w.player.GetComponent<rewards>();
-		w.gs.playerBod = Child(w.player, "Body"); w.gs.playerArms = Child(w.player, "Arms");
+		w.gs.playerBod = Child(w.player, "Body", "Untagged", typeof(Renderer)); w.gs.playerArms = Child(w.player, "Arms", "Untagged", typeof(Renderer));
 		w.gs.playerHead = Child(w.player, "Head"); w.gs.playerHelmet = Child(w.player, "Helmet");
+		w.shop.playerBody = w.gs.playerBod.GetComponent<Renderer>(); w.shop.playerArms = w.gs.playerArms.GetComponent<Renderer>();
 		w.gs.camPositions = new[] { Child(w.player, "Cam1"), Child(w.player, "Cam2"), Child(w.player, "Cam3") };
 		w.gs.cam = Obj("Main Camera", "MainCamera", typeof(Camera)).GetComponent<Camera>();
 		GameObject gunGO = Child(w.player, "Gun", "gun", typeof(gun2), typeof(AudioSource));
 		gunGO.transform.localPosition = new Vector3(0, 0.5f, 0.2f);
+		foreach (string t in new[] { "WEP_AK", "WEP_DE", "WEP_P90", "WEP_RPG" }) Child(gunGO, t, t);
 		w.gun = gunGO.GetComponent<gun2>();
 		w.gun.Spawn = Child(gunGO, "Barrel").transform;
 		w.gun.Spawn.localPosition = new Vector3(0, 0, 0.6f);
-		w.gun.Bullet = Prefab("Bullet", "Untagged", typeof(bulletTrace)).transform;
+		w.gun.Bullet = Prefab("Bullet", "Bullet", typeof(bulletTrace)).transform;
 		w.gun.RPGBullet = Prefab("Rocket", "Untagged", typeof(bulletTrace)).transform;
 		w.gun.RPGBullet.GetComponent<bulletTrace>().speed = 30;
 		w.trace = Obj("BulletTrace", "BulletTrace", typeof(bulletTraceGenerator)).GetComponent<bulletTraceGenerator>();
 		w.muzzle = Obj("MuzzleFlash", "MuzzleFlash", typeof(muzzleFlashGenerator)).GetComponent<muzzleFlashGenerator>();
 		Child(w.muzzle.gameObject, "Flash");
 
-		// HUD and menu panels.
-		w.gs.hud = Obj("HUD");
-		w.reload = Obj("Reload", "UI_RELOAD", typeof(Button));
-		w.fireText = Child(Obj("AutoFire", "UI_AUTOFIRE", typeof(Button)), "Text", "Untagged", typeof(Text)).GetComponent<Text>();
-		w.gs.menuButton = Obj("Menu", "BTN_MENU", typeof(Button)).GetComponent<Button>();
-		w.gs.slowmoButtonOBJ = Obj("SlowMo", "Untagged", typeof(Button));
-		w.gs.zoomButtonOBJ = Obj("Zoom", "Untagged", typeof(Button));
-		w.gs.totalKillsText = Text("Untagged");
-		Text("qualityText"); Text("sliderVal");
-		Obj("Sense", "senseSlider", typeof(Slider));
-		GameObject hs = Obj("HighScores", "highscores", typeof(Canvas));
-		w.settings.GetComponent<Highscores>().highscoreText = Child(hs, "List", "Untagged", typeof(Text)).GetComponent<Text>();
-		w.submit = Obj("Submit", "sub");
-		w.score = Child(w.submit, "Score", "score", typeof(Text), typeof(updateScore)).GetComponent<Text>();
-		Child(w.submit, "SubmitButton", "BTN_SUB", typeof(Button));
-		// gameSettings hides the shop at Start, before the shop's own Start; gun2 reads its wepID.
-		w.shopGO = Obj("Shop", "shop", typeof(shop));
-		w.shop = w.shopGO.GetComponent<shop>();
-
-		w.pcSpawn = Obj("PCSpawn").transform;
-		w.pcSpawn.position = new Vector3(0, 1, 20);
-		w.gs.pc_spawn = w.pcSpawn.gameObject;
-		w.lava = Obj("Lava", "Untagged", typeof(BoxCollider), typeof(lavadeath));
-		w.lava.transform.position = new Vector3(-20, 0, 0);
-		w.lava.GetComponent<BoxCollider>().isTrigger = true;
+		Obj("ForestGate", "FOR_UNLOCK");
+		w.gs.pc_spawn = Obj("PCSpawn").transform.At(0, 1, 20).gameObject;
+		GameObject lava = Obj("Lava", "Untagged", typeof(BoxCollider), typeof(lavadeath));
+		lava.transform.position = new Vector3(-20, 0, 0);
+		lava.GetComponent<BoxCollider>().isTrigger = true;
 
 		// Enemies.
-		w.deadZombie = Prefab("ZombieDead", "Dead");
+		GameObject dead = Prefab("ZombieDead", "Dead");
 		GameObject spit = Prefab("Spit", "Untagged", typeof(bulletTrace));
 		spit.GetComponent<bulletTrace>().speed = 20;
 		GameObject effect = Prefab("SpellEffect", "Untagged", typeof(destroy1));
-		w.zombie = Enemy(w, "zombie", "Zomb", typeof(newAI), spit, effect);
-		w.ai = Enemy(w, "walker", "Untagged", typeof(AI), spit, effect);
-		w.ai2 = Enemy(w, "runner", "Untagged", typeof(AI2), spit, effect);
-		w.bossLow = Enemy(w, "bossLow", "Zomb", typeof(newAI), spit, effect);
-		w.bossHigh = Enemy(w, "bossHigh", "skeletonDark", typeof(newAI), spit, effect);
-		w.bigBoss = Enemy(w, "bigBoss", "skeletonDark", typeof(newAI), spit, effect);
-		w.spawnPoints = new[] { Obj("Spawn1").transform, Obj("Spawn2").transform };
-		w.spawnPoints[0].position = new Vector3(-40, 1, 40);
-		w.spawnPoints[1].position = new Vector3(60, 1, 40);
-		w.spawner.spawnPoints = w.spawnPoints;
+		w.zombie = Enemy("zombie", "Zomb", typeof(newAI), dead, spit, effect);
+		w.ai = Enemy("walker", "Untagged", typeof(AI), dead, spit, effect);
+		w.ai2 = Enemy("runner", "Untagged", typeof(AI2), dead, spit, effect);
+		w.spawnPoints = new Transform[8];
+		for (int i = 0; i < 8; i++) w.spawnPoints[i] = Obj("Spawn" + i).transform.At(10 * i, 1, 60);
+		w.spawner.spawnPoints = w.bossSpawner.spawnPoints = w.spawnPoints;
 		w.spawner.enemyPrefabs = new[] { w.zombie };
-		w.spawner.bossPrefabs = new[] { w.bossLow, w.bossHigh };
-		w.bossSpawner.spawnPoints = w.spawnPoints;
-		w.bossSpawner.enemyPrefabs = new[] { w.bigBoss };
+		w.spawner.bossPrefabs = new[] { Enemy("bossLow", "Zomb", typeof(newAI), dead, spit, effect), Enemy("bossHigh", "skeletonDark", typeof(newAI), dead, spit, effect) };
+		w.bossSpawner.enemyPrefabs = new[] { Enemy("bigBoss", "skeletonDark", typeof(newAI), dead, spit, effect) };
 
-		// Pickups, spawned at packPoint.
+		// Pickups, spawned at (25, 1, 10).
 		w.healthUp = Pickup("HealthUp", typeof(healthUp));
 		w.healthPack = Pickup("HealthPack", typeof(pack));
 		w.healthPack.GetComponent<pack>().healthup = true;
@@ -132,9 +154,7 @@ public static partial class Scene
 		w.ammoRefill.GetComponent<pack>().ammoup = true;
 		w.ammoPack = Pickup("AmmoPack", typeof(ammoPack));
 		w.upgrade = Pickup("WeaponUpgrade", typeof(weaponUpgrade));
-		w.packPoint = Obj("HealthSpawn").transform;
-		w.packPoint.position = new Vector3(25, 1, 10);
-		w.packs.spawnPoints = new[] { w.packPoint };
+		w.packs.spawnPoints = new[] { Obj("HealthSpawn").transform.At(25, 1, 10) };
 		w.packs.healthPrefabs = new[] { w.healthUp, w.healthPack, w.ammoRefill, w.ammoPack, w.upgrade };
 		return w;
 	}
@@ -143,7 +163,7 @@ public static partial class Scene
 	/// An enemy prefab: the AI script, EnemyHealth (20) with the death prefab, a controller standing
 	/// on its origin; a newAI also gets its ranged projectile, spell effect and ranged spawn point.
 	/// </summary>
-	static GameObject Enemy(WaveScene w, string name, string tag, System.Type ai, GameObject spit, GameObject effect)
+	static GameObject Enemy(string name, string tag, System.Type ai, GameObject dead, GameObject spit, GameObject effect)
 	{
 		GameObject e = Obj(name, tag, typeof(CharacterController), typeof(NavMeshAgent), typeof(NavMeshObstacle),
 			typeof(Animation), typeof(AudioSource), typeof(EnemyHealth), ai);
@@ -151,7 +171,7 @@ public static partial class Scene
 		e.GetComponent<NavMeshAgent>().enabled = false;
 		EnemyHealth h = e.GetComponent<EnemyHealth>();
 		h.Enemy_HealthMax = 20;
-		h.deathprefab = w.deadZombie;
+		h.deathprefab = dead;
 		newAI n = e.GetComponent<newAI>();
 		if (n != null)
 		{

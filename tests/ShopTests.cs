@@ -9,27 +9,29 @@ public class ShopTests : IDisposable
 	/// <summary>No script threw in any test.</summary>
 	public void Dispose() { Assert.Empty(Engine.errors); }
 
-	static Scene.ShopParts Start(bool pcMode = false)
+	/// <summary>The wave scene, one frame in, with a level 20 player holding 10000 gold and quick spawns.</summary>
+	static WaveScene Start(bool pcMode = false)
 	{
-		Scene.New();
-		Scene.ShopParts p = Scene.Shop();
-		p.settings.PCMODE = pcMode;
+		WaveScene p = Scene.Wave();
+		p.gs.PCMODE = pcMode;
+		p.level.level = 20; p.level.gold = 10000;
+		p.spawner.yieldTimeMin = 0.1f; p.spawner.yieldTimeMax = 0.3f;
 		Engine.Frame(0.02f);
 		return p;
 	}
 
 	static string[] Page(shop s) { return new[] { s.item_name.text, s.item_cost.text, s.item_level.text, s.item_text.text, s.item_firerate.text, s.item_minDam.text, s.item_maxDam.text }; }
 
-	static float[] SpawnXs() { return GameObject.FindGameObjectsWithTag("Enemy").Select(e => e.transform.position.x).ToArray(); }
+	static float[] SpawnXs() { return GameObject.FindGameObjectsWithTag("Zomb").Select(e => e.transform.position.x).ToArray(); }
 
 	[Fact]
 	public void ShopSellsTheAkAndTheGunFiresIt()
 	{
-		Scene.ShopParts p = Start();
+		WaveScene p = Start();
 		shop s = p.shop;
 		s.btnPress();
 		Assert.True(s.gameObject.activeSelf);
-		Assert.False(p.settings.menuButton.interactable);
+		Assert.False(p.gs.menuButton.interactable);
 		p.tabs.weapons();
 		Assert.True(s.SHOP_MENU_WEP.activeSelf);
 		s.AK();
@@ -40,7 +42,7 @@ public class ShopTests : IDisposable
 		s.EQUIP();
 		s.btnPress();
 		Assert.False(s.gameObject.activeSelf);
-		Assert.True(p.settings.menuButton.interactable);
+		Assert.True(p.gs.menuButton.interactable);
 
 		p.gun.buttonPress();
 		Engine.Run(1.2f);
@@ -52,11 +54,10 @@ public class ShopTests : IDisposable
 	[Fact]
 	public void MenuButtonPausesShowsKillsAndHighScoresThenResumes()
 	{
-		Scene.New();
+		WaveScene p = Scene.Wave();
 		PlayerPrefs.SetInt("LifetimeKills", 321);
-		Scene.ShopParts p = Scene.Shop();
 		Engine.Frame(0.02f);
-		gameSettings gs = p.settings;
+		gameSettings gs = p.gs;
 		Highscores scores = gs.GetComponent<Highscores>();
 		scores.AddNewHighscore("menu tester", 987654);
 		Engine.RunUntil(() => false, 0.1f); // runs on until the upload has reached the server
@@ -78,7 +79,7 @@ public class ShopTests : IDisposable
 	[Fact]
 	public void EachWeaponPageSellsAndEquipsItsOwnWeapon()
 	{
-		Scene.ShopParts p = Start();
+		WaveScene p = Start();
 		shop s = p.shop;
 		s.SMG();
 		Assert.True(s.equip_button.activeSelf && !s.buy_button.activeSelf, "the SMG is owned from the start");
@@ -108,7 +109,7 @@ public class ShopTests : IDisposable
 	[Fact]
 	public void TabsShowOnePanelEach()
 	{
-		Scene.ShopParts p = Start();
+		WaveScene p = Start();
 		p.shop.btnPress();
 		GameObject[] menus = { p.shop.SHOP_MENU_WEP, p.shop.SHOP_MENU_MAP, p.shop.SHOP_MENU_STATS, p.shop.SHOP_MENU_ABIL, p.shop.SHOP_MENU_COL };
 		Action[] tabs = { p.tabs.weapons, p.tabs.maps, p.tabs.stats, p.tabs.abilities, p.tabs.changeColor };
@@ -131,7 +132,7 @@ public class ShopTests : IDisposable
 	[Fact]
 	public void UpgradesRaiseHealthAmmoSpeedAndGainsAndGiveSlowMo()
 	{
-		Scene.ShopParts p = Start();
+		WaveScene p = Start();
 		shop s = p.shop;
 		s.HEALTH(); s.BUY();
 		Assert.Equal(275, p.level.GetComponent<health>().maxHealth);
@@ -154,7 +155,7 @@ public class ShopTests : IDisposable
 	[Fact]
 	public void TheForestLetsTheSpawnerUseEverySpawnPoint()
 	{
-		Scene.ShopParts p = Start();
+		WaveScene p = Start();
 		p.spawner.increaseSpawnNum(15);
 		p.shop.FOR();
 		Assert.Equal(new[] { "FOREST", "2000", "15", "Unlock forest area", "NA", "NA", "NA" }, Page(p.shop));
@@ -167,7 +168,7 @@ public class ShopTests : IDisposable
 	[Fact]
 	public void APlayerShortOfLevelOrGoldBuysNothing()
 	{
-		Scene.ShopParts p = Start();
+		WaveScene p = Start();
 		p.spawner.increaseSpawnNum(15);
 		p.level.level = 14;
 		p.shop.FOR(); p.shop.BUY();
@@ -184,7 +185,7 @@ public class ShopTests : IDisposable
 	[Fact]
 	public void ArmourColourIsAppliedKeptAndPutBackAtTheNextStart()
 	{
-		Scene.ShopParts p = Start();
+		WaveScene p = Start();
 		shop s = p.shop;
 		Color red = new Color32(145, 30, 30, 225), blue = new Color32(35, 70, 100, 225);
 		s.colorRed(); s.BUY(); s.EQUIP();
@@ -197,8 +198,7 @@ public class ShopTests : IDisposable
 		s.EQUIP();
 		Assert.Equal(0, PlayerPrefs.GetInt("ARMORCOLOR"));
 
-		Engine.Reset();
-		p = Scene.Shop();
+		p = Scene.Wave(keepPrefs: true);
 		Engine.Frame(0.02f);
 		Assert.Equal(red, p.shop.playerBody.material.color);
 		Assert.Equal(red, p.shop.playerArms.material.color);
@@ -207,8 +207,8 @@ public class ShopTests : IDisposable
 	[Fact]
 	public void PcModeStartsAtPcSpawnAndKeysOneAndTwoSwitchQuickSlots()
 	{
-		Scene.ShopParts p = Start(pcMode: true);
-		Assert.Equal(new Vector3(5, 0, 5), p.level.transform.position);
+		WaveScene p = Start(pcMode: true);
+		Assert.Equal(new Vector3(0, 1, 20), p.level.transform.position);
 		Assert.True(p.level.GetComponent<FPSInputController>().enabled);
 		Assert.False(p.level.GetComponent<PlayerRelativeControl>().enabled);
 		shop s = p.shop;
@@ -227,7 +227,7 @@ public class ShopTests : IDisposable
 	[Fact]
 	public void RpgAmmoIsRefilledForGoldAndStatsShowThePlayer()
 	{
-		Scene.ShopParts p = Start();
+		WaveScene p = Start();
 		shop s = p.shop;
 		s.RPG(); s.BUY();
 		Assert.True(s.BuyAmmoGO.activeSelf);
@@ -248,8 +248,8 @@ public class ShopTests : IDisposable
 	[Fact]
 	public void MenuCameraViewsSlowMoZoomAndLookSpeed()
 	{
-		Scene.ShopParts p = Start();
-		gameSettings gs = p.settings;
+		WaveScene p = Start();
+		gameSettings gs = p.gs;
 		Camera cam = gs.cam;
 		gs.pressCamButton();
 		foreach (int view in new[] { 0, 1, 2 })
@@ -281,8 +281,8 @@ public class ShopTests : IDisposable
 	[Fact]
 	public void MenuQualityResolutionChatMouseLookAndQuit()
 	{
-		Scene.ShopParts p = Start();
-		gameSettings gs = p.settings;
+		WaveScene p = Start();
+		gameSettings gs = p.gs;
 		Text quality = gs.qualityOB.GetComponent<Text>();
 		gs.plusQuality();
 		Assert.Equal("4", quality.text);
