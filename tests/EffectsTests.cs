@@ -296,15 +296,16 @@ public class EffectsTests
 	public void DamageTextGlidesBetweenTheMarkersAndGoesAfterItsTime()
 	{
 		Scene.New();
-		stats player = Scene.RpgPlayer();
+		stats player = Scene.RPG().stats;
+		Vector3 start = player.sMarker.position, end = player.eMarker.position;
 		Engine.Frame(0.02f);
 		player.adjustHealth(10);
 		GameObject text = player.sMarker.GetChild(0).gameObject;
 		Assert.Equal("-10", text.GetComponent<TextMesh>().text);
 		Engine.Run(1f);
-		Near(new Vector3(0, 3, 0), text.transform.position, 0.03f);
+		Near(Vector3.Lerp(start, end, 0.5f), text.transform.position, 0.03f);
 		Engine.Run(3.9f);
-		Near(new Vector3(0, 4, 0), text.transform.position);
+		Near(end, text.transform.position);
 		Assert.True(text);
 		Engine.Run(0.12f);
 		Assert.False(text);
@@ -315,14 +316,14 @@ public class EffectsTests
 	public void EnemyDamageTextTurnsAwayFromTheCamera()
 	{
 		Scene.New();
-		stats player = Scene.RpgPlayer();
-		GameObject.FindWithTag("MainCamera").transform.position = new Vector3(0, 3, -10);
-		player.damagePrefab.GetComponent<destroy1>().damCalc = false;
-		player.damagePrefab.GetComponent<destroy1>().enemyCalc = true;
+		RPGScene s = Scene.RPG();
+		s.cm.sMarker = s.stats.sMarker; s.cm.eMarker = s.stats.eMarker;
+		Vector3 middle = Vector3.Lerp(s.stats.sMarker.position, s.stats.eMarker.position, 0.5f);
+		s.camera.transform.position = middle - new Vector3(0, 0, 10);
 		Engine.Frame(0.02f);
-		GameObject text = (GameObject)Object.Instantiate(player.damagePrefab);
+		GameObject text = (GameObject)Object.Instantiate(s.cm.damagePrefab);
 		Engine.Run(1f);
-		Near(new Vector3(0, 3, 0), text.transform.position, 0.03f);
+		Near(middle, text.transform.position, 0.03f);
 		Near(Vector3.forward, text.transform.forward);
 		Assert.Empty(Engine.errors);
 	}

@@ -77,28 +77,4 @@ public static partial class Scene
 		e.DeadPrefab = Engine.Prefab(body).GetComponent<Rigidbody>();
 		return e;
 	}
-
-	/// <summary>
-	/// An RPG player whose stats and combatManager hold floating-text markers (start 2 up, end 4 up)
-	/// and whose stats spawn a damage-text prefab (TextMesh, destroy1 with damCalc); GameSettings
-	/// (gameSettingsRPG) with a camera; and the tagged UI objects their Awake looks up. stats' Start
-	/// and combatManager's Update drive the equipment UI and targeting (other areas' jobs), so both
-	/// are held disabled.
-	/// </summary>
-	public static stats RpgPlayer()
-	{
-		foreach (string t in new[] { "UI_lootWindow", "UI_inventory", "charHolder", "UI_quests", "UI_str", "UI_con", "UI_def", "UI_dex", "UI_intel" }) Obj(t, t);
-		Text("UI_curHealth"); Text("UI_damDealt"); Text("UI_damTaken");
-		GameObject player = Obj("Player", "Player", typeof(stats), typeof(combatManager));
-		stats s = player.GetComponent<stats>();
-		combatManager c = player.GetComponent<combatManager>();
-		s.enabled = c.enabled = false;
-		s.sMarker = c.sMarker = Child(player, "sMarker").transform.At(0, 2, 0);
-		s.eMarker = c.eMarker = Child(player, "eMarker").transform.At(0, 4, 0);
-		s.damagePrefab = Prefab("DamageText", "Untagged", typeof(TextMesh), typeof(destroy1));
-		s.damagePrefab.GetComponent<destroy1>().damCalc = true;
-		Obj("GameSettings", "GameSettings", typeof(gameSettingsRPG)).GetComponent<gameSettingsRPG>().cam =
-			Obj("Main Camera", "MainCamera", typeof(Camera)).GetComponent<Camera>();
-		return s;
-	}
 }
