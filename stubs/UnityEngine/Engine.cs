@@ -112,7 +112,7 @@ namespace UnityEngine
 		{
 			foreach (GameObject g in objects.ToArray())
 			{
-				if (g.destroyed || !g.activeInHierarchy) continue;
+				if (!g.activeInHierarchy) continue;
 				foreach (Component c in g.components.ToArray())
 					if (Runs(c) && ((MonoBehaviour)c).started && g.activeInHierarchy) Call(c, message);
 			}
@@ -122,7 +122,7 @@ namespace UnityEngine
 		{
 			foreach (GameObject g in objects.ToArray())
 			{
-				if (g.destroyed || !g.awoken || !g.activeInHierarchy) continue;
+				if (!g.awoken || !g.activeInHierarchy) continue;
 				foreach (Component c in g.components.ToArray())
 					if (Runs(c) && !((MonoBehaviour)c).started) { ((MonoBehaviour)c).started = true; Call(c, "Start"); }
 			}
@@ -130,7 +130,7 @@ namespace UnityEngine
 
 		internal static void AwakeTree(GameObject go)
 		{
-			if (go.isAsset || go.destroyed || !go.activeInHierarchy) return;
+			if (!go.activeInHierarchy) return;
 			foreach (GameObject g in Tree(go))
 			{
 				if (g.awoken || !g.activeInHierarchy) continue;
@@ -147,7 +147,7 @@ namespace UnityEngine
 		/// <summary>Sends a message to every script on the object, as collision and trigger events do.</summary>
 		internal static void SendTo(GameObject go, string message, object arg)
 		{
-			if (go.destroyed || !go.activeInHierarchy) return;
+			if (!go.activeInHierarchy) return;
 			foreach (Component c in go.components.ToArray()) if (Runs(c)) Call(c, message, arg);
 		}
 
@@ -223,7 +223,6 @@ namespace UnityEngine
 				Application.loadedLevel = level;
 				if (OnLoadLevel != null) OnLoadLevel(level);
 			}
-			coroutines.RemoveAll(r => !Alive(r));
 		}
 
 		static void DestroyNow(Object obj)

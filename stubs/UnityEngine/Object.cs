@@ -89,7 +89,6 @@ namespace UnityEngine
 			if (awoken && activeInHierarchy) Engine.AwakeComponent(c);
 			return c;
 		}
-		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
 		public Component GetComponent(Type type)
 		{
@@ -106,12 +105,12 @@ namespace UnityEngine
 
 		public static GameObject FindWithTag(string tag)
 		{
-			foreach (GameObject g in Engine.objects) if (g.tag == tag && !g.destroyed && g.activeInHierarchy) return g;
+			foreach (GameObject g in Engine.objects) if (g.tag == tag && g.activeInHierarchy) return g;
 			return null;
 		}
 		public static GameObject[] FindGameObjectsWithTag(string tag)
 		{
-			return Engine.objects.FindAll(g => g.tag == tag && !g.destroyed && g.activeInHierarchy).ToArray();
+			return Engine.objects.FindAll(g => g.tag == tag && g.activeInHierarchy).ToArray();
 		}
 	}
 

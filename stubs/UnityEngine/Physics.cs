@@ -128,10 +128,10 @@ namespace UnityEngine
 
 	public static class Physics
 	{
-		internal static Vector3 gravity = new Vector3(0, -9.81f, 0);
+		static readonly Vector3 gravity = new Vector3(0, -9.81f, 0);
 		static HashSet<Tuple<Collider, Collider>> touching = new HashSet<Tuple<Collider, Collider>>();
 
-		internal static void Reset() { touching.Clear(); gravity = new Vector3(0, -9.81f, 0); }
+		internal static void Reset() { touching.Clear(); }
 
 		internal static List<Collider> All()
 		{

@@ -98,8 +98,7 @@ namespace UnityEngine
 		public static void DeleteAll() { Save(new Dictionary<string, string>()); }
 		public static void SetInt(string key, int value) { Set(key, value.ToString(System.Globalization.CultureInfo.InvariantCulture)); }
 		public static void SetString(string key, string value) { Set(key, value); }
-		public static int GetInt(string key) { return GetInt(key, 0); }
-		public static int GetInt(string key, int defaultValue) { int v; return int.TryParse(Get(key), out v) ? v : defaultValue; }
+		public static int GetInt(string key) { int v; return int.TryParse(Get(key), out v) ? v : 0; }
 		public static string GetString(string key) { return Get(key) ?? ""; }
 	}
 
