@@ -80,7 +80,7 @@ public class LoginTests
 		Assert.Equal("7/7 PLEASE WAIT LOADING LEVEL \n GAME MAY FREEZE", Scene.loadingInfo.text);
 		Assert.True(hs.d.guest);
 		Assert.Equal("GUEST", hs.d.user);
-		LevelS l = Scene.game.player;
+		LevelS l = Scene.game.level;
 		Assert.Equal(new[] { 0, 1, 1500, 1, 100 }, new[] { l.id, l.level, l.gold, l.experience, l.expToLevel });
 		Assert.Equal(250, l.GetComponent<health>().bu);
 		Assert.Equal(1000, Scene.game.gun.ammo);
@@ -158,7 +158,7 @@ public class LoginTests
 		Scene.Play("eve", "pw6");
 
 		Assert.Equal("7/7 PLEASE WAIT LOADING LEVEL \n GAME MAY FREEZE", Scene.loadingInfo.text);
-		LevelS l = Scene.game.player;
+		LevelS l = Scene.game.level;
 		Assert.Equal(new[] { id, 4, 2500, 30, 180, 3 }, new[] { l.id, l.level, l.gold, l.experience, l.expToLevel, l.quickRevives });
 		Assert.True(l.isPro);
 		health h = l.GetComponent<health>();
@@ -173,14 +173,14 @@ public class LoginTests
 		Scene.New();
 		Scene.Account("fay", "pw7");
 		Scene.Play("fay", "pw7");
-		LevelS l = Scene.game.player;
+		LevelS l = Scene.game.level;
 		l.gold = 4321;
 		l.GetComponent<health>().bu = 120;
 		l.transform.position = new Vector3(1, 2, 3);
 		Engine.Run(13f);
 		Assert.Equal("1500", Scene.Get(Scene.Cp + "admin.php?myusername=fay").Split('|')[3]);
 		Assert.True(Engine.RunUntil(() => Scene.game.saved.text == "SAVED", 3));
-		Assert.Equal(Scene.game.player.id + "|fay|1|4321|1|100|120|250|1000|1000|1|2|3|0|2", Scene.Get(Scene.Cp + "admin.php?myusername=fay"));
+		Assert.Equal(Scene.game.level.id + "|fay|1|4321|1|100|120|250|1000|1000|1|2|3|0|2", Scene.Get(Scene.Cp + "admin.php?myusername=fay"));
 
 		// A guest has no account: the server refuses, and its reply shows.
 		Scene.New();
@@ -229,8 +229,8 @@ public class LoginTests
 		Scene.New();
 		Scene.Account("hal", "pw9");
 		Scene.Play("hal", "pw9");
-		Scene.game.player.score = 4242;
-		Scene.game.player.GetComponent<health>().bu = 0;
+		Scene.game.level.score = 4242;
+		Scene.game.level.GetComponent<health>().bu = 0;
 		Engine.Run(0.1f);
 		Assert.Equal("hal", Tagged("SUBNAME_INPUTPLACE").text);
 		Assert.False(GameObject.FindWithTag("SUBNAME_INPUT").GetComponent<InputField>().interactable);
@@ -251,16 +251,16 @@ public class LoginTests
 		int id = Scene.Account("ivy", "pw10");
 		HSController hs = Scene.Play("ivy", "pw10");
 		Scene.Profile(id, 777);
-		Scene.GameParts before = Scene.game;
+		WaveScene before = Scene.game;
 		hs.d.resetData();
-		Assert.True(Engine.RunUntil(() => Scene.game != before && Scene.game.gs.pDetails != null && Scene.game.player.gold == 777, 10));
+		Assert.True(Engine.RunUntil(() => Scene.game != before && Scene.game.gs.pDetails != null && Scene.game.level.gold == 777, 10));
 		Engine.Run(1f);
-		Assert.Equal(777, Scene.game.player.gold);
+		Assert.Equal(777, Scene.game.level.gold);
 
 		Scene.Profile(id, 888);
 		before = Scene.game;
 		Scene.game.gs.Reset();
-		Assert.True(Engine.RunUntil(() => Scene.game != before && Scene.game.gs.pDetails != null && Scene.game.player.gold == 888, 10));
+		Assert.True(Engine.RunUntil(() => Scene.game != before && Scene.game.gs.pDetails != null && Scene.game.level.gold == 888, 10));
 		Assert.Equal(2, Application.loadedLevel);
 		Assert.Empty(Engine.errors);
 	}

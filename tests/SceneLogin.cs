@@ -11,16 +11,7 @@ public static partial class Scene
 {
 	public const string Cp = "http://warz-game.example/cp/";
 	public static Text status, loadingInfo;
-	public static GameParts game;
-
-	public class GameParts
-	{
-		public gameSettings gs;
-		public LevelS player;
-		public gun2 gun;
-		public Text saved, scores;
-		public globalChat chat;
-	}
+	public static WaveScene game;
 
 	/// <summary>A GET to the web-server stand-in, waited for; returns the reply.</summary>
 	public static string Get(string url)
@@ -87,42 +78,16 @@ public static partial class Scene
 		return hs;
 	}
 
-	/// <summary>The wave scene's settings, player, gun, HUD, menu, death screen, chat and save icon.</summary>
-	public static GameParts Game()
+	/// <summary>The wave scene with what the login jobs add to it: cloud save, chat and the loading text.</summary>
+	public static WaveScene Game()
 	{
-		GameParts g = new GameParts();
-		GameObject settings = Obj("Settings", "Settings", typeof(gameSettings), typeof(Highscores), typeof(dataupdate));
-		GameObject player = Obj("Player", "Player", typeof(LevelS), typeof(health), typeof(rewards), typeof(PlayerRelativeControl), typeof(MouseLook));
-		g.gs = settings.GetComponent<gameSettings>();
-		g.player = player.GetComponent<LevelS>();
-		g.gs.cam = Child(player, "Camera", "MainCamera", typeof(Camera)).GetComponent<Camera>();
-		g.gs.camPositions = new[] { Child(player, "Cam1"), Child(player, "Cam2"), Child(player, "Cam3") };
-		g.gs.playerBod = Child(player, "Body"); g.gs.playerArms = Child(player, "Arms");
-		g.gs.playerHead = Child(player, "Head"); g.gs.playerHelmet = Child(player, "Helmet");
-		g.gs.zoomButtonOBJ = Obj("Zoom");
-		g.gs.slowmoButtonOBJ = Obj("SlowMo", "Untagged", typeof(Button));
-		g.gs.hud = Obj("HUD");
-		g.gs.menuButton = Obj("Menu", "Untagged", typeof(Button)).GetComponent<Button>();
-		g.gs.totalKillsText = Obj("Kills", "Untagged", typeof(Text)).GetComponent<Text>();
-		Text("qualityText"); Text("sliderVal"); Obj("Sense", "senseSlider", typeof(Slider));
-		Obj("Shop", "shop", typeof(shop));
-		GameObject scores = Obj("HighScores", "highscores", typeof(Canvas));
-		g.scores = settings.GetComponent<Highscores>().highscoreText = Child(scores, "List", "Untagged", typeof(Text)).GetComponent<Text>();
-		GameObject sub = Obj("SubmitScore", "sub", typeof(submitusername));
-		Child(sub, "Placeholder", "SUBNAME_INPUTPLACE", typeof(Text));
-		Child(sub, "Name", "SUBNAME_INPUT", typeof(InputField));
-		Child(sub, "Score", "score", typeof(Text));
-		Child(sub, "Submit", "BTN_SUB", typeof(Button));
-		g.gun = Obj("Gun", "gun", typeof(gun2), typeof(AudioSource)).GetComponent<gun2>();
-		Obj("MuzzleFlash", "MuzzleFlash", typeof(muzzleFlashGenerator));
-		Obj("Reload", "UI_RELOAD");
-		Child(Obj("AutoFire", "UI_AUTOFIRE"), "Label", "Untagged", typeof(Text));
+		WaveScene g = WaveLevel();
+		g.gs.gameObject.AddComponent(typeof(dataupdate));
 		Obj("PlayerSave", "PLAYERRELATIVESAVE");
 		Obj("DisableAutoLogin", "UI_disableAuto", typeof(Button));
 		Text("LOADING_INFO");
 		g.saved = Text("GAMESAVEDTEXT");
 		Obj("SaveIcon", "UI_SAVEICON", typeof(Image));
-		g.gs.globalChatUI = Obj("ChatWindow");
 		g.chat = Obj("Chat", "Untagged", typeof(globalChat)).GetComponent<globalChat>();
 		g.chat.gs = g.gs;
 		g.chat.chatText = Child(g.gs.globalChatUI, "Messages", "Untagged", typeof(Text)).GetComponent<Text>();

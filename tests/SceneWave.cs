@@ -20,7 +20,8 @@ public class WaveScene
 	public shopbuttons oldTabs;
 	public bulletTraceGenerator trace;
 	public muzzleFlashGenerator muzzle;
-	public Text fireText, score;
+	public Text fireText, score, scores, saved;
+	public globalChat chat;
 	/// <summary>Enemy prefabs: zombie (newAI, the spawner's), ai (AI), ai2 (AI2).</summary>
 	public GameObject zombie, ai, ai2;
 	/// <summary>Pickup prefabs: healthUp, pack (health), pack (ammo), ammoPack, weaponUpgrade.</summary>
@@ -38,9 +39,15 @@ public static partial class Scene
 {
 	static GameObject Ui(GameObject parent, string tag, System.Type type) { return Child(parent, tag, tag, type); }
 
+	/// <summary>The wave-survival scene on an empty engine and PlayerPrefs (keepPrefs: PlayerPrefs kept, as at a restart).</summary>
+	public static WaveScene Wave(bool keepPrefs = false)
+	{
+		if (keepPrefs) Engine.Reset(); else New();
+		return WaveLevel();
+	}
+
 	/// <summary>
-	/// The wave-survival scene, on an empty engine and PlayerPrefs (keepPrefs: PlayerPrefs kept, as
-	/// at a restart). In this order: ground; the shop canvas (tabs, detail panel, buttons, quick
+	/// The wave-survival scene (scene 2). In this order: ground; the shop canvas (tabs, detail panel, buttons, quick
 	/// slots), first so that its Start runs before gameSettings.Start hides it; the menu
 	/// (highscores) canvas with the settings widgets, the submit panel, menu button and a hidden
 	/// chat; the HUD with statsUpdate (also started before the shop is hidden); the Settings object
@@ -49,9 +56,8 @@ public static partial class Scene
 	/// and MuzzleFlash; enemy and pickup prefabs; eight spawn points at (10i, 1, 60), 60+ away (the
 	/// last four only for the forest); the forest gate, a PC spawn at (0, 1, 20), lava at (-20, 0, 0).
 	/// </summary>
-	public static WaveScene Wave(bool keepPrefs = false)
+	static WaveScene WaveLevel()
 	{
-		if (keepPrefs) Engine.Reset(); else New();
 		Ground();
 		WaveScene w = new WaveScene();
 		GameObject shopGO = Obj("Shop", "shop", typeof(Canvas), typeof(shop), typeof(shopbuttons1), typeof(shopbuttons));
@@ -72,7 +78,9 @@ public static partial class Scene
 
 		GameObject menu = Obj("Menu", "highscores", typeof(Canvas));
 		Ui(menu, "qualityText", typeof(Text)); Ui(menu, "senseSlider", typeof(Slider)); Ui(menu, "sliderVal", typeof(Text));
-		w.submit = Obj("Submit", "sub");
+		w.submit = Obj("Submit", "sub", typeof(submitusername));
+		Child(w.submit, "Placeholder", "SUBNAME_INPUTPLACE", typeof(Text));
+		Child(w.submit, "Name", "SUBNAME_INPUT", typeof(InputField));
 		w.score = Child(w.submit, "Score", "score", typeof(Text), typeof(updateScore)).GetComponent<Text>();
 		Child(w.submit, "SubmitButton", "BTN_SUB", typeof(Button));
 		GameObject chat = Obj("Chat");
@@ -91,7 +99,7 @@ public static partial class Scene
 		w.bossSpawner = settings.GetComponent<bossSpawnScript>();
 		w.packs = settings.GetComponent<SpawnHealthPack>();
 		w.getScore = settings.GetComponent<GetScore>();
-		settings.GetComponent<Highscores>().highscoreText = Child(menu, "Scores", "Untagged", typeof(Text)).GetComponent<Text>();
+		w.scores = settings.GetComponent<Highscores>().highscoreText = Child(menu, "Scores", "Untagged", typeof(Text)).GetComponent<Text>();
 		w.gs.totalKillsText = Child(menu, "Kills", "Untagged", typeof(Text)).GetComponent<Text>();
 		w.gs.hud = hud; w.gs.globalChatUI = chat;
 		w.gs.menuButton = Obj("MenuButton", "BTN_MENU", typeof(Button)).GetComponent<Button>();
