@@ -9,7 +9,7 @@ using UnityEngine.UI;
 /// </summary>
 public static partial class Scene
 {
-	public const string Cp = "http://warz-game.example/cp/";
+	public const string Cp = LoginScreen.Cp;
 	public static Text status, loadingInfo;
 	public static WaveScene game;
 
@@ -41,26 +41,11 @@ public static partial class Scene
 	public static HSController Login()
 	{
 		game = null;
-		playerlogindetails d = Obj("PlayerDetails", "PLAYERDETAILS", typeof(playerlogindetails)).GetComponent<playerlogindetails>();
-		d.status = Obj("Status", "Untagged", typeof(Image)).GetComponent<Image>();
-		d.onlineSprite = new Sprite { name = "online" };
-		d.offlineSprite = new Sprite { name = "offline" };
-		status = Text("USERSDB_TEXT");
-		HSController hs = Obj("Login", "Untagged", typeof(HSController)).GetComponent<HSController>();
-		hs.addScoreUrl = Cp + "login.php?";
-		hs.regUrl = Cp + "register.php?";
-		hs.usernameOBJ = Obj("Username", "Untagged", typeof(InputField));
-		hs.passwordOBJ = Obj("Password", "Untagged", typeof(InputField));
-		hs.emailOBJ = Obj("Email", "Untagged", typeof(InputField));
-		hs.usernamePlaceHolder = Child(hs.usernameOBJ, "Placeholder", "Untagged", typeof(Text));
-		hs.passwordPlaceHolder = Child(hs.passwordOBJ, "Placeholder", "Untagged", typeof(Text));
-		hs.rememberObj = Obj("Remember", "Untagged", typeof(Toggle));
-		hs.autoLoginObj = Obj("AutoLogin", "Untagged", typeof(Toggle));
-		hs.clearDetailsButton = Obj("Clear", "Untagged", typeof(Button));
-		hs.updateText = Obj("UpdateMessage", "Untagged", typeof(Text)).GetComponent<Text>();
+		HSController hs = LoginScreen.Build();
+		status = LoginScreen.status;
 		Engine.OnLoadLevel = level =>
 		{
-			if (level == 1) { loadingInfo = Text("LOADING_INFO"); Obj("Loading", "Untagged", typeof(loading)); }
+			if (level == 1) loadingInfo = LoginScreen.Loading();
 			if (level == 2) game = Game();
 		};
 		return hs;
