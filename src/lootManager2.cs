@@ -17,7 +17,8 @@ public class lootManager2 : MonoBehaviour {
 	public GameObject inventoryOB;
 		
 	public int slotNum2 = default;
-	public string baseLootString = "1019|1020";
+	public string lootString = "1019|1020";
+	public string baseLootString;
 	public string[] lootSplit;
 	public Image slotImage;
 	public Sprite defaultSpr;
@@ -171,11 +172,16 @@ public class lootManager2 : MonoBehaviour {
 		chestOpen = false;
 	}
 	/// <summary>
-	/// Quest rewards call this without a string: it opens the window with baseLootString. lString
-	/// holds ids separated by '|'; slot i shows entry i, and a "0" entry (taken) leaves it empty.
+	/// Quest rewards call this without a string: it opens the window with lootString and no chest as
+	/// its target. lString holds ids separated by '|'; slot i shows entry i, and a "0" entry (taken)
+	/// leaves it empty.
 	/// </summary>
 	public void setupLoot(){
-		openLootWindow ();
+		if (!chestOpen) {
+			cManager.targetChest = null;
+			baseLootString = lootString;
+			openLootWindow ();
+		}
 	}
 	public void setupLoot(string lString){
 		Debug.LogError ("GENERATING LOOT: "+lString);
