@@ -18,7 +18,6 @@ public class WaveScene
 	public shop shop;
 	public shopbuttons1 tabs;
 	public shopbuttons oldTabs;
-	public bulletTraceGenerator trace;
 	public muzzleFlashGenerator muzzle;
 	public Text fireText, score, scores, saved;
 	public globalChat chat;
@@ -129,7 +128,7 @@ public static partial class Scene
 		w.gun.Bullet = Prefab("Bullet", "Bullet", typeof(bulletTrace)).transform;
 		w.gun.RPGBullet = Prefab("Rocket", "Untagged", typeof(bulletTrace)).transform;
 		w.gun.RPGBullet.GetComponent<bulletTrace>().speed = 30;
-		w.trace = Obj("BulletTrace", "BulletTrace", typeof(bulletTraceGenerator)).GetComponent<bulletTraceGenerator>();
+		Obj("BulletTrace", "BulletTrace", typeof(bulletTraceGenerator));
 		w.muzzle = Obj("MuzzleFlash", "MuzzleFlash", typeof(muzzleFlashGenerator)).GetComponent<muzzleFlashGenerator>();
 		Child(w.muzzle.gameObject, "Flash");
 

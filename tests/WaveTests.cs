@@ -256,7 +256,7 @@ public class WaveTests
 		WaveScene w = Scene.Wave();
 		w.packs.yieldTimeMin = 1; w.packs.yieldTimeMax = 2;
 		w.health.bu = 100;
-		w.gun.ammo = 10; w.gun.clip = 3;
+		w.gun.ammo = 10; w.gun.ammoMax = 300; w.gun.clip = 3;
 		foreach (GameObject p in new[] { w.healthUp, w.ammoRefill, w.upgrade, w.ammoPack, w.ammoPack })
 		{
 			w.packs.healthPrefabs = new[] { p };
@@ -268,9 +268,9 @@ public class WaveTests
 			Assert.Equal(0, w.packs.packCounter);
 			Assert.Null(GameObject.FindWithTag("pickup"));
 			if (p == w.healthUp) Assert.Equal((290, 290), (w.health.maxHealth, w.health.bu));
-			if (p == w.ammoRefill) { Assert.Equal((1000, 50), (w.gun.ammo, w.gun.clip)); w.gun.ammo = 10; }
-			if (p == w.upgrade) Assert.Equal((1025, 1025), (w.trace.ammoMax, w.trace.ammo));
-			if (p == w.ammoPack) { Assert.Equal(w.shop.wepID == 5 ? 10 : 1000, w.gun.ammo); w.gun.ammo = 10; w.shop.wepID = 5; }
+			if (p == w.ammoRefill) Assert.Equal((300, 50), (w.gun.ammo, w.gun.clip));
+			if (p == w.upgrade) { Assert.Equal((325, 325), (w.gun.ammoMax, w.gun.ammo)); w.gun.ammo = 10; }
+			if (p == w.ammoPack) { Assert.Equal(w.shop.wepID == 5 ? 10 : 325, w.gun.ammo); w.gun.ammo = 10; w.shop.wepID = 5; }
 		}
 		Assert.Empty(Engine.errors);
 	}
