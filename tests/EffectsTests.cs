@@ -125,6 +125,7 @@ public class EffectsTests
 		Near((new Vector3(0, 1.6f, 9.5f) - r.spawn.transform.position).normalized, r.spawn.transform.forward);
 		Assert.Equal("enemy", r.crosshair.sprite.name);
 		Assert.InRange(turned.eulerAngles.y, 178f, 180f);
+		Assert.Equal(1f, Vector3.Distance(turned.forward, Vector3.zero), 3);
 
 		r.head.position = new Vector3(0, 1.6f, 1);
 		r.head.rotation = Quaternion.Euler(0, 90, 0);

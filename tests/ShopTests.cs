@@ -299,6 +299,12 @@ public class ShopTests : IDisposable
 		Assert.False(look.enabled || Screen.lockCursor);
 		Input.Hold(KeyCode.I); Engine.Frame(0.02f);
 		Assert.True(look.enabled && Screen.lockCursor);
+		Input.SetAxis("Mouse Y", 1); Input.SetAxis("Mouse X", 1); Input.SetAxis("Vertical", 1);
+		Engine.Run(0.2f);
+		Assert.Equal(1f, p.player.transform.position.y);
+		Assert.Equal(300f, p.player.transform.eulerAngles.x, 2);
+		Assert.Equal(0f, p.player.transform.right.y, 3);
+		Assert.True(Vector3.Distance(p.player.transform.position, new Vector3(10, 1, 0)) > 0.5f, p.player.transform.position.ToString());
 		gs.quit();
 		Assert.True(Application.quit);
 	}

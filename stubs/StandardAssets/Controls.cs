@@ -2,17 +2,19 @@
 // members the game's scripts use, each turning or moving its object from Input as its name says.
 using UnityEngine;
 
-/// <summary>Turns its object by the mouse axes.</summary>
+/// <summary>Turns its object about the up axis by Mouse X, and up and down within 60 degrees by Mouse Y, with no roll.</summary>
 public class MouseLook : MonoBehaviour
 {
 	public float sensitivityX = 15f, sensitivityY = 15f;
+	float pitch;
 	void Update()
 	{
-		transform.Rotate(-Input.GetAxis("Mouse Y") * sensitivityY, Input.GetAxis("Mouse X") * sensitivityX, 0);
+		pitch = Mathf.Clamp(pitch - Input.GetAxis("Mouse Y") * sensitivityY, -60f, 60f);
+		transform.localRotation = Quaternion.Euler(pitch, transform.localRotation.eulerAngles.y + Input.GetAxis("Mouse X") * sensitivityX, 0);
 	}
 }
 
-/// <summary>Turns the player by rotationSpeed and walks it forward at forwardSpeed from the joystick axes.</summary>
+/// <summary>Turns the player by rotationSpeed and walks it forward, on the level, at forwardSpeed from the joystick axes.</summary>
 public class PlayerRelativeControl : MonoBehaviour
 {
 	public Vector2 rotationSpeed = new Vector2(50, 25);
@@ -20,13 +22,13 @@ public class PlayerRelativeControl : MonoBehaviour
 	void Update()
 	{
 		transform.Rotate(0, Input.GetAxis("Horizontal") * rotationSpeed.x * Time.deltaTime, 0);
-		Vector3 move = transform.forward * Input.GetAxis("Vertical") * forwardSpeed * Time.deltaTime;
+		Vector3 move = Quaternion.Euler(0, transform.eulerAngles.y, 0) * Vector3.forward * Input.GetAxis("Vertical") * forwardSpeed * Time.deltaTime;
 		CharacterController cc = GetComponent<CharacterController>();
 		if (cc != null) cc.Move(move); else transform.position += move;
 	}
 }
 
-/// <summary>Moves its object through CharacterMotor from the movement axes.</summary>
+/// <summary>Moves its object on the level through CharacterMotor from the movement axes.</summary>
 public class FPSInputController : MonoBehaviour
 {
 	void Update()
@@ -34,7 +36,7 @@ public class FPSInputController : MonoBehaviour
 		CharacterMotor motor = GetComponent<CharacterMotor>();
 		float speed = motor != null ? motor.movement.maxForwardSpeed : 6f;
 		Vector3 dir = new Vector3(Input.GetAxis("Horizontal"), 0, Input.GetAxis("Vertical"));
-		Vector3 move = transform.TransformDirection(dir) * speed * Time.deltaTime;
+		Vector3 move = Quaternion.Euler(0, transform.eulerAngles.y, 0) * dir * speed * Time.deltaTime;
 		CharacterController cc = GetComponent<CharacterController>();
 		if (cc != null) cc.Move(move); else transform.position += move;
 	}

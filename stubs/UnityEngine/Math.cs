@@ -71,6 +71,11 @@ namespace UnityEngine
 			return v + q.w * t + Vector3.Cross(u, t);
 		}
 		internal static Quaternion Inverse(Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }
+		internal static Quaternion Normalize(Quaternion q)
+		{
+			float m = (float)Math.Sqrt(q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w);
+			return new Quaternion(q.x / m, q.y / m, q.z / m, q.w / m);
+		}
 		internal static Quaternion AngleAxis(float angle, Vector3 axis)
 		{
 			axis = axis.normalized;
@@ -175,7 +180,7 @@ namespace UnityEngine
 		public static float Min(float a, float b) { return a < b ? a : b; }
 		internal static float Max(float a, float b) { return a > b ? a : b; }
 		internal static float Abs(float a) { return Math.Abs(a); }
-		internal static float Clamp(float v, float min, float max) { return v < min ? min : v > max ? max : v; }
+		public static float Clamp(float v, float min, float max) { return v < min ? min : v > max ? max : v; }
 		public static float Clamp01(float v) { return Clamp(v, 0f, 1f); }
 		internal static float Repeat(float t, float length) { return t - (float)Math.Floor(t / length) * length; }
 		public static int RoundToInt(float f) { return (int)Math.Round(f, MidpointRounding.ToEven); }

@@ -168,7 +168,7 @@ namespace UnityEngine
 		public IEnumerator GetEnumerator() { return new List<Transform>(children).GetEnumerator(); }
 
 		public Vector3 localPosition { get { return localPos; } set { localPos = value; } }
-		public Quaternion localRotation { get { return localRot; } set { localRot = value; } }
+		public Quaternion localRotation { get { return localRot; } set { localRot = Quaternion.Normalize(value); } }
 		public Vector3 localScale { get { return scale; } set { scale = value; } }
 		internal Vector3 lossyScale { get { return parentField == null ? scale : Vector3.Scale(parentField.lossyScale, scale); } }
 		public Vector3 position
@@ -179,7 +179,7 @@ namespace UnityEngine
 		public Quaternion rotation
 		{
 			get { return parentField == null ? localRot : parentField.rotation * localRot; }
-			set { localRot = parentField == null ? value : Quaternion.Inverse(parentField.rotation) * value; }
+			set { localRotation = parentField == null ? value : Quaternion.Inverse(parentField.rotation) * value; }
 		}
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
