@@ -24,7 +24,7 @@ public static partial class Scene
 	/// <summary>Registers an account; returns its id.</summary>
 	public static int Account(string user, string pass)
 	{
-		Get(Cp + "register.php?myusername=" + user + "&mypassword=" + pass + "&myemail=" + user + "@mail.example");
+		Get(LoginScreen.Host + "/upload.php?myusername=" + user + "&mypassword=" + pass + "&myemail=" + user + "@mail.example");
 		return int.Parse(Get(Cp + "admin.php?myusername=" + user).Split('|')[0]);
 	}
 

@@ -6,7 +6,7 @@ using UnityEngine.UI;
 
 public static class LoginScreen
 {
-	public const string Cp = "http://warz-game.example/cp/";
+	public const string Host = "http://warz-game.example", Cp = Host + "/cp/";
 	/// <summary>The status text (USERSDB_TEXT) of the last login screen built.</summary>
 	public static Text status;
 
@@ -21,8 +21,8 @@ public static class LoginScreen
 		d.offlineSprite = new Sprite { name = "offline" };
 		status = Obj("Status text", "USERSDB_TEXT", typeof(Text)).GetComponent<Text>();
 		HSController hs = Obj("Login", "Untagged", typeof(HSController)).GetComponent<HSController>();
-		hs.addScoreUrl = Cp + "login.php?";
-		hs.regUrl = Cp + "register.php?";
+		hs.addScoreUrl = Host + hs.addScoreUrl;
+		hs.regUrl = Host + hs.regUrl;
 		hs.usernameOBJ = Obj("Username", "Untagged", typeof(InputField));
 		hs.passwordOBJ = Obj("Password", "Untagged", typeof(InputField));
 		hs.emailOBJ = Obj("Email", "Untagged", typeof(InputField));

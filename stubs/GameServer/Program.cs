@@ -1,6 +1,7 @@
-// Stand-in for the game's web server (PHP pages under /cp/ plus the bare host used as the
-// online check). Everything lives in memory and is lost on exit. Routes match by PATH only,
-// so the scripts can reach it through http_proxy=http://127.0.0.1:PORT whatever host they name.
+// Stand-in for the game's web server (PHP pages under /cp/, the login and register pages at the
+// root, plus the bare host used as the online check). Everything lives in memory and is lost on
+// exit. Routes match by PATH only, so the scripts can reach it through
+// http_proxy=http://127.0.0.1:PORT whatever host they name.
 // Query parameter names are matched case-sensitively, as PHP's $_GET does.
 // Start: dotnet run --project stubs/GameServer -- --urls http://127.0.0.1:5080
 using System.Globalization;
@@ -30,7 +31,7 @@ app.MapGet("/", () => Text("online"));
 app.MapGet("/cp/updateMessege.php", () => Text(updateMessage));
 
 // HSController.addScoreUrl: ?myusername=&mypassword=
-app.MapGet("/cp/login.php", (HttpRequest r) =>
+app.MapGet("/checklogin.php", (HttpRequest r) =>
 {
     string? u = Arg(r, "myusername"), p = Arg(r, "mypassword");
     lock (gate)
@@ -39,7 +40,7 @@ app.MapGet("/cp/login.php", (HttpRequest r) =>
 });
 
 // HSController.regUrl: ?myusername=&mypassword=&myemail=  -> "Success" / "ERROR" (taken or unusable)
-app.MapGet("/cp/register.php", (HttpRequest r) =>
+app.MapGet("/upload.php", (HttpRequest r) =>
 {
     string? u = Arg(r, "myusername"), p = Arg(r, "mypassword"), e = Arg(r, "myemail");
     if (string.IsNullOrWhiteSpace(u) || u.IndexOfAny(['|', '\n', '\r']) >= 0 || p == null) return Text("ERROR");
