@@ -93,9 +93,7 @@ public class destroy1 : MonoBehaviour
 		if ( System.Convert.ToBoolean(updateText) )
 		{
 			float distCovered = (UnityEngine.Time.time - startTime) * speed;
-			float fracJourney = distCovered / journeyLength;
-			// journeyLength was measured between the inventory markers, so speed is in units per
-			// second only if these markers are the same distance apart.
+			float fracJourney = distCovered / UnityEngine.Vector3.Distance(newStartMarker.position, newEndMarker.position);
 			transform.position = UnityEngine.Vector3.Lerp(newStartMarker.position, newEndMarker.position, fracJourney);
 		}
 	}

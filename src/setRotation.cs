@@ -7,7 +7,7 @@ public class setRotation : MonoBehaviour {
 
 
 		void Start () {
-		transform.rotation = new Quaternion(transform.rotation.x, transform.rotation.y + 100, transform.rotation.z, transform.rotation.w);
+		transform.rotation = Quaternion.Euler(transform.eulerAngles.x, transform.eulerAngles.y + 100, transform.eulerAngles.z);
 		}
 
 

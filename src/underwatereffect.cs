@@ -8,7 +8,7 @@ public class underwatereffect : MonoBehaviour {
     private float defaultFogDensity;
     private Material defaultSkybox;
     public Material noSkybox;
-    public underwatereffect ()
+    public virtual void Awake ()
     {
         defaultFog = RenderSettings.fog;
         defaultFogColor = RenderSettings.fogColor;

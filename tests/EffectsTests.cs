@@ -124,7 +124,7 @@ public class EffectsTests
 		Near(r.head.position, r.cam.position);
 		Near((new Vector3(0, 1.6f, 9.5f) - r.spawn.transform.position).normalized, r.spawn.transform.forward);
 		Assert.Equal("enemy", r.crosshair.sprite.name);
-		Assert.InRange(turned.eulerAngles.y, 178f, 180f);
+		Assert.Equal(100f, turned.eulerAngles.y, 3);
 		Assert.Equal(1f, Vector3.Distance(turned.forward, Vector3.zero), 3);
 
 		r.head.position = new Vector3(0, 1.6f, 1);
@@ -185,9 +185,9 @@ public class EffectsTests
 	public void CameraBelowTheWaterLineFogsBlueAndAboveItGetsTheSkyBack()
 	{
 		Scene.New();
+		GameObject cam = Scene.Obj("Main Camera", "MainCamera", typeof(Camera), typeof(underwatereffect));
 		Material sky = RenderSettings.skybox = new Material();
 		Color fog = RenderSettings.fogColor;
-		GameObject cam = Scene.Obj("Main Camera", "MainCamera", typeof(Camera), typeof(underwatereffect));
 		underwatereffect u = cam.GetComponent<underwatereffect>();
 		u.underwaterLevel = 2;
 		u.noSkybox = new Material();
