@@ -67,8 +67,8 @@ public class item : MonoBehaviour
 		if (thisObject != null)
 			Debug.Log("ITEM.JS START - ID: " + id + " NAME: " + itemName);
 
-		// Loads a sprite from Resources by the id plus ".png".
-		SPR = (Sprite)Resources.Load(id + ".png");
+		// Loads the sprite named by the id from Resources; Resources paths carry no extension.
+		SPR = (Sprite)Resources.Load(id.ToString(), typeof(Sprite));
 
 	}
 }
