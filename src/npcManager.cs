@@ -51,6 +51,7 @@ public class npcManager : MonoBehaviour {
 			for (int i = 0; i < npcOBJ.GetComponent<NPC> ().questID.Length; i++) {
 				if (npcOBJ.GetComponent<NPC> ().questsAccepted [i] == 0) {
 					npcOBJ.GetComponent<NPC> ().questsAccepted [i] = npcOBJ.GetComponent<NPC>().questID [selectedButton];
+					break;
 				}
 			}
 			qManager.addQuest (npcOBJ.GetComponent<NPC> ().questID [selectedButton]);

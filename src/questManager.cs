@@ -309,9 +309,8 @@ nManager.npcOBJ = nManager.questGivers[0]; // set NPC to the village leader
 			questLoot(1006);
 		if(id == 1001) //complete find your head quest
 		{
-		// This uses npcOBJ before it is assigned, so it depends on npcOBJ already holding an NPC
-		// when 1001 completes.
-		nManager.npcOBJ.GetComponent<NPC>().questIcon.SetActive(true);
+		// The village leader gets 1007, so its icon shows whatever npcOBJ holds.
+		nManager.questGivers[0].GetComponent<NPC>().questIcon.SetActive(true);
 		
 		nManager.npcOBJ = nManager.questGivers[0];
 		Debug.LogError("QUEST ADDED TO NPC");
