@@ -1061,7 +1061,7 @@ public class equipmentManager : UnityEngine.MonoBehaviour
 					// The item must be looked up before the drop so db holds its record for the
 					// next calls.
 					this.db.findItem(System.Convert.ToString(this.selectedSlotID));
-					this.inv.DropItem(this.selectedSlotID);
+					this.inv.spawnItem(this.selectedSlotID);
 					// The bonuses are taken back while the slot still holds the ID; the switch
 					// below resets it to 0.
 					this.itemUnEquipped(this.selectedSlotID);
@@ -1078,10 +1078,12 @@ public class equipmentManager : UnityEngine.MonoBehaviour
 						case 10:
 							this.RH = 0;
 							this.eRH.GetComponent<UnityEngine.UI.Image>().sprite = this.defaultSlotSpr;
+							UnityEngine.Object.Destroy(this.equipmentrWep.transform.GetChild(0).gameObject);
 							break;
 						case 9:
 							this.LH = 0;
 							this.eLH.GetComponent<UnityEngine.UI.Image>().sprite = this.defaultSlotSpr;
+							UnityEngine.Object.Destroy(this.equipmentlWep.transform.GetChild(0).gameObject);
 							break;
 						case 8:
 							this.boots = 0;
@@ -1094,6 +1096,8 @@ public class equipmentManager : UnityEngine.MonoBehaviour
 						case 7:
 							this.legs = 0;
 							this.eLegs.GetComponent<UnityEngine.UI.Image>().sprite = this.defaultSlotSpr;
+							if (this.equipmentBside != null)
+								UnityEngine.Object.Destroy(this.equipmentBside.transform.GetChild(0).gameObject);
 							UnityEngine.Object.Destroy(this.equipmentlThigh.transform.GetChild(0).gameObject);
 							UnityEngine.Object.Destroy(this.equipmentrThigh.transform.GetChild(0).gameObject);
 							UnityEngine.Object.Destroy(this.equipmentlShin.transform.GetChild(0).gameObject);
@@ -1150,12 +1154,11 @@ public class equipmentManager : UnityEngine.MonoBehaviour
 					this.inv.inventory[this.inv.slotNoPressed] = 0;
 					((slot)this.inv.inventorySlotsV3[this.inv.slotNoPressed].GetComponent(typeof(slot))).id = 0;
 					((slot)this.inv.inventorySlotsV3[this.inv.slotNoPressed].GetComponent(typeof(slot))).itemEquippable = false;
-					this.inv.slotNoPressed = 0;
 					this.UIitemName.text = string.Empty;
 					this.UIitemDesc.text = string.Empty;
 					this.slotMenu.SetActive(false);
-					// slotNoPressed was reset to 0 above, so this targets the cell at index 0.
 					UnityEngine.Object.Destroy(this.inv.inventorySlotsV3[this.inv.slotNoPressed]);
+					this.inv.slotNoPressed = 0;
 					break;
 				default:
 					UnityEngine.Debug.LogError("DEFAULT");
@@ -1273,9 +1276,9 @@ public class equipmentManager : UnityEngine.MonoBehaviour
 				else
 				{
 					this.switchingItems = true;
-					// The back-side anchor is checked for null when equipping but not here, so the
-					// legs model must have a back-side anchor to unequip.
-					UnityEngine.Object.Destroy(this.equipmentBside.transform.GetChild(0).gameObject);
+					// The back-side anchor is optional, as when equipping.
+					if (this.equipmentBside != null)
+						UnityEngine.Object.Destroy(this.equipmentBside.transform.GetChild(0).gameObject);
 					UnityEngine.Object.Destroy(this.equipmentlThigh.transform.GetChild(0).gameObject);
 					UnityEngine.Object.Destroy(this.equipmentrThigh.transform.GetChild(0).gameObject);
 					UnityEngine.Object.Destroy(this.equipmentlShin.transform.GetChild(0).gameObject);
