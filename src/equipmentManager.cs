@@ -321,8 +321,8 @@ public class equipmentManager : UnityEngine.MonoBehaviour
 			this.baseWeaponDamage = (this.baseWeaponDamage + UnityScript.Lang.UnityBuiltins.parseFloat(this.db.str));
 			return;
 		}
-		// Each sum is truncated to int. A bonus of 2.7 on str1 = 10 gives 12, not 12.7, so equip
-		// and unequip only cancel out exactly for whole-number bonuses.
+		// Each sum is truncated to int. A bonus of 2.7 on str1 = 10 gives 12, not 12.7; unequip
+		// takes off the bonus rounded down, 2, so the two cancel out.
 		this.Stats.str1 = (int)(this.Stats.str1 + UnityScript.Lang.UnityBuiltins.parseFloat(this.db.str));
 		this.Stats.con1 = (int)(this.Stats.con1 + UnityScript.Lang.UnityBuiltins.parseFloat(this.db.con));
 		this.Stats.def1 = (int)(this.Stats.def1 + UnityScript.Lang.UnityBuiltins.parseFloat(this.db.def));
@@ -351,11 +351,11 @@ public class equipmentManager : UnityEngine.MonoBehaviour
 			this.baseWeaponDamage = (this.baseWeaponDamage - UnityScript.Lang.UnityBuiltins.parseFloat(this.db.str));
 			return;
 		}
-		this.Stats.str1 = (int)(this.Stats.str1 - UnityScript.Lang.UnityBuiltins.parseFloat(this.db.str));
-		this.Stats.con1 = (int)(this.Stats.con1 - UnityScript.Lang.UnityBuiltins.parseFloat(this.db.con));
-		this.Stats.def1 = (int)(this.Stats.def1 - UnityScript.Lang.UnityBuiltins.parseFloat(this.db.def));
-		this.Stats.dex1 = (int)(this.Stats.dex1 - UnityScript.Lang.UnityBuiltins.parseFloat(this.db.dex));
-		this.Stats.intel1 = (int)(this.Stats.intel1 - UnityScript.Lang.UnityBuiltins.parseFloat(this.db.intel));
+		this.Stats.str1 = (int)(this.Stats.str1 - System.Math.Floor(UnityScript.Lang.UnityBuiltins.parseFloat(this.db.str)));
+		this.Stats.con1 = (int)(this.Stats.con1 - System.Math.Floor(UnityScript.Lang.UnityBuiltins.parseFloat(this.db.con)));
+		this.Stats.def1 = (int)(this.Stats.def1 - System.Math.Floor(UnityScript.Lang.UnityBuiltins.parseFloat(this.db.def)));
+		this.Stats.dex1 = (int)(this.Stats.dex1 - System.Math.Floor(UnityScript.Lang.UnityBuiltins.parseFloat(this.db.dex)));
+		this.Stats.intel1 = (int)(this.Stats.intel1 - System.Math.Floor(UnityScript.Lang.UnityBuiltins.parseFloat(this.db.intel)));
 		this.Stats.updateStats();
 	}
 	
@@ -924,8 +924,7 @@ public class equipmentManager : UnityEngine.MonoBehaviour
 					this.unEquipSlotn = 10;
 					this.selectedSlotID = this.RH;
 					this.db.findItem(System.Convert.ToString(this.RH));
-					// For weapon slots this description is overwritten below by the plain itemDesc
-					// once the menu opens.
+					// For weapon slots the menu below keeps this description.
 					this.UIitemDesc.text = this.db.itemDesc + " Weapon damage: " + this.db.str;
 				}
 				break;
@@ -1033,7 +1032,8 @@ public class equipmentManager : UnityEngine.MonoBehaviour
 			this.unEquipBTN.SetActive(true);
 			this.dropBTN.SetActive(false);
 			this.UIitemName.text = this.db.itemName;
-			this.UIitemDesc.text = this.db.itemDesc;
+			if (this.unEquipSlotn != 9 && this.unEquipSlotn != 10)
+				this.UIitemDesc.text = this.db.itemDesc;
 			// The stat labels show the selected item's own bonuses, not the character's totals.
 			this.inv.ui_str.text = System.Convert.ToString(this.db.str);
 			this.inv.ui_int.text = System.Convert.ToString(this.db.intel);
