@@ -321,8 +321,8 @@ public class equipmentManager : UnityEngine.MonoBehaviour
 			this.baseWeaponDamage = (this.baseWeaponDamage + UnityScript.Lang.UnityBuiltins.parseFloat(this.db.str));
 			return;
 		}
-		// Each sum is truncated to int. A bonus of 2.7 on str1 = 10 gives 12, not 12.7, so equip
-		// and unequip only cancel out exactly for whole-number bonuses.
+		// Each sum is truncated to int. A bonus of 2.7 on str1 = 10 gives 12, not 12.7; unequip
+		// takes off the bonus rounded down, 2, so the two cancel out.
 		this.Stats.str1 = (int)(this.Stats.str1 + UnityScript.Lang.UnityBuiltins.parseFloat(this.db.str));
 		this.Stats.con1 = (int)(this.Stats.con1 + UnityScript.Lang.UnityBuiltins.parseFloat(this.db.con));
 		this.Stats.def1 = (int)(this.Stats.def1 + UnityScript.Lang.UnityBuiltins.parseFloat(this.db.def));
@@ -351,11 +351,11 @@ public class equipmentManager : UnityEngine.MonoBehaviour
 			this.baseWeaponDamage = (this.baseWeaponDamage - UnityScript.Lang.UnityBuiltins.parseFloat(this.db.str));
 			return;
 		}
-		this.Stats.str1 = (int)(this.Stats.str1 - UnityScript.Lang.UnityBuiltins.parseFloat(this.db.str));
-		this.Stats.con1 = (int)(this.Stats.con1 - UnityScript.Lang.UnityBuiltins.parseFloat(this.db.con));
-		this.Stats.def1 = (int)(this.Stats.def1 - UnityScript.Lang.UnityBuiltins.parseFloat(this.db.def));
-		this.Stats.dex1 = (int)(this.Stats.dex1 - UnityScript.Lang.UnityBuiltins.parseFloat(this.db.dex));
-		this.Stats.intel1 = (int)(this.Stats.intel1 - UnityScript.Lang.UnityBuiltins.parseFloat(this.db.intel));
+		this.Stats.str1 = (int)(this.Stats.str1 - System.Math.Floor(UnityScript.Lang.UnityBuiltins.parseFloat(this.db.str)));
+		this.Stats.con1 = (int)(this.Stats.con1 - System.Math.Floor(UnityScript.Lang.UnityBuiltins.parseFloat(this.db.con)));
+		this.Stats.def1 = (int)(this.Stats.def1 - System.Math.Floor(UnityScript.Lang.UnityBuiltins.parseFloat(this.db.def)));
+		this.Stats.dex1 = (int)(this.Stats.dex1 - System.Math.Floor(UnityScript.Lang.UnityBuiltins.parseFloat(this.db.dex)));
+		this.Stats.intel1 = (int)(this.Stats.intel1 - System.Math.Floor(UnityScript.Lang.UnityBuiltins.parseFloat(this.db.intel)));
 		this.Stats.updateStats();
 	}
 	
@@ -924,8 +924,7 @@ public class equipmentManager : UnityEngine.MonoBehaviour
 					this.unEquipSlotn = 10;
 					this.selectedSlotID = this.RH;
 					this.db.findItem(System.Convert.ToString(this.RH));
-					// For weapon slots this description is overwritten below by the plain itemDesc
-					// once the menu opens.
+					// For weapon slots the menu below keeps this description.
 					this.UIitemDesc.text = this.db.itemDesc + " Weapon damage: " + this.db.str;
 				}
 				break;
@@ -1033,7 +1032,8 @@ public class equipmentManager : UnityEngine.MonoBehaviour
 			this.unEquipBTN.SetActive(true);
 			this.dropBTN.SetActive(false);
 			this.UIitemName.text = this.db.itemName;
-			this.UIitemDesc.text = this.db.itemDesc;
+			if (this.unEquipSlotn != 9 && this.unEquipSlotn != 10)
+				this.UIitemDesc.text = this.db.itemDesc;
 			// The stat labels show the selected item's own bonuses, not the character's totals.
 			this.inv.ui_str.text = System.Convert.ToString(this.db.str);
 			this.inv.ui_int.text = System.Convert.ToString(this.db.intel);
@@ -1061,7 +1061,7 @@ public class equipmentManager : UnityEngine.MonoBehaviour
 					// The item must be looked up before the drop so db holds its record for the
 					// next calls.
 					this.db.findItem(System.Convert.ToString(this.selectedSlotID));
-					this.inv.DropItem(this.selectedSlotID);
+					this.inv.spawnItem(this.selectedSlotID);
 					// The bonuses are taken back while the slot still holds the ID; the switch
 					// below resets it to 0.
 					this.itemUnEquipped(this.selectedSlotID);
@@ -1078,10 +1078,12 @@ public class equipmentManager : UnityEngine.MonoBehaviour
 						case 10:
 							this.RH = 0;
 							this.eRH.GetComponent<UnityEngine.UI.Image>().sprite = this.defaultSlotSpr;
+							UnityEngine.Object.Destroy(this.equipmentrWep.transform.GetChild(0).gameObject);
 							break;
 						case 9:
 							this.LH = 0;
 							this.eLH.GetComponent<UnityEngine.UI.Image>().sprite = this.defaultSlotSpr;
+							UnityEngine.Object.Destroy(this.equipmentlWep.transform.GetChild(0).gameObject);
 							break;
 						case 8:
 							this.boots = 0;
@@ -1094,6 +1096,8 @@ public class equipmentManager : UnityEngine.MonoBehaviour
 						case 7:
 							this.legs = 0;
 							this.eLegs.GetComponent<UnityEngine.UI.Image>().sprite = this.defaultSlotSpr;
+							if (this.equipmentBside != null)
+								UnityEngine.Object.Destroy(this.equipmentBside.transform.GetChild(0).gameObject);
 							UnityEngine.Object.Destroy(this.equipmentlThigh.transform.GetChild(0).gameObject);
 							UnityEngine.Object.Destroy(this.equipmentrThigh.transform.GetChild(0).gameObject);
 							UnityEngine.Object.Destroy(this.equipmentlShin.transform.GetChild(0).gameObject);
@@ -1150,12 +1154,11 @@ public class equipmentManager : UnityEngine.MonoBehaviour
 					this.inv.inventory[this.inv.slotNoPressed] = 0;
 					((slot)this.inv.inventorySlotsV3[this.inv.slotNoPressed].GetComponent(typeof(slot))).id = 0;
 					((slot)this.inv.inventorySlotsV3[this.inv.slotNoPressed].GetComponent(typeof(slot))).itemEquippable = false;
-					this.inv.slotNoPressed = 0;
 					this.UIitemName.text = string.Empty;
 					this.UIitemDesc.text = string.Empty;
 					this.slotMenu.SetActive(false);
-					// slotNoPressed was reset to 0 above, so this targets the cell at index 0.
 					UnityEngine.Object.Destroy(this.inv.inventorySlotsV3[this.inv.slotNoPressed]);
+					this.inv.slotNoPressed = 0;
 					break;
 				default:
 					UnityEngine.Debug.LogError("DEFAULT");
@@ -1273,9 +1276,9 @@ public class equipmentManager : UnityEngine.MonoBehaviour
 				else
 				{
 					this.switchingItems = true;
-					// The back-side anchor is checked for null when equipping but not here, so the
-					// legs model must have a back-side anchor to unequip.
-					UnityEngine.Object.Destroy(this.equipmentBside.transform.GetChild(0).gameObject);
+					// The back-side anchor is optional, as when equipping.
+					if (this.equipmentBside != null)
+						UnityEngine.Object.Destroy(this.equipmentBside.transform.GetChild(0).gameObject);
 					UnityEngine.Object.Destroy(this.equipmentlThigh.transform.GetChild(0).gameObject);
 					UnityEngine.Object.Destroy(this.equipmentrThigh.transform.GetChild(0).gameObject);
 					UnityEngine.Object.Destroy(this.equipmentlShin.transform.GetChild(0).gameObject);
