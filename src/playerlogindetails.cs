@@ -218,6 +218,11 @@ public class playerlogindetails : MonoBehaviour
 			infoText.text = "3/7 SETTING UP PLAYER";
 			
 		split = hs_post.text.Split("|"[0]);
+			if (!string.IsNullOrEmpty(hs_post.error) || split.Length < 15) {
+				infoText.text = "ERROR GETTING USER DATA " + hs_post.error;
+				Application.LoadLevel (0);
+				yield break;
+			}
 			
 			id = UnityBuiltins.parseInt(split[0]);
 			user = split[1].ToString();

@@ -168,6 +168,24 @@ public class LoginTests
 	}
 
 	[Fact]
+	public void AProfileTheServerDoesNotGiveShowsAnErrorAndGoesBackToTheLogin()
+	{
+		Scene.New();
+		HSController hs = Scene.Login();
+		Engine.Frame(0.02f);
+		hs.d.username = "nobody";   // no such account: admin.php's reply is empty
+		Application.LoadLevel(1);
+		Engine.Frame(0.02f);
+		Assert.True(Engine.RunUntil(() => Application.loadedLevel == 0, 5), Scene.loadingInfo.text);
+		Assert.StartsWith("ERROR GETTING USER DATA", Scene.loadingInfo.text);
+		Assert.Empty(Engine.errors);
+
+		Scene.Account("kim", "pw5");
+		Scene.Play("kim", "pw5");
+		Assert.Equal("kim", Scene.game.gs.pDetails.user);
+	}
+
+	[Fact]
 	public void CloudSaveKeepsTheValuesOnTheServerAndShowsARefusal()
 	{
 		Scene.New();
