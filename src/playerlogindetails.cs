@@ -210,7 +210,7 @@ public class playerlogindetails : MonoBehaviour
 			Text infoText = GameObject.FindWithTag("LOADING_INFO").GetComponent (typeof(Text)) as Text;
 			infoText.text = "1/7 GETTING USER DATA";
 			
-		WWW hs_post = new WWW(adminurl + username);
+		WWW hs_post = new WWW(adminurl + WWW.EscapeURL(username));
 				infoText.text = "2/7 USER DATA RECIEVED";
 		yield return hs_post;
 			
