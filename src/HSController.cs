@@ -177,6 +177,7 @@ public class HSController : MonoBehaviour {
 
 		if (!string.IsNullOrEmpty(hs_post.error)) {
 			print("There was an error logging in: " + hs_post.error);
+			((Text)usersDBTXT.GetComponent (typeof(Text))).text  = "ERROR";
 		}
 		else if(hs_post.text == "Login failed - Wrong user or password"){
 

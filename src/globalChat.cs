@@ -67,6 +67,8 @@ public class globalChat : MonoBehaviour
         string url = "http://chat.example/cp/getMessages.php";
         WWW w = new WWW(url);
         yield return w;
+        if (!string.IsNullOrEmpty(w.error))
+            yield break;
         chatText.text = w.text.ToString();
         messeges = chatText.text.Split("|"[0]);
 
@@ -85,7 +87,7 @@ public class globalChat : MonoBehaviour
 
     public void checkMsg()
     {
-        if((MSG.text != String.Empty) || (!String.IsNullOrEmpty(" ")))
+        if((MSG.text != String.Empty) && (!String.IsNullOrEmpty(MSG.text.Trim())))
         {
             if(MSG.text.Length > 3)
             {
@@ -115,6 +117,11 @@ public class globalChat : MonoBehaviour
         Debug.LogError(highscore_url);
         WWW hs_post = new WWW(highscore_url);
         yield return hs_post;
+        if (!string.IsNullOrEmpty(hs_post.error))
+        {
+            Debug.LogError(hs_post.error);
+            yield break;
+        }
 
         string result = hs_post.text;
         Debug.LogError("MESSEGE SENT! " + MSG.text.ToString() + " " + hs_post.text);

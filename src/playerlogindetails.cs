@@ -333,7 +333,6 @@ public class playerlogindetails : MonoBehaviour
 		
 		UnityEngine.Analytics.AnalyticsResult result = Analytics.CustomEvent("RESPAWNED", parameters);
 		Debug.LogError (result);
-		Analytics.CustomEvent("RESPAWNED", parameters);
 		
 		StartCoroutine(getData());
 		player = GameObject.FindWithTag ("Player");
