@@ -220,7 +220,6 @@ public class playerlogindetails : MonoBehaviour
 		split = hs_post.text.Split("|"[0]);
 			if (!string.IsNullOrEmpty(hs_post.error) || split.Length < 15) {
 				infoText.text = "ERROR GETTING USER DATA " + hs_post.error;
-				Application.LoadLevel (0);
 				yield break;
 			}
 			

@@ -168,7 +168,7 @@ public class LoginTests
 	}
 
 	[Fact]
-	public void AProfileTheServerDoesNotGiveShowsAnErrorAndGoesBackToTheLogin()
+	public void AProfileTheServerDoesNotGiveShowsAnError()
 	{
 		Scene.New();
 		HSController hs = Scene.Login();
@@ -176,13 +176,9 @@ public class LoginTests
 		hs.d.username = "nobody";   // no such account: admin.php's reply is empty
 		Application.LoadLevel(1);
 		Engine.Frame(0.02f);
-		Assert.True(Engine.RunUntil(() => Application.loadedLevel == 0, 5), Scene.loadingInfo.text);
-		Assert.StartsWith("ERROR GETTING USER DATA", Scene.loadingInfo.text);
+		Assert.True(Engine.RunUntil(() => Scene.loadingInfo.text.StartsWith("ERROR GETTING USER DATA"), 5), Scene.loadingInfo.text);
+		Assert.Equal(1, Application.loadedLevel);
 		Assert.Empty(Engine.errors);
-
-		Scene.Account("kim", "pw5");
-		Scene.Play("kim", "pw5");
-		Assert.Equal("kim", Scene.game.gs.pDetails.user);
 	}
 
 	[Fact]

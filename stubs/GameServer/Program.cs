@@ -53,7 +53,7 @@ app.MapGet("/upload.php", (HttpRequest r) =>
 });
 
 // playerlogindetails.getData: ?myusername=  -> 15 fields joined by '|', no trailing '|'.
-// Unknown user -> empty reply (as a PHP page finding no row); the script shows an error and goes back to the login screen.
+// Unknown user -> empty reply (as a PHP page finding no row); the script shows an error.
 app.MapGet("/cp/admin.php", (HttpRequest r) =>
 {
     string? u = Arg(r, "myusername");
