@@ -210,7 +210,7 @@ public class playerlogindetails : MonoBehaviour
 			Text infoText = GameObject.FindWithTag("LOADING_INFO").GetComponent (typeof(Text)) as Text;
 			infoText.text = "1/7 GETTING USER DATA";
 			
-		WWW hs_post = new WWW(adminurl + username);
+		WWW hs_post = new WWW(adminurl + WWW.EscapeURL(username));
 				infoText.text = "2/7 USER DATA RECIEVED";
 		yield return hs_post;
 			
@@ -218,6 +218,10 @@ public class playerlogindetails : MonoBehaviour
 			infoText.text = "3/7 SETTING UP PLAYER";
 			
 		split = hs_post.text.Split("|"[0]);
+			if (!string.IsNullOrEmpty(hs_post.error) || split.Length < 15) {
+				infoText.text = "ERROR GETTING USER DATA " + hs_post.error;
+				yield break;
+			}
 			
 			id = UnityBuiltins.parseInt(split[0]);
 			user = split[1].ToString();
@@ -328,7 +332,6 @@ public class playerlogindetails : MonoBehaviour
 		
 		UnityEngine.Analytics.AnalyticsResult result = Analytics.CustomEvent("RESPAWNED", parameters);
 		Debug.LogError (result);
-		Analytics.CustomEvent("RESPAWNED", parameters);
 		
 		StartCoroutine(getData());
 		player = GameObject.FindWithTag ("Player");

@@ -168,6 +168,35 @@ public class LoginTests
 	}
 
 	[Fact]
+	public void AProfileTheServerDoesNotGiveShowsAnError()
+	{
+		Scene.New();
+		HSController hs = Scene.Login();
+		Engine.Frame(0.02f);
+		hs.d.username = "nobody";   // no such account: admin.php's reply is empty
+		Application.LoadLevel(1);
+		Engine.Frame(0.02f);
+		Assert.True(Engine.RunUntil(() => Scene.loadingInfo.text.StartsWith("ERROR GETTING USER DATA"), 5), Scene.loadingInfo.text);
+		Assert.Equal(1, Application.loadedLevel);
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void ANameWithAPlusLoadsItsOwnProfile()
+	{
+		Scene.New();
+		HSController hs = Scene.Login();
+		Engine.Frame(0.02f);
+		Scene.Field(hs.usernameOBJ).text = "jo+kim";
+		Scene.Field(hs.passwordOBJ).text = "pw3";
+		Scene.Field(hs.emailOBJ).text = "jo@mail.example";
+		hs.REGUSER();
+		Assert.True(Engine.RunUntil(() => Scene.game != null && Scene.game.gs.pDetails != null, 10), Scene.loadingInfo.text);
+		Assert.Equal("jo+kim", hs.d.user);
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
 	public void CloudSaveKeepsTheValuesOnTheServerAndShowsARefusal()
 	{
 		Scene.New();
