@@ -95,7 +95,7 @@ public class _health : MonoBehaviour
             // set after a respawn, so a later drop to zero is handled only inside doDamage.
             if(isPlayer){
 
-                this.heal(maxHealth);
+                this.heal(maxHealth - this.health);
                 player.transform.position = playerSpawn.transform.position;
             }
 

@@ -206,7 +206,7 @@ public class RPGCombatTests
 
 		s.playerHealth.health = 1;
 		Assert.True(Engine.RunUntil(() => s.player.transform.position == s.playerSpawn.position, 4));
-		Assert.True(s.playerHealth.health > 0);
+		Assert.Equal(25, s.playerHealth.health);
 		s.playerHealth.heal(100);
 		Assert.Equal(25, s.playerHealth.health);
 		Engine.Frame(.02f);
@@ -218,6 +218,10 @@ public class RPGCombatTests
 		Assert.True(Engine.RunUntil(() => s.playerHealth.health < 25, 4));
 		Assert.InRange(spider.range, 3, 15);
 		Assert.Equal("Spell(Clone)", spider.transform.GetChild(spider.transform.childCount - 1).name);
+		spider.GetComponent<_health>().doDamage(100);
+		Engine.Frame(.02f);
+		Assert.True(spider.GetComponent<_health>().health < 0);
+		Assert.Single(GameObject.FindGameObjectsWithTag("Ragdoll"));
 		Assert.Empty(Engine.errors);
 	}
 
