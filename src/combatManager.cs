@@ -70,6 +70,8 @@ public class combatManager : MonoBehaviour
 		// last state.
 		if (Physics.Raycast((Ray)ray, out hit, Mathf.Infinity)) 
 		{
+			// A new target clears the last one's panel first, as passing over the ground would.
+			if (hit.transform.gameObject != curTarget) setTargetAppearance("RESET");
 			curTarget = hit.transform.gameObject;
 			distance = Vector3.Distance(transform.position, curTarget.transform.position);
 			if (curTarget != null)
@@ -133,8 +135,7 @@ public class combatManager : MonoBehaviour
 		{
 			case "ITEM":
 				// Each target case writes the panel only once, then sets this flag. Only RESET
-				// clears it, so going straight from one target kind to another keeps the first
-				// panel until a reset.
+				// clears it; setTarget resets whenever the crosshair moves to another object.
 				if (setAppearanceComplete == false)
 				{
 					iManager.targetBG.color = Color.yellow;	

@@ -240,4 +240,22 @@ public class RPGCombatTests
 		Assert.Empty(GameObject.FindGameObjectsWithTag("Enemy"));
 		Assert.Empty(Engine.errors);
 	}
+
+	[Fact]
+	public void CrosshairGoingStraightFromAnItemToAnNPCShowsAndTalksToTheNPC()
+	{
+		RPGScene s = Ready();
+		GameObject gloves = Scene.Body("Gloves", "ITEM", typeof(item));
+		gloves.GetComponent<item>().id = 1019;
+		Engine.Frame(.02f);
+		Assert.Same(gloves, s.inv.lastItem);
+		gloves.transform.position = s.leader.transform.position;
+		s.leader.transform.position = Vector3.zero;
+		Engine.Frame(.02f);
+		Assert.Equal("Village Leader|AN NPC", s.inv.UITargetName.text + "|" + s.inv.UITargetHealth.text);
+		Assert.Null(s.inv.lastItem);
+		s.inv.pickUpTarget();
+		Assert.True(gloves && s.npcs.npcOpen);
+		Assert.Empty(Engine.errors);
+	}
 }
