@@ -118,7 +118,8 @@ public class newAIRP : MonoBehaviour {
 		agent.speed = UnityEngine.Random.Range(enemySpeedMin,enemySpeedMax);
 		agent.acceleration = UnityEngine.Random.Range(5,8);
 		// spider is the node that holds the rig and spider2 is the animated child. The Update
-		// branches that animate spider2 depend on these lookups.
+		// branches that animate spider2 depend on these lookups. A spider is animated on its root,
+		// as die() plays Death there for every tag.
 		if (gameObject.tag == "Enemy")
 		{
 			spider = transform;
@@ -135,6 +136,12 @@ public class newAIRP : MonoBehaviour {
 		{
 			spider = transform.FindChild("enemy");
 			spider2 = spider.FindChild("goblinRider");
+		}
+		else
+		if (gameObject.tag == "sspider" || gameObject.tag == "spider")
+		{
+			spider = transform;
+			spider2 = transform;
 		}
 		RaycastHit aboveHit = new RaycastHit();
 		// Snaps the enemy down to the ground below before the agent is enabled, so the agent

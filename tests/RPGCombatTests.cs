@@ -258,4 +258,16 @@ public class RPGCombatTests
 		Assert.True(gloves && s.npcs.npcOpen);
 		Assert.Empty(Engine.errors);
 	}
+
+	[Fact]
+	public void SpidersTaggedSspiderAndSpiderBiteAndIdle()
+	{
+		RPGScene s = Ready();
+		newAIRP near = ((GameObject)Object.Instantiate(s.enemy, new Vector3(0, 0, -9), Quaternion.identity)).GetComponent<newAIRP>();
+		newAIRP far = s.Spider(0);
+		near.tag = "sspider"; far.tag = "spider";
+		Assert.True(Engine.RunUntil(() => s.stats.curHealth < 100, 4));
+		Assert.Equal(("Attack", "idle"), (near.GetComponent<Animation>().clip, far.GetComponent<Animation>().clip));
+		Assert.Empty(Engine.errors);
+	}
 }
