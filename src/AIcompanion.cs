@@ -183,6 +183,7 @@ public class AIcompanion : MonoBehaviour
 
                 if (nearestTarget != null) {
 					target = nearestTarget;
+					enemyRange = (int)nearestDistance;
 					nearestTarget = null;
 				}
         }
@@ -283,7 +284,7 @@ public class AIcompanion : MonoBehaviour
                 transform.position = hit.point;
                 agent.enabled = true;
 
-            agent.speed = Random.Range(enemySpeedMin,enemySpeedMax);
+            agent.speed = Random.Range(enemySpeedMin,enemySpeedMax + 1);
             agent.acceleration = Random.Range(3,10);
         }
 
@@ -357,7 +358,7 @@ public class AIcompanion : MonoBehaviour
                         target = null;
                         agent.enabled = true;
                         agent.destination = player.position;
-                        AI_ANI.Play("running", PlayMode.StopAll);
+                        AI_ANI.Play(_SPIDER == test ? "Run" : "running", PlayMode.StopAll);
                         runToPlayer = true;
                     }
 
@@ -365,7 +366,7 @@ public class AIcompanion : MonoBehaviour
                         if(runToPlayer == test){
                             agent.enabled = true;
                             agent.destination = player.position;
-                            AI_ANI.Play("running", PlayMode.StopAll);
+                            AI_ANI.Play(_SPIDER == test ? "Run" : "running", PlayMode.StopAll);
                         }else{
 
                             // With the agent off, the companion stands still while it searches a
@@ -381,16 +382,23 @@ public class AIcompanion : MonoBehaviour
                                  if(target != null)
                                     if(enemyRange <= attackRange){
                                         transform.LookAt(target);
-                                        // This starts a new coroutine every frame while in range,
-                                        // and humanBody is set only for the warrior type.
-                                        StartCoroutine(humanBody.GetComponent<combat>().meleeAttack());
+                                        // This starts a new coroutine every frame while in range;
+                                        // humanBody is set only for the warrior type, so a spider bites
+                                        // through _health once per attackTime.
+                                        if(_HUMANWARRIOR == test)
+                                            StartCoroutine(humanBody.GetComponent<combat>().meleeAttack());
+                                        else if(Time.time > lastShotFired + attackTime){
+                                            lastShotFired = (int)Time.time;
+                                            AI_ANI.Play("Attack", PlayMode.StopAll);
+                                            ((_health)target.GetComponent(typeof(_health))).doDamage(Random.Range(minEnemyDamage,maxEnemyDamage));
+                                        }
 
 
-                                    }else if(target != null && enemyRange >= attackRange + 3){
+                                    }else if(target != null && enemyRange > attackRange){
                                             agent.enabled = true;
                                             agent.destination = target.position;
 
-                                                AI_ANI.Play("running", PlayMode.StopAll);
+                                                AI_ANI.Play(_SPIDER == test ? "Run" : "running", PlayMode.StopAll);
 
 
                                 }

@@ -270,4 +270,25 @@ public class RPGCombatTests
 		Assert.Equal(("Attack", "idle"), (near.GetComponent<Animation>().clip, far.GetComponent<Animation>().clip));
 		Assert.Empty(Engine.errors);
 	}
+
+	[Fact]
+	public void SpiderCompanionRunsWithItsOwnClipAndBitesAnEnemy()
+	{
+		Scene.New();
+		RPGScene s = Scene.RPG();
+		s.companion.SetActive(false);
+		GameObject pet = Scene.Creature(typeof(AIcompanion), false);
+		pet.tag = "Companion";
+		pet.transform.position = new Vector3(0, 0, 10);
+		s.settings.companionOBJ = new[] { pet };
+		AIcompanion buddy = pet.GetComponent<AIcompanion>();
+		Engine.Frame(.02f);
+		Assert.Equal("Run", buddy.AI_ANI.clip);
+		Assert.True(Engine.RunUntil(() => !buddy.runToPlayer, 8));
+		s.player.transform.position = pet.transform.position + new Vector3(0, 0, -10);
+		_health h = ((GameObject)Object.Instantiate(s.spider, pet.transform.position + new Vector3(0, 0, 3), Quaternion.identity)).GetComponent<_health>();
+		Assert.True(Engine.RunUntil(() => h.health < 25, 8));
+		Assert.Same(h.transform, buddy.target);
+		Assert.Empty(Engine.errors);
+	}
 }
