@@ -235,9 +235,9 @@ public class AI3 : MonoBehaviour
                 transform.position = hit.point;
                 agent.enabled = true;
 
-            // The int overload excludes the max, so with the defaults of 4 and 5 the speed is
-            // always 4.
-            agent.speed = Random.Range(enemySpeedMin,enemySpeedMax);
+            // The int overload excludes the max, so it is raised by one; the defaults of 4 and 5
+            // give 4 or 5.
+            agent.speed = Random.Range(enemySpeedMin,enemySpeedMax + 1);
             agent.acceleration = Random.Range(3,10);
         }
 
@@ -352,9 +352,8 @@ public class AI3 : MonoBehaviour
                     if(Time.time > lastShotFired + attackTime){
 
                         if(chaseCounter >= chaseTime){
-                         // Range(0,4) yields 0 to 3; with 3 no clip is assigned and the previous
-                         // chaseAttack plays again.
-                         chaseSoundINT = Random.Range(0,4);
+                         // Range(0,3) yields 0 to 2, so one of the three clips is always assigned.
+                         chaseSoundINT = Random.Range(0,3);
                          if(chaseSoundINT == 0) chaseAttack = attackSound1;
                          if(chaseSoundINT == 1) chaseAttack = attackSound2;
                          if(chaseSoundINT == 2) chaseAttack = attackSound3;

@@ -15,7 +15,7 @@ public class newAIRP : MonoBehaviour {
 	public int chaseRange = 25;
 	/// <summary>
 	/// The casts truncate, so the min is 4 and the max is 5. Random.Range with two ints excludes
-	/// the max, so the base speed always rolls 4.
+	/// the max, so it is called with the max plus one and the base speed rolls 4 or 5.
 	/// </summary>
 	public int enemySpeedMin = (int)4.5;
 	public int enemySpeedMax = (int)5.5;
@@ -113,9 +113,9 @@ public class newAIRP : MonoBehaviour {
 			minEnemyDamage += minEnemyDamage + 10;
 			maxEnemyDamage += maxEnemyDamage + 10;
 		}
-		// The int overload excludes the max, so a 4 to 5 range always gives 4, and a 5 to 7 range
-		// gives 5 or 6.
-		agent.speed = UnityEngine.Random.Range(enemySpeedMin,enemySpeedMax);
+		// The int overload excludes the max, so it is raised by one: a 4 to 5 range gives 4 or 5,
+		// and a 5 to 7 range gives 5 to 7.
+		agent.speed = UnityEngine.Random.Range(enemySpeedMin,enemySpeedMax + 1);
 		agent.acceleration = UnityEngine.Random.Range(5,8);
 		// spider is the node that holds the rig and spider2 is the animated child. The Update
 		// branches that animate spider2 depend on these lookups. A spider is animated on its root,
@@ -150,7 +150,7 @@ public class newAIRP : MonoBehaviour {
 		{
 			transform.position = aboveHit.point;
 			agent.enabled = true;
-			agent.speed = UnityEngine.Random.Range(enemySpeedMin,enemySpeedMax);
+			agent.speed = UnityEngine.Random.Range(enemySpeedMin,enemySpeedMax + 1);
 		}
 	}
 
@@ -323,8 +323,8 @@ public class newAIRP : MonoBehaviour {
 					GetComponent<Animation>().Play("Run", PlayMode.StopAll);
 					if (soundCounter >= soundTime)
 					{
-						// A result of 3 keeps the last selectedAttack clip.
-						attackSoundINT = UnityEngine.Random.Range(0,4);
+						// 0 to 2, so one of the three clips is always selected.
+						attackSoundINT = UnityEngine.Random.Range(0,3);
 						if (attackSoundINT == 0)
 						{
 							selectedAttack = chaseSound1;
