@@ -206,7 +206,7 @@ public class RPGCombatTests
 
 		s.playerHealth.health = 1;
 		Assert.True(Engine.RunUntil(() => s.player.transform.position == s.playerSpawn.position, 4));
-		Assert.True(s.playerHealth.health > 0);
+		Assert.Equal(25, s.playerHealth.health);
 		s.playerHealth.heal(100);
 		Assert.Equal(25, s.playerHealth.health);
 		Engine.Frame(.02f);
@@ -218,6 +218,10 @@ public class RPGCombatTests
 		Assert.True(Engine.RunUntil(() => s.playerHealth.health < 25, 4));
 		Assert.InRange(spider.range, 3, 15);
 		Assert.Equal("Spell(Clone)", spider.transform.GetChild(spider.transform.childCount - 1).name);
+		spider.GetComponent<_health>().doDamage(100);
+		Engine.Frame(.02f);
+		Assert.True(spider.GetComponent<_health>().health < 0);
+		Assert.Single(GameObject.FindGameObjectsWithTag("Ragdoll"));
 		Assert.Empty(Engine.errors);
 	}
 
@@ -234,6 +238,57 @@ public class RPGCombatTests
 		Assert.True(Engine.RunUntil(() => sp.waveNumber == 2, 1));
 		Assert.Equal((0, 0, 4), (sp.enemyCounter, sp.bossCounter, sp.bossWave));
 		Assert.Empty(GameObject.FindGameObjectsWithTag("Enemy"));
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void CrosshairGoingStraightFromAnItemToAnNPCShowsAndTalksToTheNPC()
+	{
+		RPGScene s = Ready();
+		GameObject gloves = Scene.Body("Gloves", "ITEM", typeof(item));
+		gloves.GetComponent<item>().id = 1019;
+		Engine.Frame(.02f);
+		Assert.Same(gloves, s.inv.lastItem);
+		gloves.transform.position = s.leader.transform.position;
+		s.leader.transform.position = Vector3.zero;
+		Engine.Frame(.02f);
+		Assert.Equal("Village Leader|AN NPC", s.inv.UITargetName.text + "|" + s.inv.UITargetHealth.text);
+		Assert.Null(s.inv.lastItem);
+		s.inv.pickUpTarget();
+		Assert.True(gloves && s.npcs.npcOpen);
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void SpidersTaggedSspiderAndSpiderBiteAndIdle()
+	{
+		RPGScene s = Ready();
+		newAIRP near = ((GameObject)Object.Instantiate(s.enemy, new Vector3(0, 0, -9), Quaternion.identity)).GetComponent<newAIRP>();
+		newAIRP far = s.Spider(0);
+		near.tag = "sspider"; far.tag = "spider";
+		Assert.True(Engine.RunUntil(() => s.stats.curHealth < 100, 4));
+		Assert.Equal(("Attack", "idle"), (near.GetComponent<Animation>().clip, far.GetComponent<Animation>().clip));
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void SpiderCompanionRunsWithItsOwnClipAndBitesAnEnemy()
+	{
+		Scene.New();
+		RPGScene s = Scene.RPG();
+		s.companion.SetActive(false);
+		GameObject pet = Scene.Creature(typeof(AIcompanion), false);
+		pet.tag = "Companion";
+		pet.transform.position = new Vector3(0, 0, 10);
+		s.settings.companionOBJ = new[] { pet };
+		AIcompanion buddy = pet.GetComponent<AIcompanion>();
+		Engine.Frame(.02f);
+		Assert.Equal("Run", buddy.AI_ANI.clip);
+		Assert.True(Engine.RunUntil(() => !buddy.runToPlayer, 8));
+		s.player.transform.position = pet.transform.position + new Vector3(0, 0, -10);
+		_health h = ((GameObject)Object.Instantiate(s.spider, pet.transform.position + new Vector3(0, 0, 3), Quaternion.identity)).GetComponent<_health>();
+		Assert.True(Engine.RunUntil(() => h.health < 25, 8));
+		Assert.Same(h.transform, buddy.target);
 		Assert.Empty(Engine.errors);
 	}
 }
