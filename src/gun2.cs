@@ -51,7 +51,7 @@ public class gun2 : MonoBehaviour {
 		_shop = SShop.GetComponent (typeof(shop))as shop;
 	}
 	   	
-	void FixedUpdate ()
+	void Update ()
 	{
 		bool first = true;
 		if (((gameSettings)GS.GetComponent (typeof(gameSettings))).PCMODE == first) {
@@ -60,7 +60,7 @@ public class gun2 : MonoBehaviour {
 			else if (Input.GetKeyDown (KeyCode.Alpha2))
 				_shop.slotSwitch (1);
 
-			if (Input.GetMouseButtonDown (0) && ammo >= 1 && clip >= 1 && ((gameSettings)GS.GetComponent (typeof(gameSettings))).dead == false) {	
+			if (Input.GetMouseButtonDown (0) && (_shop.wepID == 5 ? clipRPG : clip) >= 1 && ((gameSettings)GS.GetComponent (typeof(gameSettings))).dead == false) {	
 
 				if (firing == false)
 					firing = true;
@@ -151,7 +151,7 @@ public class gun2 : MonoBehaviour {
 			GetComponent<AudioSource>().PlayOneShot(rpgSnd);
 			var newRPGBullet = Instantiate(RPGBullet, Spawn.position, Spawn.rotation); //INSTANTIATE IN FRONT OF BARREL
 			((bulletTrace)newRPGBullet.GetComponent (typeof(bulletTrace))).damageToEnemy = Random.Range (minDam,maxDam);
-			buttonPress ();
+			if (btnPressed) buttonPress (); else firing = false; //one rocket a press
 			clipRPG -= 1; //Adjust ammo system when fired
 			fireTimer = 0; //Reset Timer
 
@@ -177,13 +177,13 @@ public class gun2 : MonoBehaviour {
 	public void reload(){
 		if (((shop)SShop.GetComponent (typeof(shop))).wepID == 5) {
 		
-			if (ammoRPG - clipMaxRPG <= 0) { //check how much ammo left
+			if (ammoRPG - (clipMaxRPG - clipRPG) <= 0) { //check how much ammo left
 
 				clipRPG += ammoRPG;
 				ammoRPG = 0;
 
 			} else {
-				ammoRPG -= clipMaxRPG;
+				ammoRPG -= clipMaxRPG - clipRPG;
 				clipRPG = clipMaxRPG;
 			}
 
@@ -191,13 +191,13 @@ public class gun2 : MonoBehaviour {
 		
 		} else if (((shop)SShop.GetComponent (typeof(shop))).wepID != 5) {
 		
-			if (ammo - clipMax <= 0) { //check how much ammo left
+			if (ammo - (clipMax - clip) <= 0) { //check how much ammo left
 
 				clip += ammo;
 				ammo = 0;
 
 			} else {
-				ammo -= clipMax;
+				ammo -= clipMax - clip;
 				clip = clipMax;
 			}
 

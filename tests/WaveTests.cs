@@ -174,6 +174,33 @@ public class WaveTests
 		Assert.Equal(2, w.gun.clipRPG);
 		Assert.False(w.gun.firing, "one rocket a press");
 		Assert.Equal(20, w.gun.clip);
+		w.gun.ammoRPG = 10;
+		w.gun.reload();
+		Assert.Equal((5, 7), (w.gun.clipRPG, w.gun.ammoRPG));
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void TheMouseFiresOnFramesWithNoPhysicsStepAndTheRpgOneRocketAClick()
+	{
+		WaveScene w = Scene.Wave();
+		w.gs.PCMODE = true;
+		Engine.Frame(0.02f);
+		Input.Hold("mouse 0");
+		Engine.Run(0.02f, 0.01f);
+		Assert.True(w.gun.firing, "a click on a frame with no physics step");
+		Input.Hold("mouse 0", false);
+		Engine.Frame(0.01f);
+		Assert.False(w.gun.firing, "a release on a frame with no physics step");
+		w.shop.wepID = 5;
+		w.gun.clip = 0; w.gun.clipRPG = 2;
+		Input.Hold("mouse 0");
+		Engine.Run(0.5f);
+		Assert.Equal((1, false, false), (w.gun.clipRPG, w.gun.firing, w.gun.btnPressed));
+		w.shop.wepID = 1;
+		w.gun.clip = 5; w.gun.ammo = 0;
+		Input.Hold("mouse 0", false); Engine.Frame(0.02f); Input.Hold("mouse 0");
+		Assert.True(Engine.RunUntil(() => w.gun.clip == 0, 1), "the last clip fires with no ammo in reserve");
 		Assert.Empty(Engine.errors);
 	}
 
