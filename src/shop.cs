@@ -1132,13 +1132,13 @@ public partial class shop : MonoBehaviour
 
 	/// <summary>
 	/// Refills the RPG to ammoRPGmax for a flat 500 gold. It runs only when the RPG is at least one
-	/// round short, so a full magazine costs nothing.
+	/// round short and the player has 500 gold, so a full magazine costs nothing.
 	/// </summary>
 	public virtual void buyAmmo()
 	{
 		gun2 meh = (gun2)GameObject.FindWithTag("gun").GetComponent(typeof(gun2));
 
-		if (meh.ammoRPG <= ((gun2)GameObject.FindWithTag("gun").GetComponent(typeof(gun2))).ammoRPGmax - 1)
+		if (meh.ammoRPG <= ((gun2)GameObject.FindWithTag("gun").GetComponent(typeof(gun2))).ammoRPGmax - 1 && ((LevelS)player.GetComponent(typeof(LevelS))).gold >= 500)
 		{
 			((LevelS)player.GetComponent(typeof(LevelS))).gold = ((LevelS)player.GetComponent(typeof(LevelS))).gold - 500;
 			((gun2)GameObject.FindWithTag("gun").GetComponent(typeof(gun2))).ammoRPG = ((gun2)GameObject.FindWithTag("gun").GetComponent(typeof(gun2))).ammoRPGmax;

@@ -233,6 +233,10 @@ public class ShopTests : IDisposable
 		Assert.True(s.BuyAmmoGO.activeSelf);
 		s.EQUIP();
 		p.gun.ammoRPG = 3;
+		p.level.gold = 499;
+		s.buyAmmo();
+		Assert.Equal((3, 499), (p.gun.ammoRPG, p.level.gold));
+		p.level.gold = 8000;
 		s.buyAmmo();
 		Assert.Equal(20, p.gun.ammoRPG);
 		s.buyAmmo();
