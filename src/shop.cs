@@ -1018,7 +1018,7 @@ public partial class shop : MonoBehaviour
 															{
 																if (item_name.text == "RED")
 																{
-																	UnityEngine.Debug.LogError("RED");
+																	UnityEngine.Debug.Log("RED");
 																	ARMOR_RED_PURCHASED = true;
 																	ARMOR_RED_NAME = "RED - PURCHASED";
 																	item_name.text = "RED - PURCHASED";
