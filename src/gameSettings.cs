@@ -237,6 +237,7 @@ public class gameSettings : MonoBehaviour
             flag = true;
             qLevels++;
             QualitySettings.SetQualityLevel(qLevels);
+            qLevels = QualitySettings.GetQualityLevel();
             ((Text)qualityOB.GetComponent(typeof(Text))).text = QualitySettings.GetQualityLevel().ToString();
         }
         flag = false;
@@ -250,6 +251,7 @@ public class gameSettings : MonoBehaviour
             flag = true;
             qLevels--;
             QualitySettings.SetQualityLevel(qLevels);
+            qLevels = QualitySettings.GetQualityLevel();
             ((Text)qualityOB.GetComponent(typeof(Text))).text = QualitySettings.GetQualityLevel().ToString();
         }
         flag = false;
@@ -412,13 +414,12 @@ public class gameSettings : MonoBehaviour
             };
             AnalyticsResult analyticsResult = Analytics.CustomEvent("MenuPressed", analyticsDict);
             Debug.LogError(analyticsResult);
-            Analytics.CustomEvent("MenuPressed", analyticsDict);
         }
         //DISABLE IF WE ARE SHOWNG ALREADY
         if(btnPressed == flag)
         {
             showHUD();
-            Time.timeScale = 1f;
+            Time.timeScale = slowMoInt == 1 ? 0.5f : 1f;
             setCamPosition(camBackup);
             //ENABLE SLOWMO BUTTON
             Button slowButtonS = (Button)slowmoButtonOBJ.GetComponent(typeof(Button));
