@@ -72,6 +72,7 @@ public class masterSp123awnScript : MonoBehaviour
                         spawnIndex.position + new Vector3(UnityEngine.Random.Range(spawnXOffsetMin, spawnXOffsetMax), 0,
                             UnityEngine.Random.Range(spawnZOffsetMin, spawnZOffsetMax)), spawnIndex.rotation);
                     Debug.Log("Boss Spawned");
+                    enemyCounter++;
                     bossWave = bossWave + delayBossWave;
                 }
 
@@ -84,9 +85,6 @@ public class masterSp123awnScript : MonoBehaviour
                 }
 
                 enemyCounter++;
-                // Raising spawnNum inside the loop keeps the loop bound ahead of i whenever this
-                // branch runs.
-                spawnNum++;
             }
         }
 

@@ -44,6 +44,7 @@ public class masterSpawnScript1 : MonoBehaviour {
          if((waveNumber == bossWave)){
             Instantiate (bossObject, positions.position + new Vector3((float)UnityEngine.Random.Range(spawnXOffsetMin, spawnXOffsetMax),0f,(float)UnityEngine.Random.Range(spawnZOffsetMin, spawnZOffsetMax)), positions.rotation); 
             Debug.Log("Boss Spawned");
+            enemyCounter++;
             bossWave += delayBossWave;
          }
          if((waveNumber != bossWave)){

@@ -61,6 +61,26 @@ public class WaveTests
 		Assert.Empty(Engine.errors);
 	}
 
+	[Fact]
+	public void OlderSpawnersEndTheWaveAndCountTheBossBesideItsEnemy()
+	{
+		WaveScene w = Scene.Wave();
+		w.spawner.enabled = false;
+		GameObject s = Scene.Obj("OldSpawners", "Untagged", typeof(masterSp123awnScript), typeof(masterSpawnScript1));
+		masterSp123awnScript a = s.GetComponent<masterSp123awnScript>();
+		masterSpawnScript1 b = s.GetComponent<masterSpawnScript1>();
+		a.spawnPoints = b.spawnPoints = w.spawnPoints;
+		a.enemyPrefabs = new[] { w.ai }; a.bossPrefabs = new[] { w.ai2 };
+		b.enemyPrefabs = new[] { w.zombie }; b.bossPrefabs = w.spawner.bossPrefabs;
+		a.yieldTimeMin = a.yieldTimeMax = b.yieldTimeMin = b.yieldTimeMax = 0;
+		a.bossWave = b.bossWave = 1;
+		Engine.Run(1f);
+		int aSpawned = GameObject.FindGameObjectsWithTag("Untagged").Count(g => g.name == "walker(Clone)" || g.name == "runner(Clone)");
+		Assert.Equal((6, 6, false), (aSpawned, a.enemyCounter, a.isSpawning));
+		Assert.Equal((6, 6, false), (Enemies().Count, b.enemyCounter, b.isSpawning));
+		Assert.Empty(Engine.errors);
+	}
+
 	static float Range(WaveScene w, GameObject e) { return Vector3.Distance(w.player.transform.position, e.transform.position); }
 
 	[Fact]
