@@ -61,6 +61,26 @@ public class WaveTests
 		Assert.Empty(Engine.errors);
 	}
 
+	[Fact]
+	public void OlderSpawnersEndTheWaveAndCountTheBossBesideItsEnemy()
+	{
+		WaveScene w = Scene.Wave();
+		w.spawner.enabled = false;
+		GameObject s = Scene.Obj("OldSpawners", "Untagged", typeof(masterSp123awnScript), typeof(masterSpawnScript1));
+		masterSp123awnScript a = s.GetComponent<masterSp123awnScript>();
+		masterSpawnScript1 b = s.GetComponent<masterSpawnScript1>();
+		a.spawnPoints = b.spawnPoints = w.spawnPoints;
+		a.enemyPrefabs = new[] { w.ai }; a.bossPrefabs = new[] { w.ai2 };
+		b.enemyPrefabs = new[] { w.zombie }; b.bossPrefabs = w.spawner.bossPrefabs;
+		a.yieldTimeMin = a.yieldTimeMax = b.yieldTimeMin = b.yieldTimeMax = 0;
+		a.bossWave = b.bossWave = 1;
+		Engine.Run(1f);
+		int aSpawned = GameObject.FindGameObjectsWithTag("Untagged").Count(g => g.name == "walker(Clone)" || g.name == "runner(Clone)");
+		Assert.Equal((6, 6, false), (aSpawned, a.enemyCounter, a.isSpawning));
+		Assert.Equal((6, 6, false), (Enemies().Count, b.enemyCounter, b.isSpawning));
+		Assert.Empty(Engine.errors);
+	}
+
 	static float Range(WaveScene w, GameObject e) { return Vector3.Distance(w.player.transform.position, e.transform.position); }
 
 	[Fact]
@@ -174,6 +194,33 @@ public class WaveTests
 		Assert.Equal(2, w.gun.clipRPG);
 		Assert.False(w.gun.firing, "one rocket a press");
 		Assert.Equal(20, w.gun.clip);
+		w.gun.ammoRPG = 10;
+		w.gun.reload();
+		Assert.Equal((5, 7), (w.gun.clipRPG, w.gun.ammoRPG));
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void TheMouseFiresOnFramesWithNoPhysicsStepAndTheRpgOneRocketAClick()
+	{
+		WaveScene w = Scene.Wave();
+		w.gs.PCMODE = true;
+		Engine.Frame(0.02f);
+		Input.Hold("mouse 0");
+		Engine.Run(0.02f, 0.01f);
+		Assert.True(w.gun.firing, "a click on a frame with no physics step");
+		Input.Hold("mouse 0", false);
+		Engine.Frame(0.01f);
+		Assert.False(w.gun.firing, "a release on a frame with no physics step");
+		w.shop.wepID = 5;
+		w.gun.clip = 0; w.gun.clipRPG = 2;
+		Input.Hold("mouse 0");
+		Engine.Run(0.5f);
+		Assert.Equal((1, false, false), (w.gun.clipRPG, w.gun.firing, w.gun.btnPressed));
+		w.shop.wepID = 1;
+		w.gun.clip = 5; w.gun.ammo = 0;
+		Input.Hold("mouse 0", false); Engine.Frame(0.02f); Input.Hold("mouse 0");
+		Assert.True(Engine.RunUntil(() => w.gun.clip == 0, 1), "the last clip fires with no ammo in reserve");
 		Assert.Empty(Engine.errors);
 	}
 
