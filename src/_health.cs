@@ -129,7 +129,7 @@ public class _health : MonoBehaviour
     public virtual void heal(int amount){
 
         this.health += amount;
-        // Clamps to maxHealth, so heal(maxHealth) always restores full health.
+        // Clamps to maxHealth.
         if(this.health >= maxHealth) this.health = maxHealth;
 
         if(healthOBJ != null) (healthOBJ.GetComponent(typeof(TextMesh)) as TextMesh).text = this.health.ToString();
