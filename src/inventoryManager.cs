@@ -213,7 +213,7 @@ public class inventoryManager : MonoBehaviour
 	
 	public void itemTarget()
 	{
-		targetBG.color = (Color)Color.yellow;
+		targetBG.color = Color.yellow;
 		float _tbg_alpha = 0.25f; Color _target =  targetBG.color; _target.a = _tbg_alpha; targetBG.color = _target;
 		pickupBTN.SetActive(true);
 		
@@ -236,7 +236,7 @@ public class inventoryManager : MonoBehaviour
 		else if ((((slot)inventorySlotsV3[selectedSlotV3].gameObject.GetComponent(typeof(slot))).id != 0))
 		{
 			itemMan.findItem(((slot)inventorySlotsV3[selectedSlotV3].gameObject.GetComponent(typeof(slot))).id.ToString());
-			equipMan.itemToEquip = (GameObject)itemMan.thisObject;
+			equipMan.itemToEquip = itemMan.thisObject;
 			equipMan.equipItemID = ((slot)inventorySlotsV3[selectedSlotV3].gameObject.GetComponent(typeof(slot))).id;
 			
 			slotMenu.SetActive(true);
@@ -245,7 +245,7 @@ public class inventoryManager : MonoBehaviour
 			
 			equipMan.dropBTN.SetActive(true);
 
-			selectedSlotOB = (GameObject)inventorySlotsV3[selectedSlotV3];
+			selectedSlotOB = inventorySlotsV3[selectedSlotV3];
 			
 			UIitemName.text = itemMan.itemName;
 		}
@@ -265,7 +265,7 @@ public class inventoryManager : MonoBehaviour
 		else if ((((slot)slotOB[slotNum].gameObject.GetComponent(typeof(slot))).id != 0))
 		{
 			itemMan.findItem(((slot)slotOB[slotNum].gameObject.GetComponent(typeof(slot))).id.ToString());
-			equipMan.itemToEquip = (GameObject)itemMan.thisObject;
+			equipMan.itemToEquip = itemMan.thisObject;
 			equipMan.equipItemID = ((slot)slotOB[slotNum].gameObject.GetComponent(typeof(slot))).id;
 			
 			slotMenu.SetActive(true);
@@ -273,7 +273,7 @@ public class inventoryManager : MonoBehaviour
 			unEquipBTN.SetActive(false);
 			
 			equipMan.dropBTN.SetActive(true);
-			selectedSlotOB = (GameObject)slotOB[slotNum].gameObject;
+			selectedSlotOB = slotOB[slotNum].gameObject;
 			
 			UIitemName.text = itemMan.itemName;
 
@@ -325,7 +325,7 @@ public class inventoryManager : MonoBehaviour
         }
         else if (cManager.curTarget != null && (NPC)cManager.curTarget.GetComponent(typeof(NPC)) != null)
         {
-            nManager.npcOBJ = (GameObject)cManager.curTarget;
+            nManager.npcOBJ = cManager.curTarget;
             nManager.npcOpen = true;
             nManager.setupQuests();
             npc_window.SetActive(true);
@@ -585,7 +585,7 @@ public class inventoryManager : MonoBehaviour
 			if (inventory[s] != 0)
 			{
 				GameObject newItem = GameObject.Instantiate(newInventoryButton) as GameObject;
-				inventorySlotsV3[s] = (GameObject)newItem.transform.GetChild(0).gameObject;
+				inventorySlotsV3[s] = newItem.transform.GetChild(0).gameObject;
 				newItem.SetActive(true);
 				
 				newItem.transform.parent = inventoryContent;			
