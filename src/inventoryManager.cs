@@ -214,7 +214,7 @@ public class inventoryManager : MonoBehaviour
 	public void itemTarget()
 	{
 		targetBG.color = Color.yellow;
-		float _tbg_alpha = 0.25f; Color _target =  targetBG.color; _target.a = _tbg_alpha; targetBG.color = _target;
+		Color targetColor =  targetBG.color; targetColor.a = 0.25f; targetBG.color = targetColor;
 		pickupBTN.SetActive(true);
 		
 		//INVENTORY
@@ -338,27 +338,27 @@ public class inventoryManager : MonoBehaviour
 	/// </summary>
 	public void updateText(string msg)
 	{
-		GameObject temp_go = (GameObject)Instantiate(UpdateTextPrefab, sMarker.position, sMarker.rotation);
+		GameObject floatingText = (GameObject)Instantiate(UpdateTextPrefab, sMarker.position, sMarker.rotation);
 		
 		switch(updateSwitch)
 		{
 		case 0:
 			Debug.LogError("Update1");
-			destroy1 tempDIscript = (destroy1)temp_go.GetComponent(typeof(destroy1));
+			destroy1 tempDIscript = (destroy1)floatingText.GetComponent(typeof(destroy1));
 			tempDIscript.newStartMarker = textSpawns[0];
 			tempDIscript.newEndMarker = textSpawns[1];
 			updateSwitch++;
 			break;
 		case 1:
 			Debug.LogError("Update2");
-			destroy1 tempDIscript1 = (destroy1)temp_go.GetComponent(typeof(destroy1));
+			destroy1 tempDIscript1 = (destroy1)floatingText.GetComponent(typeof(destroy1));
 			tempDIscript1.newStartMarker = textSpawns[2];
 			tempDIscript1.newEndMarker = textSpawns[3];
 			updateSwitch++;
 			break;
 		case 2:
 			Debug.LogError("Update3");
-			destroy1 tempDIscript2 = (destroy1)temp_go.GetComponent(typeof(destroy1));
+			destroy1 tempDIscript2 = (destroy1)floatingText.GetComponent(typeof(destroy1));
 			tempDIscript2.newStartMarker = textSpawns[4];
 			tempDIscript2.newEndMarker = textSpawns[5];
 			updateSwitch = 0;
@@ -368,13 +368,13 @@ public class inventoryManager : MonoBehaviour
 		}
 		
 		
-		temp_go.transform.parent = spawn.transform.parent;
+		floatingText.transform.parent = spawn.transform.parent;
 		// An empty message means the default pickup text, which uses the item last looked up in
 		// itemMan.
 		if (msg == string.Empty)
-			((TextMesh)temp_go.GetComponent(typeof(TextMesh))).text = ("Picked up item " + itemMan.itemName);
+			((TextMesh)floatingText.GetComponent(typeof(TextMesh))).text = ("Picked up item " + itemMan.itemName);
 		else
-			((TextMesh)temp_go.GetComponent(typeof(TextMesh))).text = msg;
+			((TextMesh)floatingText.GetComponent(typeof(TextMesh))).text = msg;
 	}
 
 	/// <summary>
@@ -441,22 +441,22 @@ public class inventoryManager : MonoBehaviour
 		}
 	}
 
-	public void spawnItem(int dd)
+	public void spawnItem(int itemID)
 	{
-		itemMan.findItem(dd.ToString());
-		GameObject DropItem = (GameObject)Instantiate(itemMan.itemobject, dropPoint.transform.position, Quaternion.identity);
+		itemMan.findItem(itemID.ToString());
+		Instantiate(itemMan.itemobject, dropPoint.transform.position, Quaternion.identity);
 
 	}
 	
 	/// <summary>
 	/// Clears the pressed button and counts the item out, then spawns a copy at dropPoint.
 	/// </summary>
-	public void DropItem(int dd)
+	public void DropItem(int itemID)
 	{
-		itemMan.findItem(dd.ToString());
+		itemMan.findItem(itemID.ToString());
 		((slot)inventorySlotsV3[slotNoPressed].gameObject.GetComponent(typeof(slot))).id = 0;
 		((Image)inventorySlotsV3[slotNoPressed].gameObject.GetComponent(typeof(Image))).sprite = itemMan.defaultSpr;
-		GameObject DropItem = (GameObject)Instantiate(itemMan.itemobject, dropPoint.transform.position, Quaternion.identity);
+		Instantiate(itemMan.itemobject, dropPoint.transform.position, Quaternion.identity);
 		itemCount = itemCount - 1;
 	}
 	
@@ -558,8 +558,7 @@ public class inventoryManager : MonoBehaviour
 					{}
 					else
 					{
-						int temp = int.Parse(loadEquipArray[i]);
-						equipMan.equipItemID = temp;
+						equipMan.equipItemID = int.Parse(loadEquipArray[i]);
 						equipMan.EquipItem();
 					}
 				}
