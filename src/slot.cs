@@ -64,7 +64,7 @@ public class slot : MonoBehaviour
 			iManager.ui_con.text = string.Empty;
 				// Shield or weapon is told apart only by whether the icon asset name contains
 				// "shield".
-				if(((Object)itemM.icon).name.Contains("shield"))
+				if(itemM.icon.name.Contains("shield"))
 			iManager.UIitemDesc.text = itemM.itemDesc + "\nShield defence: " + this.itemM.def;
 				else
 			iManager.UIitemDesc.text = itemM.itemDesc + "\nWeapon damage: " + this.itemM.str;
