@@ -833,9 +833,7 @@ public class equipmentManager : UnityEngine.MonoBehaviour
 							this.eHead.GetComponent<UnityEngine.UI.Image>().sprite = this.db.icon;
 							this.itemUnEquipped(previousID);
 							this.inv.equipPickUp = true;
-							// The inner Convert.ToString already yields a string, so the outer
-							// call leaves it unchanged.
-							this.inv.pickUpItem(System.Convert.ToString(System.Convert.ToString(previousID)));
+							this.inv.pickUpItem(System.Convert.ToString(previousID));
 						}
 						this.childCount = this.equipmentHead.transform.GetChildCount();
 						if (this.childCount != 0)
