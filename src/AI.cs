@@ -1,7 +1,5 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
-using UnityScript.Lang;
 
 /// <summary>
 /// Enemy that idles beyond chaseRange, walks at the player inside it, and deals enemyDamage every
@@ -46,9 +44,9 @@ public class AI : MonoBehaviour
 
 	public AI()
 	{
-		speed = (float)5;
-		chaseRange = (float)50;
-		attackRange = (float)5;
+		speed = 5f;
+		chaseRange = 50f;
+		attackRange = 5f;
 		attackTime = 2;
 		GameWave = 1;
 		enemyDamage = 10;
@@ -82,21 +80,21 @@ public class AI : MonoBehaviour
 		// enemy keeps its spawn height.
 		if (Physics.Raycast(transform.position, -Vector3.up, out hitInfo))
 		{
-			Debug.DrawLine(transform.position, hitInfo.point, Color.red, (float)1);
+			Debug.DrawLine(transform.position, hitInfo.point, Color.red, 1f);
 			transform.position = hitInfo.point;
 		}
 	}
 
 	public virtual void Update()
 	{
-		if (!(player == null))
+		if (player != null)
 		{
-			float num = Vector3.Distance(player.position, transform.position);
-			if (num <= attackRange)
+			float distance = Vector3.Distance(player.position, transform.position);
+			if (distance <= attackRange)
 			{
 				// lastShotFired holds whole seconds, so the gap can be up to a second shorter than
 				// attackTime: a hit at 3.9s stores 3, allowing the next after 5.0s.
-				if (!(Time.time <= (float)lastShotFired + (float)attackTime))
+				if (Time.time > (float)lastShotFired + (float)attackTime)
 				{
 					Debug.Log("Attacking");
 					GetComponent<Animation>().Play("attack");
@@ -107,14 +105,14 @@ public class AI : MonoBehaviour
 					((health)player.GetComponent(typeof(health))).bu = ((health)player.GetComponent(typeof(health))).bu - enemyDamage;
 				}
 			}
-			else if (num <= chaseRange)
+			else if (distance <= chaseRange)
 			{
 				transform.LookAt(player);
-				Vector3 vector;
-				vector = transform.TransformDirection(Vector3.forward);
+				Vector3 forward;
+				forward = transform.TransformDirection(Vector3.forward);
 				// Moves along the facing set by LookAt, so a player above or below tilts the step;
 				// the ground snap below pulls it back down.
-				controller.Move(vector * Time.deltaTime * speed);
+				controller.Move(forward * Time.deltaTime * speed);
 				RaycastHit hitInfo = default(RaycastHit);
 				if (Physics.Raycast(transform.position, -Vector3.up, out hitInfo))
 				{
