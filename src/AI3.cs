@@ -105,8 +105,8 @@ public class AI3 : MonoBehaviour
 
     public AI3(){
 
-        float test0 = 4.5f;
-        float test1 = 5.5f;
+        float enemySpeedMin_ = 4.5f;
+        float enemySpeedMax_ = 5.5f;
 
         rangeAttackDistance = 15;
 
@@ -114,8 +114,8 @@ public class AI3 : MonoBehaviour
         chaseRange = 25;
 
         // Casting truncates toward zero, so 4.5 becomes 4 and 5.5 becomes 5.
-        enemySpeedMin = (int)test0;
-        enemySpeedMax = (int)test1;
+        enemySpeedMin = (int)enemySpeedMin_;
+        enemySpeedMax = (int)enemySpeedMax_;
 
         GameWave = 1;
 
@@ -145,7 +145,6 @@ public class AI3 : MonoBehaviour
     // Use this for initialization
     public virtual void Start(){
 
-        bool test = true;
         controller = GetComponent(typeof(CharacterController)) as CharacterController;
         player = GameObject.FindWithTag("Player").transform;
 
@@ -160,25 +159,25 @@ public class AI3 : MonoBehaviour
         // unconditionally.
         target = SETTINGS.companionOBJ[0].transform;
 
-        if(_SPIDER == test){
+        if(_SPIDER){
             AI_ANI = GetComponent<Animation>();
         }
 
-        if(_HUMANWARRIOR == test){
+        if(_HUMANWARRIOR){
             humanBody = transform.GetChild(0).gameObject;
             AI_ANI = humanBody.GetComponent<Animation>();
         }
 
         agentObstacle = GetComponent<NavMeshObstacle>();
 
-        int test0 = Random.Range(0,3);
+        int soundRand = Random.Range(0,3);
 
-        if(_HUMANWARRIOR == test){
+        if(_HUMANWARRIOR){
             AI_ANI["running"].wrapMode = WrapMode.Loop;
             AI_ANI["running"].speed = 2;
         }
 
-        if(_SPIDER == test){
+        if(_SPIDER){
             AI_ANI["Run"].wrapMode = WrapMode.Loop;
             AI_ANI["Run"].speed = 1;
         }
@@ -231,7 +230,6 @@ public class AI3 : MonoBehaviour
         // hits nothing, the agent keeps its inspector state and the speed is never randomized.
         if(Physics.Raycast(transform.position,-Vector3.up, out hit)){
                 Debug.LogError("LOWERING ENEMY");
-                Vector3 id = hit.transform.position;
                 transform.position = hit.point;
                 agent.enabled = true;
 
@@ -276,7 +274,6 @@ public class AI3 : MonoBehaviour
 
     // Update is called once per frame
     public virtual void Update() {
-        bool test = true;
 
         stuckCounter += Time.deltaTime;
 
@@ -337,7 +334,7 @@ public class AI3 : MonoBehaviour
                            health.health = -1;
                     }
 
-                 if(_HUMANWARRIOR == test){
+                 if(_HUMANWARRIOR){
 
                     if(rangedAttack == false){
                          if(Time.time > lastShotFired + humanBody.GetComponent<combat>().meleeCD){
@@ -358,7 +355,7 @@ public class AI3 : MonoBehaviour
                          if(chaseSoundINT == 1) chaseAttack = attackSound2;
                          if(chaseSoundINT == 2) chaseAttack = attackSound3;
 
-                         if(_SPIDER == test){
+                         if(_SPIDER){
                             AI_ANI["Attack"].speed = 1;
                             AI_ANI.Play("Attack", PlayMode.StopAll);
                          }
@@ -376,7 +373,7 @@ public class AI3 : MonoBehaviour
                             enemyDamage = Random.Range(minEnemyDamage,maxEnemyDamage);
                             ((_health)objToAttack.GetComponent(typeof(_health))).doDamage(enemyDamage);
 
-                         if(_HUMANWARRIOR == test)
+                         if(_HUMANWARRIOR)
                            StartCoroutine(humanBody.GetComponent<combat>().meleeAttack());
                         }
                     }
@@ -391,10 +388,10 @@ public class AI3 : MonoBehaviour
                  agentObstacle.enabled = false;
                 agent.enabled = true;
 
-                    if(_SPIDER == test)
+                    if(_SPIDER)
                         AI_ANI.Play("Run", PlayMode.StopAll);
 
-                    if(_HUMANWARRIOR == test)
+                    if(_HUMANWARRIOR)
                         AI_ANI.Play("running", PlayMode.StopAll);
 
                     // Inside this branch range is always above attackRange, so this test always
@@ -408,10 +405,10 @@ public class AI3 : MonoBehaviour
                 // Runs after the branch chain, so idle plays whenever the chosen target is at or
                 // beyond chaseRange.
                 if(range >= chaseRange){
-                    if(_SPIDER == test)
+                    if(_SPIDER)
                         AI_ANI.Play("Idle", PlayMode.StopAll);
 
-                    if(_HUMANWARRIOR == test)
+                    if(_HUMANWARRIOR)
                         AI_ANI.Play("idle", PlayMode.StopAll);
                 }
 

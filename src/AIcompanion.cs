@@ -114,16 +114,16 @@ public class AIcompanion : MonoBehaviour
 
     public AIcompanion(){
 
-        float test0 = 4.5f;
-        float test1 = 5.5f;
+        float enemySpeedMin_ = 4.5f;
+        float enemySpeedMax_ = 5.5f;
 
         rangeAttackDistance = 15;
 
         attackRange = 2;
         chaseRange = 25;
 
-        enemySpeedMin = (int)test0;
-        enemySpeedMax = (int)test1;
+        enemySpeedMin = (int)enemySpeedMin_;
+        enemySpeedMax = (int)enemySpeedMax_;
 
         GameWave = 1;
 
@@ -196,7 +196,6 @@ public class AIcompanion : MonoBehaviour
 
     public virtual void Start(){
 
-        bool test = true;
         controller = GetComponent(typeof(CharacterController)) as CharacterController;
         player = GameObject.FindWithTag("Player").transform;
 
@@ -210,8 +209,8 @@ public class AIcompanion : MonoBehaviour
 
 
 
-        int test0 = Random.Range(0,3);
-        if(_HUMANWARRIOR == test){
+        int soundRand = Random.Range(0,3);
+        if(_HUMANWARRIOR){
             humanBody = transform.GetChild(0).gameObject;
             AI_ANI = humanBody.GetComponent<Animation>();
             AI_ANI["running"].wrapMode = WrapMode.Loop;
@@ -219,7 +218,7 @@ public class AIcompanion : MonoBehaviour
 
         }
 
-        if(_SPIDER == test){
+        if(_SPIDER){
             AI_ANI = GetComponent<Animation>();
 
             AI_ANI["Run"].wrapMode = WrapMode.Loop;
@@ -228,9 +227,9 @@ public class AIcompanion : MonoBehaviour
         }
 
         // Range(0,3) gives 0 to 2, so exactly one chase clip is chosen.
-        if(test0 == 0) chaseAttack = chaseSound1;
-        if(test0 == 1) chaseAttack = chaseSound2;
-        if(test0 == 2) chaseAttack = chaseSound3;
+        if(soundRand == 0) chaseAttack = chaseSound1;
+        if(soundRand == 1) chaseAttack = chaseSound2;
+        if(soundRand == 2) chaseAttack = chaseSound3;
 
         attackSource.Stop();
         attackSource.clip = chaseAttack;
@@ -280,7 +279,6 @@ public class AIcompanion : MonoBehaviour
 
         RaycastHit hit = new RaycastHit();
         if(Physics.Raycast(transform.position,-Vector3.up, out hit)){
-                Vector3 id = hit.transform.position;
                 transform.position = hit.point;
                 agent.enabled = true;
 
@@ -319,7 +317,6 @@ public class AIcompanion : MonoBehaviour
 
     // Update is called once per frame
     public virtual void Update() {
-       bool test = true;
         stuckCounter += Time.deltaTime;
 
         soundCounter += Time.deltaTime;
@@ -333,7 +330,7 @@ public class AIcompanion : MonoBehaviour
 
              range = (int)Vector3.Distance(player.position,transform.position);
             ///LOGIC TO ALLOW COMPANION TO FOLLOW THE PLAYER
-            if(runToPlayer == test && range < 4){
+            if(runToPlayer && range < 4){
                 runToPlayer = false;
                 agent.enabled = false;
                  AI_ANI.Play("combatLoop", PlayMode.StopAll);
@@ -347,10 +344,10 @@ public class AIcompanion : MonoBehaviour
 
             if(range >= chaseRange){
 
-                if(_SPIDER == test)
+                if(_SPIDER)
                         AI_ANI.Play("Idle", PlayMode.StopAll);
 
-                if(_HUMANWARRIOR == test)
+                if(_HUMANWARRIOR)
                         AI_ANI.Play("idle", PlayMode.StopAll);
 
             }else if(range >= followRange && range <= chaseRange){
@@ -358,15 +355,15 @@ public class AIcompanion : MonoBehaviour
                         target = null;
                         agent.enabled = true;
                         agent.destination = player.position;
-                        AI_ANI.Play(_SPIDER == test ? "Run" : "running", PlayMode.StopAll);
+                        AI_ANI.Play(_SPIDER ? "Run" : "running", PlayMode.StopAll);
                         runToPlayer = true;
                     }
 
-                    if(closeToPlayer == test){
-                        if(runToPlayer == test){
+                    if(closeToPlayer){
+                        if(runToPlayer){
                             agent.enabled = true;
                             agent.destination = player.position;
-                            AI_ANI.Play(_SPIDER == test ? "Run" : "running", PlayMode.StopAll);
+                            AI_ANI.Play(_SPIDER ? "Run" : "running", PlayMode.StopAll);
                         }else{
 
                             // With the agent off, the companion stands still while it searches a
@@ -385,7 +382,7 @@ public class AIcompanion : MonoBehaviour
                                         // This starts a new coroutine every frame while in range;
                                         // humanBody is set only for the warrior type, so a spider bites
                                         // through _health once per attackTime.
-                                        if(_HUMANWARRIOR == test)
+                                        if(_HUMANWARRIOR)
                                             StartCoroutine(humanBody.GetComponent<combat>().meleeAttack());
                                         else if(Time.time > lastShotFired + attackTime){
                                             lastShotFired = (int)Time.time;
@@ -398,7 +395,7 @@ public class AIcompanion : MonoBehaviour
                                             agent.enabled = true;
                                             agent.destination = target.position;
 
-                                                AI_ANI.Play(_SPIDER == test ? "Run" : "running", PlayMode.StopAll);
+                                                AI_ANI.Play(_SPIDER ? "Run" : "running", PlayMode.StopAll);
 
 
                                 }
