@@ -102,8 +102,8 @@ public class newAI : MonoBehaviour
         agentObstacle = GetComponent<NavMeshObstacle>();
 
 
-        var x = UnityEngine.Random.Range(0, 3);
-        switch (x)
+        var soundRand = UnityEngine.Random.Range(0, 3);
+        switch (soundRand)
         {
             case 0:
                 chaseAttack = chaseSound1;
@@ -157,14 +157,14 @@ public class newAI : MonoBehaviour
         else if (GameWave <= 16 && GameWave >= 13)
         {
             enemySpeedMin++;
-            enemySpeedMax = (int)(enemySpeedMax + 3);
+            enemySpeedMax = enemySpeedMax + 3;
             minEnemyDamage += 10;
             maxEnemyDamage += 10;
         }
         else if (GameWave >= 17)
         {
             enemySpeedMin++;
-            enemySpeedMax = (int)(enemySpeedMax + 3);
+            enemySpeedMax = enemySpeedMax + 3;
             minEnemyDamage += 10;
             maxEnemyDamage += 10;
         }
@@ -323,10 +323,10 @@ public class newAI : MonoBehaviour
                 {
                     if (gameObject.tag == "scorpion")
                     {
-                        int y;
+                        int attackRand;
                         // Values run from 0 to 3, so the default case is never reached.
-                        y = UnityEngine.Random.Range(0, 4);
-                        switch (y)
+                        attackRand = UnityEngine.Random.Range(0, 4);
+                        switch (attackRand)
                         {
                             case 0:
                                 scorpAni.GetComponent<Animation>().Play("big attack", PlayMode.StopAll);
@@ -353,9 +353,9 @@ public class newAI : MonoBehaviour
 
                     if (gameObject.tag == "Zomb")
                     {
-                        int x;
-                        x = UnityEngine.Random.Range(0, 4);
-                        switch (x)
+                        int attackRand;
+                        attackRand = UnityEngine.Random.Range(0, 4);
+                        switch (attackRand)
                         {
                             case 0:
                                 AI_ANI.Play("attack", PlayMode.StopAll);
@@ -429,8 +429,8 @@ public class newAI : MonoBehaviour
                     // direct damage below is skipped and only the animation and sound play.
                     lastShotFired = (int)Time.time;
                     if (!rangedAttack)
-                        ((health)((Component)player).GetComponent(typeof(health))).bu =
-                            ((health)((Component)player).GetComponent(typeof(health))).bu - enemyDamage;
+                        ((health)player.GetComponent(typeof(health))).bu =
+                            ((health)player.GetComponent(typeof(health))).bu - enemyDamage;
                 }
             }
             else if (range <= chaseRange && range > attackRange)
