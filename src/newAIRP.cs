@@ -165,21 +165,15 @@ public class newAIRP : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// lootDrop is a local, so it is reset on every call. The die guard is what limits the drop to
-	/// one chest.
+	/// Every call drops a chest. The die guard is what limits the drop to one chest.
 	/// </summary>
 	public void dropLoot()
 	{
-		bool lootDrop = false;
-		if (lootDrop == false)
-		{
-			lootDrop = true;
-			Debug.LogError("LOOT SHOULD HAVE DROPPED!!");
-			// Loads the "LOOTCHEST" prefab from a Resources folder. It must carry a chest
-			// component to receive the loot string.
-			var lootDummy = Object.Instantiate(Resources.Load("LOOTCHEST", typeof(GameObject)) as GameObject, transform.position, transform.rotation) as GameObject;
-			(lootDummy.GetComponent(typeof(chest)) as chest).chestLootString = lootString;
-		}
+		Debug.LogError("LOOT SHOULD HAVE DROPPED!!");
+		// Loads the "LOOTCHEST" prefab from a Resources folder. It must carry a chest
+		// component to receive the loot string.
+		var lootDummy = Object.Instantiate(Resources.Load("LOOTCHEST", typeof(GameObject)) as GameObject, transform.position, transform.rotation) as GameObject;
+		(lootDummy.GetComponent(typeof(chest)) as chest).chestLootString = lootString;
 	}
 
 	/// <summary>
