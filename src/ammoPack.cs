@@ -18,13 +18,12 @@ public class ammoPack : MonoBehaviour {
 	public virtual void OnTriggerEnter ( Collider playerColl  )
 	{	
 		if (playerColl.gameObject.tag == "Player") {
- 		    //Finds the gun GameObject and its transform
-         GameObject GO = GameObject.FindWithTag("gun");
-         Transform tr = GO.transform;
+ 		    //Finds the gun GameObject
+         GameObject gunObject = GameObject.FindWithTag("gun");
          
          // With wepID 5 there is no refill, but the pickup is still used up.
          if(((shop)(SShop.GetComponent(typeof(shop)))).wepID != 5)
-            ((gun2)(GO.GetComponent(typeof(gun2)))).ammo = ((gun2)(GO.GetComponent(typeof(gun2)))).ammoMax;
+            ((gun2)(gunObject.GetComponent(typeof(gun2)))).ammo = ((gun2)(gunObject.GetComponent(typeof(gun2)))).ammoMax;
          
          ((SpawnHealthPack)(GameSettingsGO.GetComponent(typeof(SpawnHealthPack)))).packCounter --;
          UnityEngine.Object.Destroy(gameObject);
@@ -48,14 +47,11 @@ public class ammoPack : MonoBehaviour {
          if(Physics.Raycast(transform.position, -(Vector3.up), out hit))
          {
          Debug.Log("LOWERING AMMO");
-         Vector3 vector3 = hit.transform.position;
          transform.position = hit.point;
          float y = transform.position.y + 0.5f;
-         Vector3 vector31 = transform.position;
-         float num;
-         Vector3 vector32 = transform.position;
-         vector31.y = (float)(num = y);
-         transform.position = vector31;
+         Vector3 position = transform.position;
+         position.y = y;
+         transform.position = position;
       
          }
 	}

@@ -16,7 +16,6 @@ public class healthUp : MonoBehaviour {
 	{	
 		if (playerColl.gameObject.tag == "Player") {
 		    Debug.Log("PLAYER HIT");
- 		    health h = playerColl.gameObject.GetComponent<health>();
          // Acts on the player found in Start, not on the collider. maxHealth 100 becomes 140, and
          // bu becomes 140.
          playerGO.GetComponent<health>().maxHealth += 40;
@@ -41,7 +40,6 @@ public class healthUp : MonoBehaviour {
          if(Physics.Raycast(transform.position, -Vector3.up, out hit))
          {
          Debug.Log("LOWERING HEALTH PACK");
-         Vector3 vector3 = hit.transform.position;
          transform.position = hit.point;
          
          }

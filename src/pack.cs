@@ -17,23 +17,21 @@ public class pack : MonoBehaviour {
 
 	public virtual void OnTriggerEnter ( Collider playerColl  )
 	{	
-		bool b = true;
 		// The else binds to the inner if, so the ammo branch also runs only for the Player.
-		if (playerColl.gameObject.tag == "Player") if (healthup == b) {
+		if (playerColl.gameObject.tag == "Player") if (healthup) {
 		       health h = playerColl.gameObject.GetComponent<health>();
          	// Refills bu to the current maxHealth without raising the maximum.
          	h.bu = h.maxHealth;
          	h.setAlpha(0);
             ((SpawnHealthPack)(GameSettingsGO.GetComponent(typeof(SpawnHealthPack)))).packCounter --;
             UnityEngine.Object.Destroy(gameObject);
-         } else if (ammoup == b)
+         } else if (ammoup)
          {
- 		    //Finds the gun GameObject and its transform
-         GameObject GO = GameObject.FindWithTag("gun");
-         Transform tr = GO.transform;
+ 		    //Finds the gun GameObject
+         GameObject gunObject = GameObject.FindWithTag("gun");
          	//refils ammo
-            ((gun2)(GO.GetComponent(typeof(gun2)))).ammo = ((gun2)(GO.GetComponent(typeof(gun2)))).ammoMax;
-            ((gun2)(GO.GetComponent(typeof(gun2)))).clip = ((gun2)(GO.GetComponent(typeof(gun2)))).clipMax;
+            ((gun2)(gunObject.GetComponent(typeof(gun2)))).ammo = ((gun2)(gunObject.GetComponent(typeof(gun2)))).ammoMax;
+            ((gun2)(gunObject.GetComponent(typeof(gun2)))).clip = ((gun2)(gunObject.GetComponent(typeof(gun2)))).clipMax;
          
          ((SpawnHealthPack)(GameSettingsGO.GetComponent(typeof(SpawnHealthPack)))).packCounter --;
          UnityEngine.Object.Destroy(gameObject);
@@ -54,14 +52,11 @@ public class pack : MonoBehaviour {
          // Drops onto the first collider below, then lifts 0.5 units. Ground at y 2 gives y 2.5.
          if(Physics.Raycast(transform.position, -(Vector3.up), out hit))
          {
-         Vector3 vector3 = hit.transform.position;
          transform.position = hit.point;
          float y = transform.position.y + 0.5f;
-         Vector3 vector31 = transform.position;
-         float num;
-         Vector3 vector32 = transform.position;
-         vector31.y = (float)(num = y);
-         transform.position = vector31;
+         Vector3 position = transform.position;
+         position.y = y;
+         transform.position = position;
       
          }
 	}
