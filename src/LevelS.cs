@@ -41,8 +41,7 @@ public class LevelS : MonoBehaviour {
 	}  
 
 	public void giveRewards(){
-		bool first = true;
-		if ( ((rewards)GetComponent(typeof(rewards))).rewardGiven == false && ((rewards)GetComponent(typeof(rewards))).addPlayed == first) {//if an ad has been played and its reward not yet given
+		if ( ((rewards)GetComponent(typeof(rewards))).rewardGiven == false && ((rewards)GetComponent(typeof(rewards))).addPlayed) {//if an ad has been played and its reward not yet given
 			((rewards)GetComponent(typeof(rewards))).addPlayed = false;
 			((rewards)GetComponent(typeof(rewards))).reward ();
 				gold += 1000;

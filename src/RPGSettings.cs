@@ -13,9 +13,8 @@ public class RPGSettings : MonoBehaviour
 
     public virtual void Awake(){
 
-        bool test = true;
         // PCMODE takes no effect here; the body is empty.
-        if(PCMODE == test){
+        if(PCMODE){
         }
 
     }

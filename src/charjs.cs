@@ -45,7 +45,6 @@ public class charjs : MonoBehaviour
 	
 	public virtual void openQuestLog()
 	{
-		bool openState = true;
 		if ( !qOpen )
 		{
 			qUI.SetActive(true);
@@ -54,7 +53,7 @@ public class charjs : MonoBehaviour
 		}
 		else
 		{
-			if ( qOpen == openState )
+			if ( qOpen )
 			{
 				qUI.SetActive(false);
 				qOpen = false;
@@ -65,7 +64,6 @@ public class charjs : MonoBehaviour
 	
 	public virtual void openClose()
 	{
-		bool openState = true;
 		if ( !isOpen )
 		{
 			invOB.SetActive(true);
@@ -74,7 +72,7 @@ public class charjs : MonoBehaviour
 		}
 		else
 		{
-			if ( isOpen == openState )
+			if ( isOpen )
 			{
 				// Saving happens only on close, before the panel is hidden.
 				iManager.saveEquipment();

@@ -47,8 +47,7 @@ public class globalChat : MonoBehaviour
 
     void Update()
     {
-        bool flag = true;
-        if (gs.globalChatOpen == flag)
+        if (gs.globalChatOpen)
         {
             Debug.LogError("CHAT OPEN");
             counter += Time.deltaTime;
@@ -123,7 +122,6 @@ public class globalChat : MonoBehaviour
             yield break;
         }
 
-        string result = hs_post.text;
         Debug.LogError("MESSEGE SENT! " + MSG.text.ToString() + " " + hs_post.text);
         StartCoroutine(updateChatBox());
 

@@ -17,11 +17,10 @@ public class loginani : MonoBehaviour
 
 	public virtual void Start ()
 	{
-		bool flag = true;
 		GetComponent< Animation> ()["idle"].wrapMode = WrapMode.Loop;
 		GetComponent< Animation> ().Play ("idle", PlayMode.StopAll);
 
-		if (flag == onlyAni) {
+		if (onlyAni) {
 			return;
 		}
 
@@ -30,8 +29,7 @@ public class loginani : MonoBehaviour
 
 	public virtual void Update ()
 	{
-		bool flag = true;
-		if (flag == onlyAni) {
+		if (onlyAni) {
 			return;
 		}
 		startSoundTimer += Time.deltaTime;

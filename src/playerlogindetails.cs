@@ -72,13 +72,12 @@ public class playerlogindetails : MonoBehaviour
 
 	public void muteSound() 
 		{
-			var truthy = true;
 			if (mute == false) 		
 		{
 				AudioListener.volume = 0;
 				mute = true;
 
-		}else if (mute == truthy){
+		}else if (mute){
 						AudioListener.volume = 1;	
 						mute = false;
 						}
@@ -162,8 +161,7 @@ public class playerlogindetails : MonoBehaviour
 	public bool dataGet = true;
 
 	public IEnumerator getData() {	
-		var truthy = true;
-		if (guest == truthy) {
+		if (guest) {
 
 			Text infoText2 = GameObject.FindWithTag("LOADING_INFO").GetComponent (typeof(Text)) as Text;
 			infoText2.text = "1/7 GETTING USER DATA";

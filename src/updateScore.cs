@@ -22,11 +22,9 @@ public class updateScore : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool dead;
-		dead = true;
 		gameSettings settings;
 		settings = (gameSettings)GameSettingsOB.GetComponent(typeof(gameSettings));
-		if (settings.dead == dead)
+		if (settings.dead)
 		{
 			playersScore = ((bulletTraceGenerator)bulletTraceGO.GetComponent(typeof(bulletTraceGenerator))).score;
 			((Text)playerScoreGO.GetComponent(typeof(Text))).text = playersScore.ToString();
