@@ -76,19 +76,19 @@ public class dataupdate : MonoBehaviour
 		if (((health)player.GetComponent(typeof(health))).bu >= 10)
 		{
 			saveTime += Time.deltaTime;
-			if (!(saveTime < saveFreq))
+			if (saveTime >= saveFreq)
 			{
 				saveIcon.SetActive(true);
 				save();
 				saveTime = 0;
 			}
-			if (!(saveTime < 5))
+			if (saveTime >= 5)
 			{
 				((Graphic)saveImage).color = new Color32(137, 137, 137, 255);
 				saveIcon.SetActive(false);
 			}
 		}
-		if (updateTextShow && !(curTime < 5))
+		if (updateTextShow && curTime >= 5)
 		{
 			updateTextShow = false;
 		}
@@ -108,7 +108,7 @@ public class dataupdate : MonoBehaviour
 		string pro;
 		pro = proint.ToString();
 		extra = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(((LevelS)player.GetComponent(typeof(LevelS))).id, "&mygold="), ((LevelS)player.GetComponent(typeof(LevelS))).gold), "&mylevel="), ((LevelS)player.GetComponent(typeof(LevelS))).level), "&myexp="), ((LevelS)player.GetComponent(typeof(LevelS))).experience), "&myexpmax="), ((LevelS)player.GetComponent(typeof(LevelS))).expToLevel), "&myhealth="), ((health)player.GetComponent(typeof(health))).bu), "&myhealthmax="), ((health)player.GetComponent(typeof(health))).maxHealth), "&myammo="), ((gun2)this.gun.GetComponent(typeof(gun2))).ammo), "&myammomax="), ((gun2)this.gun.GetComponent(typeof(gun2))).ammoMax), "&myposx="), player.transform.position.x), "&myposy="), player.transform.position.y), "&myposz="), player.transform.position.z), "&isPro="), pro), "&qrevives="), ((LevelS)player.GetComponent(typeof(LevelS))).quickRevives);
-		URL = RuntimeServices.op_Addition(adminurl, extra);
+		URL = adminurl + extra;
 		StartCoroutine(SAVEGAME());
 	}
 
@@ -135,13 +135,13 @@ public class dataupdate : MonoBehaviour
 		result = hs_post.text;
 		if (result == "1 records UPDATED successfully")
 		{
-			Debug.LogError(RuntimeServices.op_Addition("SAVE SUCCESS", hs_post.text));
+			Debug.LogError("SAVE SUCCESS" + hs_post.text);
 			((Text)gtext.GetComponent(typeof(Text))).text = "SAVED";
 			((Graphic)saveImage).color = new Color32(0, 255, 0, 255);
 		}
 		else
 		{
-			Debug.LogError(RuntimeServices.op_Addition("SAVE FAILED", hs_post.text));
+			Debug.LogError("SAVE FAILED" + hs_post.text);
 			((Graphic)saveImage).color = new Color32(255, 0, 0, 255);
 			((Text)gtext.GetComponent(typeof(Text))).text = hs_post.text;
 		}
