@@ -48,19 +48,19 @@ public class destroy1 : MonoBehaviour
 		this.gameSettings = GameObject.FindWithTag("GameSettings");
 		// The object is removed time seconds after Awake, wherever it has reached along its path.
 		UnityEngine.Object.Destroy(gameObject, time);
-		if ( System.Convert.ToBoolean(damCalc) )
+		if ( damCalc )
 		{
 			pStats = (stats)((gameSettingsRPG)this.gameSettings.GetComponent(typeof(gameSettingsRPG))).Player.GetComponent(typeof(stats));
 			startTime = UnityEngine.Time.time;
 			journeyLength = UnityEngine.Vector3.Distance(pStats.sMarker.position, pStats.eMarker.position);
 		}
-		if ( System.Convert.ToBoolean(enemyCalc) )
+		if ( enemyCalc )
 		{
 			cManager = (combatManager)((gameSettingsRPG)this.gameSettings.GetComponent(typeof(gameSettingsRPG))).Player.GetComponent(typeof(combatManager));
 			startTime = UnityEngine.Time.time;
 			journeyLength = UnityEngine.Vector3.Distance(cManager.sMarker.position, cManager.eMarker.position);
 		}
-		if ( System.Convert.ToBoolean(updateText) )
+		if ( updateText )
 		{
 			qManager = (questManager)GameObject.FindWithTag("UI_quests").GetComponent(typeof(questManager));
 			inv = (inventoryManager)GameObject.FindWithTag("UI_inventory").GetComponent(typeof(inventoryManager));
@@ -71,7 +71,7 @@ public class destroy1 : MonoBehaviour
 	
 	public virtual void Update()
 	{
-		if ( System.Convert.ToBoolean(damCalc) )
+		if ( damCalc )
 		{
 			float distCovered = (UnityEngine.Time.time - startTime) * speed;
 			// With speed 1 and markers 2 units apart, after 0.5 s the fraction is 0.25; Lerp
@@ -81,7 +81,7 @@ public class destroy1 : MonoBehaviour
 			// move.
 			transform.position = UnityEngine.Vector3.Lerp(pStats.sMarker.position, pStats.eMarker.position, fracJourney);
 		}
-		if ( System.Convert.ToBoolean(enemyCalc) )
+		if ( enemyCalc )
 		{
 			float distCovered = (UnityEngine.Time.time - startTime) * speed;
 			float fracJourney = distCovered / journeyLength;
@@ -90,7 +90,7 @@ public class destroy1 : MonoBehaviour
 			// axis points away from the camera.
 			transform.LookAt(((2 * transform.position) - ((UnityEngine.Component)((gameSettingsRPG)this.gameSettings.GetComponent(typeof(gameSettingsRPG))).cam).transform.position));
 		}
-		if ( System.Convert.ToBoolean(updateText) )
+		if ( updateText )
 		{
 			float distCovered = (UnityEngine.Time.time - startTime) * speed;
 			float fracJourney = distCovered / UnityEngine.Vector3.Distance(newStartMarker.position, newEndMarker.position);

@@ -31,7 +31,7 @@ public class spawnRotation : MonoBehaviour
 		{
 			((Component)this).transform.LookAt(target.point);
 			Vector3 forward;
-			forward = cam.TransformDirection(Vector3.forward) * (float)50;
+			forward = cam.TransformDirection(Vector3.forward) * 50f;
 			Debug.DrawRay(cam.position, forward, Color.red);
 			if ((newAI)((Component)target.transform).gameObject.GetComponent(typeof(newAI)) != null)
 			{
