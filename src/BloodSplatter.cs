@@ -31,16 +31,15 @@ public class BloodSplatter : MonoBehaviour
                     // The scale is set on the prefab before cloning, so the clone takes the random
                     // size.
                     BloodSplatterPrefabSmall.localScale = new Vector3(Size,Size,Size);
-                    int Mat = Random.Range (0, SplatterMaterials.Length);
-                    ContactPoint contact = new ContactPoint();
-                    contact = col.contacts[0];
+                    int materialIndex = Random.Range (0, SplatterMaterials.Length);
+                    ContactPoint contact = col.contacts[0];
                     // Turns the splatter's up axis onto the surface normal so it lies flat on the
                     // hit face.
                     Quaternion rotation = Quaternion.FromToRotation(Vector3.up, contact.normal);
-                    Transform Blodd = Instantiate(BloodSplatterPrefabSmall, contact.point, rotation);
-                    Blodd.GetComponent<Renderer>().material = SplatterMaterials[Mat];
+                    Transform splatter = Instantiate(BloodSplatterPrefabSmall, contact.point, rotation);
+                    splatter.GetComponent<Renderer>().material = SplatterMaterials[materialIndex];
                     // Parenting makes the splatter move with the object it hit.
-                    Blodd.parent = col.transform;
+                    splatter.parent = col.transform;
                     Destroy(gameObject);
              }
         }
