@@ -77,10 +77,10 @@ public class masterSpawnScript : MonoBehaviour {
             i--;
             Debug.Log("max spawns");
          }else{
-            var objectS = enemyPrefabs[Mathf.RoundToInt(UnityEngine.Random.Range (0, enemyPrefabs.Length))];
+            var theEnemy = enemyPrefabs[Mathf.RoundToInt(UnityEngine.Random.Range (0, enemyPrefabs.Length))];
             if(waveNumber != bossWave){
                spawningBoss = false;
-               Instantiate (objectS, positions.position + new Vector3((float)UnityEngine.Random.Range(spawnXOffsetMin, spawnXOffsetMax),0,(float)UnityEngine.Random.Range(spawnZOffsetMin, spawnZOffsetMax)), positions.rotation); 
+               Instantiate (theEnemy, positions.position + new Vector3((float)UnityEngine.Random.Range(spawnXOffsetMin, spawnXOffsetMax),0,(float)UnityEngine.Random.Range(spawnZOffsetMin, spawnZOffsetMax)), positions.rotation); 
                Debug.Log("Zombie Spawned");
                enemyCounter++;
             }
@@ -110,7 +110,7 @@ public class masterSpawnScript : MonoBehaviour {
                      enemyCounter++;
                      break;
                   default:
-                     Instantiate (objectS, positions.position + new Vector3((float)UnityEngine.Random.Range(spawnXOffsetMin, spawnXOffsetMax),0,(float)UnityEngine.Random.Range(spawnZOffsetMin, spawnZOffsetMax)), positions.rotation); 
+                     Instantiate (theEnemy, positions.position + new Vector3((float)UnityEngine.Random.Range(spawnXOffsetMin, spawnXOffsetMax),0,(float)UnityEngine.Random.Range(spawnZOffsetMin, spawnZOffsetMax)), positions.rotation); 
                      Debug.Log("Zombie Spawned");
                      enemyCounter++;
                      break;

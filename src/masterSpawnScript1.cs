@@ -37,7 +37,7 @@ public class masterSpawnScript1 : MonoBehaviour {
          // Int arguments leave out the max, so the delays are whole seconds: 2, 3 or 4 with the
          // defaults.
          yield return new WaitForSeconds ((float)UnityEngine.Random.Range (yieldTimeMin, yieldTimeMax));
-         GameObject objectS = enemyPrefabs[Mathf.RoundToInt(UnityEngine.Random.Range (0, enemyPrefabs.Length))];
+         GameObject theEnemy = enemyPrefabs[Mathf.RoundToInt(UnityEngine.Random.Range (0, enemyPrefabs.Length))];
          // Picked on every pass, so bossPrefabs must not be empty.
          GameObject bossObject = bossPrefabs[Mathf.RoundToInt(UnityEngine.Random.Range (0, bossPrefabs.Length))];
          Transform positions = spawnPoints[ Mathf.RoundToInt(UnityEngine.Random.Range (0, spawnPoints.Length)) ];
@@ -48,7 +48,7 @@ public class masterSpawnScript1 : MonoBehaviour {
             bossWave += delayBossWave;
          }
          if((waveNumber != bossWave)){
-            Instantiate (objectS, positions.position + new Vector3((float)UnityEngine.Random.Range(spawnXOffsetMin, spawnXOffsetMax),0,(float)UnityEngine.Random.Range(spawnZOffsetMin, spawnZOffsetMax)), positions.rotation);
+            Instantiate (theEnemy, positions.position + new Vector3((float)UnityEngine.Random.Range(spawnXOffsetMin, spawnXOffsetMax),0,(float)UnityEngine.Random.Range(spawnZOffsetMin, spawnZOffsetMax)), positions.rotation);
             Debug.Log("Zombie Spawned");
          }
          enemyCounter++;

@@ -44,7 +44,7 @@ public class masterSpawnScript2 : MonoBehaviour
 		for (int i = 0; i < spawnNum; i++) {
 			yield return new WaitForSeconds (UnityEngine.Random.Range (yieldTimeMin, yieldTimeMax));
 
-			GameObject obj = enemyPrefabs[UnityEngine.Random.Range (0, enemyPrefabs.Length)];
+			GameObject theEnemy = enemyPrefabs[UnityEngine.Random.Range (0, enemyPrefabs.Length)];
 			GameObject bossObj = bossPrefabs[UnityEngine.Random.Range (0, bossPrefabs.Length)];
 			Transform positions = spawnPoints[UnityEngine.Random.Range (0, spawnPoints.Length)];
 
@@ -60,7 +60,7 @@ public class masterSpawnScript2 : MonoBehaviour
 			}
 			
 			if (waveNumber != bossWave) {
-				GameObject enemy = Instantiate (obj, positions.position + new Vector3 (UnityEngine.Random.Range (spawnXOffsetMin, spawnXOffsetMax), 0, UnityEngine.Random.Range (spawnZOffsetMin, spawnZOffsetMax)), positions.rotation);
+				GameObject enemy = Instantiate (theEnemy, positions.position + new Vector3 (UnityEngine.Random.Range (spawnXOffsetMin, spawnXOffsetMax), 0, UnityEngine.Random.Range (spawnZOffsetMin, spawnZOffsetMax)), positions.rotation);
 				enemy.GetComponent<newAIRP> ().originalSpawn = gameObject;
 				enemy.GetComponent<newAIRP> ().GameWave = waveNumber;
 				enemyCounter++;

@@ -50,12 +50,12 @@ public class rpg3Spawns : MonoBehaviour
 			}
 			else
 			{
-			   	GameObject thisBoss;
-			   	thisBoss = enemyPrefabs[UnityEngine.Random.Range (0, enemyPrefabs.Length)];
+			   	GameObject theEnemy;
+			   	theEnemy = enemyPrefabs[UnityEngine.Random.Range (0, enemyPrefabs.Length)];
 			   	if (waveNumber != bossWave)
 			   	{
 			   		spawningBoss = false;
-			  	 	GameObject spawnedEnemy = Instantiate(thisBoss, positions.position + new Vector3(UnityEngine.Random.Range(spawnXOffsetMin,spawnXOffsetMax),0,UnityEngine.Random.Range(spawnZOffsetMin,spawnZOffsetMax)), positions.rotation);
+			  	 	GameObject spawnedEnemy = Instantiate(theEnemy, positions.position + new Vector3(UnityEngine.Random.Range(spawnXOffsetMin,spawnXOffsetMax),0,UnityEngine.Random.Range(spawnZOffsetMin,spawnZOffsetMax)), positions.rotation);
 			   		Debug.Log("Enemy Spawned");
 			   		((_health)spawnedEnemy.GetComponent(typeof(_health))).wasSpawned = true;
 			   		((_health)spawnedEnemy.GetComponent(typeof(_health))).spawnedFrom = (rpg3Spawns)GetComponent(typeof(rpg3Spawns));
@@ -98,7 +98,7 @@ public class rpg3Spawns : MonoBehaviour
 						}
 						default:
 						{
-							GameObject spawnedEnemy = Instantiate(thisBoss, positions.position + new Vector3(UnityEngine.Random.Range(spawnXOffsetMin,spawnXOffsetMax),0,UnityEngine.Random.Range(spawnZOffsetMin,spawnZOffsetMax)), positions.rotation);
+							GameObject spawnedEnemy = Instantiate(theEnemy, positions.position + new Vector3(UnityEngine.Random.Range(spawnXOffsetMin,spawnXOffsetMax),0,UnityEngine.Random.Range(spawnZOffsetMin,spawnZOffsetMax)), positions.rotation);
 							((_health)spawnedEnemy.GetComponent(typeof(_health))).wasSpawned = true;
 							((_health)spawnedEnemy.GetComponent(typeof(_health))).spawnedFrom = this;
 							Debug.Log("Zombie Spawned");
