@@ -32,10 +32,10 @@ public class SpawnHealthPack : MonoBehaviour {
       for ( int i = 0; i < spawnNum; i++ ){
 
          yield return new WaitForSeconds ((float)UnityEngine.Random.Range (yieldTimeMin, yieldTimeMax));
-         GameObject objectS = healthPrefabs[Mathf.RoundToInt(UnityEngine.Random.Range (0, healthPrefabs.Length))];
+         GameObject healthPack = healthPrefabs[Mathf.RoundToInt(UnityEngine.Random.Range (0, healthPrefabs.Length))];
          Transform positions = spawnPoints[ Mathf.RoundToInt(UnityEngine.Random.Range (0, spawnPoints.Length)) ];
             Debug.Log("Health Pack Spawned");
-            Instantiate (objectS, positions.position + new Vector3((float)UnityEngine.Random.Range(spawnXOffsetMin, spawnXOffsetMax),0,(float)UnityEngine.Random.Range(spawnZOffsetMin, spawnZOffsetMax)), positions.rotation);
+            Instantiate (healthPack, positions.position + new Vector3((float)UnityEngine.Random.Range(spawnXOffsetMin, spawnXOffsetMax),0,(float)UnityEngine.Random.Range(spawnZOffsetMin, spawnZOffsetMax)), positions.rotation);
          
          // The pickup scripts lower this when collected.
          packCounter++;
