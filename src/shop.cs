@@ -1,9 +1,6 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using Boo;
-using UnityScript;
-using Boo.Lang;
 using UnityScript.Lang;
 
 [System.Serializable]
@@ -280,8 +277,7 @@ public partial class shop : MonoBehaviour
 	public virtual void menuOpen(int window)
 	{
 		clear();
-		int _sw0 = window;
-		switch (_sw0)
+		switch (window)
 		{
 			case 0:
 			{
@@ -370,7 +366,7 @@ public partial class shop : MonoBehaviour
 		((Canvas)this.gameObject.GetComponent(typeof(Canvas))).enabled = true;
 		Button buttonEnabled = (Button)GameObject.FindWithTag("BTN_MENU").GetComponent(typeof(Button));
 		buttonEnabled.interactable = true;
-		((GameObject)this.gameObject).SetActive(false);
+		this.gameObject.SetActive(false);
 	}
 
 	public virtual void Open()
@@ -381,7 +377,7 @@ public partial class shop : MonoBehaviour
 		// Refreshes the quick-revive count each time the shop opens, because it can change while
 		// the shop is hidden.
 		quickRevives.text = ((LevelS)player.GetComponent(typeof(LevelS))).quickRevives.ToString();
-		((GameObject)this.gameObject).SetActive(true);
+		this.gameObject.SetActive(true);
 	}
 
 	/// <summary>
@@ -1071,8 +1067,7 @@ public partial class shop : MonoBehaviour
 	/// </summary>
 	public virtual void EQUIP()
 	{
-		int _sw1 = pageOpen;
-		switch (_sw1)
+		switch (pageOpen)
 		{
 			case 0:
 			{
@@ -1136,9 +1131,9 @@ public partial class shop : MonoBehaviour
 	/// </summary>
 	public virtual void buyAmmo()
 	{
-		gun2 meh = (gun2)GameObject.FindWithTag("gun").GetComponent(typeof(gun2));
+		gun2 gun = (gun2)GameObject.FindWithTag("gun").GetComponent(typeof(gun2));
 
-		if (meh.ammoRPG <= ((gun2)GameObject.FindWithTag("gun").GetComponent(typeof(gun2))).ammoRPGmax - 1 && ((LevelS)player.GetComponent(typeof(LevelS))).gold >= 500)
+		if (gun.ammoRPG <= ((gun2)GameObject.FindWithTag("gun").GetComponent(typeof(gun2))).ammoRPGmax - 1 && ((LevelS)player.GetComponent(typeof(LevelS))).gold >= 500)
 		{
 			((LevelS)player.GetComponent(typeof(LevelS))).gold = ((LevelS)player.GetComponent(typeof(LevelS))).gold - 500;
 			((gun2)GameObject.FindWithTag("gun").GetComponent(typeof(gun2))).ammoRPG = ((gun2)GameObject.FindWithTag("gun").GetComponent(typeof(gun2))).ammoRPGmax;
@@ -1173,8 +1168,7 @@ public partial class shop : MonoBehaviour
 	/// </summary>
 	public virtual void slotSwitch(int sid)
 	{
-		int _sw2 = sid;
-		switch (_sw2)
+		switch (sid)
 		{
 			case 0:
 			{
@@ -1200,8 +1194,7 @@ public partial class shop : MonoBehaviour
 	/// </summary>
 	public virtual void changeColor(int id)
 	{
-		int _sw3 = id;
-		switch (_sw3)
+		switch (id)
 		{
 			case 0:
 			{
