@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -59,8 +58,7 @@ public class shopbuttons : MonoBehaviour
 
 	public virtual void weapons()
 	{
-		bool isOpen = true;
-		if (this.abilOpen == isOpen || this.armOpen == isOpen || this.mapOpen == isOpen && !this.wepOpen)
+		if (this.abilOpen || this.armOpen || this.mapOpen && !this.wepOpen)
 		{
 			Debug.Log("OPEN WEAPONS");
 			this.abilOpen = false;
@@ -77,8 +75,7 @@ public class shopbuttons : MonoBehaviour
 
 	public virtual void abilities()
 	{
-		bool isOpen = true;
-		if (this.wepOpen == isOpen || this.armOpen == isOpen || this.mapOpen == isOpen && !this.abilOpen)
+		if (this.wepOpen || this.armOpen || this.mapOpen && !this.abilOpen)
 		{
 			Debug.Log("OPEN ABBILITES");
 			this.wepOpen = false;
@@ -94,8 +91,7 @@ public class shopbuttons : MonoBehaviour
 
 	public virtual void armour()
 	{
-		bool isOpen = true;
-		if (this.wepOpen == isOpen || this.abilOpen == isOpen || this.mapOpen == isOpen && !this.armOpen)
+		if (this.wepOpen || this.abilOpen || this.mapOpen && !this.armOpen)
 		{
 			this.wepOpen = false;
 			shopWeps.SetActive(false);
@@ -110,8 +106,7 @@ public class shopbuttons : MonoBehaviour
 
 	public virtual void maps()
 	{
-		bool isOpen = true;
-		if (this.wepOpen == isOpen || this.abilOpen == isOpen || this.armOpen == isOpen && !this.mapOpen)
+		if (this.wepOpen || this.abilOpen || this.armOpen && !this.mapOpen)
 		{
 			this.wepOpen = false;
 			shopWeps.SetActive(false);
