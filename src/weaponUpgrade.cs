@@ -19,11 +19,10 @@ public class weaponUpgrade : MonoBehaviour {
 		// Also lowers the SpawnHealthPack counter, so it counts as one of that spawner's pickups.
 		if (playerColl.gameObject.tag == "Player") {
 		    Debug.Log("PLAYER HIT");
-         GameObject GO = GameObject.FindWithTag("BulletTrace");
-         Transform tr = GO.transform;
+         GameObject bulletTraceObject = GameObject.FindWithTag("BulletTrace");
             Debug.Log("weapon upgraded");
-            ((bulletTraceGenerator)(GO.GetComponent(typeof(bulletTraceGenerator)))).ammoMax += upgradeAmount;
-            ((bulletTraceGenerator)(GO.GetComponent(typeof(bulletTraceGenerator)))).ammo = ((bulletTraceGenerator)(GO.GetComponent(typeof(bulletTraceGenerator)))).ammoMax;
+            ((bulletTraceGenerator)(bulletTraceObject.GetComponent(typeof(bulletTraceGenerator)))).ammoMax += upgradeAmount;
+            ((bulletTraceGenerator)(bulletTraceObject.GetComponent(typeof(bulletTraceGenerator)))).ammo = ((bulletTraceGenerator)(bulletTraceObject.GetComponent(typeof(bulletTraceGenerator)))).ammoMax;
          
          ((SpawnHealthPack)(GameSettingsGO.GetComponent(typeof(SpawnHealthPack)))).packCounter --;
          UnityEngine.Object.Destroy(gameObject);
