@@ -20,8 +20,7 @@ public class gun2 : MonoBehaviour {
 	public shop _shop; 
 
 	public void buttonPress(){
-		bool first = true;
-		if (btnPressed == first) {
+		if (btnPressed) {
 			((Text)childOB.GetComponent (typeof(Text))).text = "FIRE";
 			firing = false;
 			btnPressed = false;
@@ -53,8 +52,7 @@ public class gun2 : MonoBehaviour {
 	   	
 	void Update ()
 	{
-		bool first = true;
-		if (((gameSettings)GS.GetComponent (typeof(gameSettings))).PCMODE == first) {
+		if (((gameSettings)GS.GetComponent (typeof(gameSettings))).PCMODE) {
 			if (Input.GetKeyDown (KeyCode.Alpha1))
 				_shop.slotSwitch (0);
 			else if (Input.GetKeyDown (KeyCode.Alpha2))

@@ -145,9 +145,8 @@ public class stats : MonoBehaviour
 		public virtual void Start()
 		{
 		//dev testing only!
-		bool devTrue = true;
 		// Adds 100 to every base stat before charAttributes computes the totals.
-		if(devTest == devTrue)
+		if(devTest)
 		{
 			str1 += 100;
 			con1 += 100;
@@ -181,7 +180,7 @@ public class stats : MonoBehaviour
 			//this will be the trigger to a dead script
 			UIcurHealthText.text = curHealth.ToString();
 			// Zero or less counts as dead, which reloads scene 0.
-			if(!(curHealth > 0))
+			if(curHealth <= 0)
 				dead = true;
 			if(dead)
 				Application.LoadLevel(0);
