@@ -231,30 +231,18 @@ public class gameSettings : MonoBehaviour
 
     public void plusQuality()
     {
-        bool flag = false;
-        if (!flag)
-        {
-            flag = true;
-            qLevels++;
-            QualitySettings.SetQualityLevel(qLevels);
-            qLevels = QualitySettings.GetQualityLevel();
-            ((Text)qualityOB.GetComponent(typeof(Text))).text = QualitySettings.GetQualityLevel().ToString();
-        }
-        flag = false;
+        qLevels++;
+        QualitySettings.SetQualityLevel(qLevels);
+        qLevels = QualitySettings.GetQualityLevel();
+        ((Text)qualityOB.GetComponent(typeof(Text))).text = QualitySettings.GetQualityLevel().ToString();
     }
 
     public void minusQuality()
     {
-        bool flag = false;
-        if (!flag)
-        {
-            flag = true;
-            qLevels--;
-            QualitySettings.SetQualityLevel(qLevels);
-            qLevels = QualitySettings.GetQualityLevel();
-            ((Text)qualityOB.GetComponent(typeof(Text))).text = QualitySettings.GetQualityLevel().ToString();
-        }
-        flag = false;
+        qLevels--;
+        QualitySettings.SetQualityLevel(qLevels);
+        qLevels = QualitySettings.GetQualityLevel();
+        ((Text)qualityOB.GetComponent(typeof(Text))).text = QualitySettings.GetQualityLevel().ToString();
     }
 
     public void GETRES()
@@ -303,11 +291,10 @@ public class gameSettings : MonoBehaviour
 
     public void Start()
     {
-        bool flag = true;
         hideWindows();
         setCamPosition(camPosINT);
 
-        if(PCMODE == flag)
+        if(PCMODE)
         {
             FPSInputController k = (FPSInputController)Player.GetComponent(typeof(FPSInputController));
             k.enabled = true;
@@ -344,12 +331,11 @@ public class gameSettings : MonoBehaviour
 
     public void Update()
     {
-        bool flag = true;
         if (dead && !showSubmitBool)
         {
             showSubmit();
         }
-        if(highScores.activeSelf == flag)
+        if(highScores.activeSelf)
         {
             sliderVal.text = ((Slider)senseSlider.GetComponent(typeof(Slider))).value.ToString();
         }
@@ -402,7 +388,6 @@ public class gameSettings : MonoBehaviour
 
     public void buttonPress()
     {
-        bool flag = true;
         Highscores h = (Highscores)GetComponent(typeof(Highscores));
         h.DownloadHighscores();
         if (sendingData == false)
@@ -416,7 +401,7 @@ public class gameSettings : MonoBehaviour
             Debug.LogError(analyticsResult);
         }
         //DISABLE IF WE ARE SHOWNG ALREADY
-        if(btnPressed == flag)
+        if(btnPressed)
         {
             showHUD();
             Time.timeScale = slowMoInt == 1 ? 0.5f : 1f;
@@ -457,8 +442,7 @@ public class gameSettings : MonoBehaviour
 
     public void chatButtonPress()
     {
-        bool flag = true;
-        if (globalChatOpen == flag)
+        if (globalChatOpen)
         {
             //CLOSE
             Time.timeScale = 1f;
