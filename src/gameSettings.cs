@@ -296,10 +296,10 @@ public class gameSettings : MonoBehaviour
 
         if(PCMODE)
         {
-            FPSInputController k = (FPSInputController)Player.GetComponent(typeof(FPSInputController));
-            k.enabled = true;
-            PlayerRelativeControl l = (PlayerRelativeControl)Player.GetComponent(typeof(PlayerRelativeControl));
-            l.enabled = false;
+            FPSInputController fpsController = (FPSInputController)Player.GetComponent(typeof(FPSInputController));
+            fpsController.enabled = true;
+            PlayerRelativeControl relativeControl = (PlayerRelativeControl)Player.GetComponent(typeof(PlayerRelativeControl));
+            relativeControl.enabled = false;
             Player.transform.position = pc_spawn.transform.position;
         }
 
@@ -320,9 +320,9 @@ public class gameSettings : MonoBehaviour
     public void showSubmit()
     {
         showSubmitBool = true;
-        GameObject sou = GameObject.FindWithTag("soldier");
-        PlayerRelativeControl s = (PlayerRelativeControl)Player.GetComponent(typeof(PlayerRelativeControl));
-        s.enabled = false;
+        GameObject soldier = GameObject.FindWithTag("soldier");
+        PlayerRelativeControl relativeControl = (PlayerRelativeControl)Player.GetComponent(typeof(PlayerRelativeControl));
+        relativeControl.enabled = false;
         disableMouseLook();
         submitScore.SetActive(true);
         Text scoreT = (Text)GameObject.FindWithTag("score").GetComponent(typeof(Text));
@@ -370,8 +370,8 @@ public class gameSettings : MonoBehaviour
 
     public void Reset()
     {
-        playerlogindetails y = (playerlogindetails)GameObject.FindWithTag("PLAYERDETAILS").GetComponent(typeof(playerlogindetails));
-        StartCoroutine(y.getData());
+        playerlogindetails loginDetails = (playerlogindetails)GameObject.FindWithTag("PLAYERDETAILS").GetComponent(typeof(playerlogindetails));
+        StartCoroutine(loginDetails.getData());
     }
 
     public void hideHUD()
@@ -388,8 +388,8 @@ public class gameSettings : MonoBehaviour
 
     public void buttonPress()
     {
-        Highscores h = (Highscores)GetComponent(typeof(Highscores));
-        h.DownloadHighscores();
+        Highscores highscores = (Highscores)GetComponent(typeof(Highscores));
+        highscores.DownloadHighscores();
         if (sendingData == false)
         {
             sendingData = true;
@@ -424,8 +424,8 @@ public class gameSettings : MonoBehaviour
             setCamPosition(2);
             //MAke sure slider matches sense
             sliderVal.text = pRelativeControl.rotationSpeed.x.ToString();
-            Slider s = (Slider)senseSlider.GetComponent(typeof(Slider));
-            s.value = pRelativeControl.rotationSpeed.x;
+            Slider slider = (Slider)senseSlider.GetComponent(typeof(Slider));
+            slider.value = pRelativeControl.rotationSpeed.x;
             
             hideHUD();
             //DISABLE SLOWMO BUTTON
@@ -467,17 +467,17 @@ public class gameSettings : MonoBehaviour
     {
         Debug.Log("ADDING SCORE");
         pRelativeControl.enabled = true;
-        playerlogindetails p = (playerlogindetails)GameObject.FindWithTag("PLAYERDETAILS").GetComponent(typeof(playerlogindetails));
-        pname = p.user;
+        playerlogindetails loginDetails = (playerlogindetails)GameObject.FindWithTag("PLAYERDETAILS").GetComponent(typeof(playerlogindetails));
+        pname = loginDetails.user;
 
         Debug.Log(pname + ": " + ((LevelS)Player.GetComponent(typeof(LevelS))).score);
-        Highscores h = (Highscores)GetComponent(typeof(Highscores));
-        h.AddNewHighscore(pname, ((LevelS)Player.GetComponent(typeof(LevelS))).score);
+        Highscores highscores = (Highscores)GetComponent(typeof(Highscores));
+        highscores.AddNewHighscore(pname, ((LevelS)Player.GetComponent(typeof(LevelS))).score);
         Debug.Log(pname + ": " + ((LevelS)Player.GetComponent(typeof(LevelS))).score);
         Time.timeScale = 1f;
         GameObject btn = GameObject.FindWithTag("BTN_SUB");
-        Button b = (Button)btn.GetComponent(typeof(Button));
-        b.interactable = false;
+        Button submitButton = (Button)btn.GetComponent(typeof(Button));
+        submitButton.interactable = false;
     }
 
     public void quit()
