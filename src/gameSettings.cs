@@ -231,30 +231,18 @@ public class gameSettings : MonoBehaviour
 
     public void plusQuality()
     {
-        bool flag = false;
-        if (!flag)
-        {
-            flag = true;
-            qLevels++;
-            QualitySettings.SetQualityLevel(qLevels);
-            qLevels = QualitySettings.GetQualityLevel();
-            ((Text)qualityOB.GetComponent(typeof(Text))).text = QualitySettings.GetQualityLevel().ToString();
-        }
-        flag = false;
+        qLevels++;
+        QualitySettings.SetQualityLevel(qLevels);
+        qLevels = QualitySettings.GetQualityLevel();
+        ((Text)qualityOB.GetComponent(typeof(Text))).text = QualitySettings.GetQualityLevel().ToString();
     }
 
     public void minusQuality()
     {
-        bool flag = false;
-        if (!flag)
-        {
-            flag = true;
-            qLevels--;
-            QualitySettings.SetQualityLevel(qLevels);
-            qLevels = QualitySettings.GetQualityLevel();
-            ((Text)qualityOB.GetComponent(typeof(Text))).text = QualitySettings.GetQualityLevel().ToString();
-        }
-        flag = false;
+        qLevels--;
+        QualitySettings.SetQualityLevel(qLevels);
+        qLevels = QualitySettings.GetQualityLevel();
+        ((Text)qualityOB.GetComponent(typeof(Text))).text = QualitySettings.GetQualityLevel().ToString();
     }
 
     public void GETRES()
@@ -303,16 +291,15 @@ public class gameSettings : MonoBehaviour
 
     public void Start()
     {
-        bool flag = true;
         hideWindows();
         setCamPosition(camPosINT);
 
-        if(PCMODE == flag)
+        if(PCMODE)
         {
-            FPSInputController k = (FPSInputController)Player.GetComponent(typeof(FPSInputController));
-            k.enabled = true;
-            PlayerRelativeControl l = (PlayerRelativeControl)Player.GetComponent(typeof(PlayerRelativeControl));
-            l.enabled = false;
+            FPSInputController fpsController = (FPSInputController)Player.GetComponent(typeof(FPSInputController));
+            fpsController.enabled = true;
+            PlayerRelativeControl relativeControl = (PlayerRelativeControl)Player.GetComponent(typeof(PlayerRelativeControl));
+            relativeControl.enabled = false;
             Player.transform.position = pc_spawn.transform.position;
         }
 
@@ -333,9 +320,9 @@ public class gameSettings : MonoBehaviour
     public void showSubmit()
     {
         showSubmitBool = true;
-        GameObject sou = GameObject.FindWithTag("soldier");
-        PlayerRelativeControl s = (PlayerRelativeControl)Player.GetComponent(typeof(PlayerRelativeControl));
-        s.enabled = false;
+        GameObject soldier = GameObject.FindWithTag("soldier");
+        PlayerRelativeControl relativeControl = (PlayerRelativeControl)Player.GetComponent(typeof(PlayerRelativeControl));
+        relativeControl.enabled = false;
         disableMouseLook();
         submitScore.SetActive(true);
         Text scoreT = (Text)GameObject.FindWithTag("score").GetComponent(typeof(Text));
@@ -344,12 +331,11 @@ public class gameSettings : MonoBehaviour
 
     public void Update()
     {
-        bool flag = true;
         if (dead && !showSubmitBool)
         {
             showSubmit();
         }
-        if(highScores.activeSelf == flag)
+        if(highScores.activeSelf)
         {
             sliderVal.text = ((Slider)senseSlider.GetComponent(typeof(Slider))).value.ToString();
         }
@@ -384,8 +370,8 @@ public class gameSettings : MonoBehaviour
 
     public void Reset()
     {
-        playerlogindetails y = (playerlogindetails)GameObject.FindWithTag("PLAYERDETAILS").GetComponent(typeof(playerlogindetails));
-        StartCoroutine(y.getData());
+        playerlogindetails loginDetails = (playerlogindetails)GameObject.FindWithTag("PLAYERDETAILS").GetComponent(typeof(playerlogindetails));
+        StartCoroutine(loginDetails.getData());
     }
 
     public void hideHUD()
@@ -402,9 +388,8 @@ public class gameSettings : MonoBehaviour
 
     public void buttonPress()
     {
-        bool flag = true;
-        Highscores h = (Highscores)GetComponent(typeof(Highscores));
-        h.DownloadHighscores();
+        Highscores highscores = (Highscores)GetComponent(typeof(Highscores));
+        highscores.DownloadHighscores();
         if (sendingData == false)
         {
             sendingData = true;
@@ -416,7 +401,7 @@ public class gameSettings : MonoBehaviour
             Debug.LogError(analyticsResult);
         }
         //DISABLE IF WE ARE SHOWNG ALREADY
-        if(btnPressed == flag)
+        if(btnPressed)
         {
             showHUD();
             Time.timeScale = slowMoInt == 1 ? 0.5f : 1f;
@@ -439,8 +424,8 @@ public class gameSettings : MonoBehaviour
             setCamPosition(2);
             //MAke sure slider matches sense
             sliderVal.text = pRelativeControl.rotationSpeed.x.ToString();
-            Slider s = (Slider)senseSlider.GetComponent(typeof(Slider));
-            s.value = pRelativeControl.rotationSpeed.x;
+            Slider slider = (Slider)senseSlider.GetComponent(typeof(Slider));
+            slider.value = pRelativeControl.rotationSpeed.x;
             
             hideHUD();
             //DISABLE SLOWMO BUTTON
@@ -457,8 +442,7 @@ public class gameSettings : MonoBehaviour
 
     public void chatButtonPress()
     {
-        bool flag = true;
-        if (globalChatOpen == flag)
+        if (globalChatOpen)
         {
             //CLOSE
             Time.timeScale = 1f;
@@ -483,17 +467,17 @@ public class gameSettings : MonoBehaviour
     {
         Debug.Log("ADDING SCORE");
         pRelativeControl.enabled = true;
-        playerlogindetails p = (playerlogindetails)GameObject.FindWithTag("PLAYERDETAILS").GetComponent(typeof(playerlogindetails));
-        pname = p.user;
+        playerlogindetails loginDetails = (playerlogindetails)GameObject.FindWithTag("PLAYERDETAILS").GetComponent(typeof(playerlogindetails));
+        pname = loginDetails.user;
 
         Debug.Log(pname + ": " + ((LevelS)Player.GetComponent(typeof(LevelS))).score);
-        Highscores h = (Highscores)GetComponent(typeof(Highscores));
-        h.AddNewHighscore(pname, ((LevelS)Player.GetComponent(typeof(LevelS))).score);
+        Highscores highscores = (Highscores)GetComponent(typeof(Highscores));
+        highscores.AddNewHighscore(pname, ((LevelS)Player.GetComponent(typeof(LevelS))).score);
         Debug.Log(pname + ": " + ((LevelS)Player.GetComponent(typeof(LevelS))).score);
         Time.timeScale = 1f;
         GameObject btn = GameObject.FindWithTag("BTN_SUB");
-        Button b = (Button)btn.GetComponent(typeof(Button));
-        b.interactable = false;
+        Button submitButton = (Button)btn.GetComponent(typeof(Button));
+        submitButton.interactable = false;
     }
 
     public void quit()
