@@ -3,9 +3,6 @@
 using System;
 using System.Collections;
 
-namespace Boo { internal static class Namespace { } }
-namespace Boo.Lang { internal static class Namespace { } }
-namespace UnityScript { internal static class Namespace { } }
 
 namespace Boo.Lang.Runtime
 {
