@@ -1,7 +1,5 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
-using UnityScript.Lang;
 
 /// <summary>
 /// Tracks an enemy's health and, once it reaches zero, pays out rewards and replaces the enemy with
@@ -107,9 +105,9 @@ public class EnemyHealth : MonoBehaviour
 		}
 		((masterSpawnScript)GameSettingsGO.GetComponent(typeof(masterSpawnScript))).enemyCounter--;
 		// Lifetime kills persist across sessions in PlayerPrefs; a missing key reads as 0.
-		int @int = PlayerPrefs.GetInt("LifetimeKills");
-		PlayerPrefs.SetInt("LifetimeKills", @int + 1);
-		Debug.LogError(RuntimeServices.op_Addition("LIFE TIME KILLS ", PlayerPrefs.GetInt("LifetimeKills").ToString()));
+		int lifetimeKills = PlayerPrefs.GetInt("LifetimeKills");
+		PlayerPrefs.SetInt("LifetimeKills", lifetimeKills + 1);
+		Debug.LogError("LIFE TIME KILLS " + PlayerPrefs.GetInt("LifetimeKills").ToString());
 		((LevelS)player.GetComponent(typeof(LevelS))).score++;
 		// doubleG doubles the rolled gold after the roll, so results are even numbers only.
 		if (((LevelS)player.GetComponent(typeof(LevelS))).doubleG)
