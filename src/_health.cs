@@ -66,7 +66,6 @@ public class _health : MonoBehaviour
 
     // Update is called once per frame
     public virtual void Update(){
-        bool test = true;
         // The dead flag makes the death handling run once; doDamage(-1) adds one point of health,
         // then reruns the death checks.
         if(!dead && this.health <= 0){
@@ -75,7 +74,7 @@ public class _health : MonoBehaviour
         }
 
         if(healthOBJ != null){
-            if(healthOBJ.active == test)
+            if(healthOBJ.active)
                 healthOBJ.transform.LookAt(2*transform.position - cam.transform.position, Vector3.up);
         }
     }

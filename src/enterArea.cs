@@ -13,8 +13,7 @@ public class enterArea : MonoBehaviour
 	
 	public virtual void Update()
 	{
-		bool enteredState = true;
-		if ( triggerEntered == enteredState )
+		if ( triggerEntered )
 		{
 			StartCoroutine(changeLighting());
 		}
