@@ -41,13 +41,13 @@ public class bloodEnemyHealth : MonoBehaviour
 		// Invincible enemies still bleed.
 		for(int coun = 0; coun <= BloodAmount; coun ++)
 		{
-			GameObject blood = (GameObject)Instantiate(BloodChunk[UnityEngine.Random.Range(0, BloodChunk.Length)], PositionOfBlood[UnityEngine.Random.Range(0, PositionOfBlood.Length)].transform.position, gameObject.transform.rotation);
+			Instantiate(BloodChunk[UnityEngine.Random.Range(0, BloodChunk.Length)], PositionOfBlood[UnityEngine.Random.Range(0, PositionOfBlood.Length)].transform.position, gameObject.transform.rotation);
 		}
 		// On death the dead prefab is spawned at the same position and rotation, then this object
 		// is removed.
 		if(HP <= 1.0f)
 		{
-			Rigidbody deadRb = (Rigidbody)Instantiate(DeadPrefab, transform.position, transform.rotation);
+			Instantiate(DeadPrefab, transform.position, transform.rotation);
 			Destroy(gameObject);
 		}
 	}
