@@ -140,10 +140,9 @@ public class combatManager : MonoBehaviour
 				{
 					iManager.targetBG.color = Color.yellow;	
 					// An alpha of 0.25 keeps the tinted panel background see-through.
-					float a = 0.25f;
-					Color c = iManager.targetBG.color;
-					c.a = a;
-					iManager.targetBG.color = c;
+					Color itemColor = iManager.targetBG.color;
+					itemColor.a = 0.25f;
+					iManager.targetBG.color = itemColor;
 					iManager.pickupBTN.SetActive(true);	
 					iManager.lastItem = curTarget;
 					iManager.UITargetName.GetComponent<Text>().text = curTarget.GetComponent<item>().itemName;
@@ -156,10 +155,9 @@ public class combatManager : MonoBehaviour
 				if (setAppearanceComplete == false)
 				{
 					iManager.targetBG.color = Color.red;	
-					float d = 0.25f;
-					Color e = iManager.targetBG.color;
-					e.a = d;
-					iManager.targetBG.color = e;
+					Color enemyColor = iManager.targetBG.color;
+					enemyColor.a = 0.25f;
+					iManager.targetBG.color = enemyColor;
 					iManager.UITargetName.GetComponent<Text>().text = curTarget.GetComponent<newAIRP>().enemyName;
 					iManager.UITargetHealth.GetComponent<Text>().text = curTarget.GetComponent<newAIRP>().enemyHealth.ToString("F2") + "/" + curTarget.GetComponent<newAIRP>().enemyMaxHealth.ToString("F2");
 					setAppearanceComplete = true;		
@@ -170,10 +168,9 @@ public class combatManager : MonoBehaviour
 				if (setAppearanceComplete == false)
 				{
 					iManager.targetBG.color = Color.yellow;	
-					float f = 0.25f;
-					Color g = iManager.targetBG.color;
-					g.a = f;
-					iManager.targetBG.color = g;
+					Color chestColor = iManager.targetBG.color;
+					chestColor.a = 0.25f;
+					iManager.targetBG.color = chestColor;
 					iManager.UITargetName.GetComponent<Text>().text = "CHEST";
 					iManager.UITargetHealth.GetComponent<Text>().text = "Full of treasure";
 					setAppearanceComplete = true;		
@@ -184,10 +181,9 @@ public class combatManager : MonoBehaviour
 				if (setAppearanceComplete == false)
 				{
 					iManager.targetBG.color = Color.yellow;	
-					float h = 0.25f;
-					Color k = iManager.targetBG.color;
-					k.a = h;
-					iManager.targetBG.color = k;
+					Color questColor = iManager.targetBG.color;
+					questColor.a = 0.25f;
+					iManager.targetBG.color = questColor;
 					iManager.UITargetName.GetComponent<Text>().text = curTarget.GetComponent<NPC>().npc_name;
 					iManager.UITargetHealth.GetComponent<Text>().text = "AN NPC";
 					setAppearanceComplete = true;		
@@ -201,10 +197,9 @@ public class combatManager : MonoBehaviour
 				{
 					setAppearanceComplete = false;
 					iManager.targetBG.color = Color.white;	
-					float b = 0;
-					Color c2 = iManager.targetBG.color;
-					c2.a = b;
-					iManager.targetBG.color = c2;
+					Color resetColor = iManager.targetBG.color;
+					resetColor.a = 0;
+					iManager.targetBG.color = resetColor;
 			
 					iManager.UITargetName.GetComponent<Text>().text = string.Empty;
 					iManager.UITargetHealth.GetComponent<Text>().text = string.Empty;
