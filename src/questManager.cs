@@ -168,8 +168,7 @@ public class questManager : MonoBehaviour
 	public virtual void questLoot(int id)
 	{
 		// Only quests 1006 and 1007 grant items; any other id adds nothing.
-		int switchVar = id;
-		switch(switchVar)
+		switch(id)
 		{
 			case 1006: //quest Find Your Head!
 			{
