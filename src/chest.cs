@@ -29,30 +29,24 @@ public class chest : MonoBehaviour
 	
 	public virtual void updateLootString()
 	{
-		bool updating = false;
-		if ( !updating )
+		UnityEngine.Debug.LogError(("STARTING UPDATE LOOT STRING " + chestLootString));
+		// Joins entries with "|" only between them, e.g. {"a","b"} gives "a|b".
+		for ( int i = 0; i < chestLootArray.Length; i++ )
 		{
-			updating = true;
-			UnityEngine.Debug.LogError(("STARTING UPDATE LOOT STRING " + chestLootString));
-			// Joins entries with "|" only between them, e.g. {"a","b"} gives "a|b".
-			for ( int i = 0; i < chestLootArray.Length; i++ )
+			if ( i == 0 )
 			{
-				if ( i == 0 )
-				{
-					newLootString += chestLootArray[i];
-				}
-				else
-				{
-					newLootString += ("|" + chestLootArray[i]);
-				}
+				newLootString += chestLootArray[i];
 			}
-			chestLootString = newLootString;
-			chestLootArray = chestLootString.Split("|"[0]);
-			// Must be emptied, or the next rebuild appends to this result.
-			newLootString = "";
-			UnityEngine.Debug.LogError(("FINISHED UPDATE LOOT STRING " + chestLootString));
+			else
+			{
+				newLootString += ("|" + chestLootArray[i]);
+			}
 		}
-		updating = false;
+		chestLootString = newLootString;
+		chestLootArray = chestLootString.Split("|"[0]);
+		// Must be emptied, or the next rebuild appends to this result.
+		newLootString = "";
+		UnityEngine.Debug.LogError(("FINISHED UPDATE LOOT STRING " + chestLootString));
 	}
 	
 	public virtual void Main()
