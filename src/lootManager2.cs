@@ -190,25 +190,17 @@ public class lootManager2 : MonoBehaviour {
 			Debug.LogError ("SPLITTING LOOT IDS: "+lootSplit[i]);
 
 			slotImage = lootSlots [i].gameObject.GetComponent<Image> ();
-			Boolean found = false;
-			if (!found) {
-				if (lootSplit [i] != "0" && lootSplit[i] != null && lootSplit[i] != string.Empty && lootSplit[i] != "|") {
-					found = true;
-
-					lootSlots [i].gameObject.SetActive (true);
-					lootSlots [i].gameObject.GetComponent<lootSlot>().id = int.Parse(lootSplit[i]);
-					iManager.findItem (lootSlots [i].gameObject.GetComponent<lootSlot> ().id.ToString ());
-					slotImage.sprite = iManager.icon;
-					lootCount++;
-					found = false;
-				}
-				else {
-					found = true;
-					lootSlots[i].gameObject.GetComponent<lootSlot>().id = 0;
-					slotImage.sprite = defaultSpr;
-					lootSlots [i].gameObject.SetActive(false);
-					found = false;
-				}
+			if (lootSplit [i] != "0" && lootSplit[i] != null && lootSplit[i] != string.Empty && lootSplit[i] != "|") {
+				lootSlots [i].gameObject.SetActive (true);
+				lootSlots [i].gameObject.GetComponent<lootSlot>().id = int.Parse(lootSplit[i]);
+				iManager.findItem (lootSlots [i].gameObject.GetComponent<lootSlot> ().id.ToString ());
+				slotImage.sprite = iManager.icon;
+				lootCount++;
+			}
+			else {
+				lootSlots[i].gameObject.GetComponent<lootSlot>().id = 0;
+				slotImage.sprite = defaultSpr;
+				lootSlots [i].gameObject.SetActive(false);
 			}
 		
 		}
