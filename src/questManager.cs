@@ -235,7 +235,6 @@ public class questManager : MonoBehaviour
 		}
 				//update text
 		iManager.updateText("QUEST ADDED");
-		newQFound = false;
 	}
 
 	//open close our quest windows
@@ -286,7 +285,6 @@ public class questManager : MonoBehaviour
 		}
 		}
 		
-		 i = 0;
 		// if we completed the quest add the next quest to our list: NPC HARD CODE SECTION
 		if(id == 1005) //complete find your head quest
 		{
