@@ -71,7 +71,7 @@ public class npcManager : MonoBehaviour {
 		npcOBJ.GetComponent<NPC> ().questCount = 0;
 		for (int i = 0; i < npcOBJ.GetComponent<NPC> ().questID.Length; i++) {					
 			if (npcOBJ.GetComponent<NPC>().questID [i] != 0) {
-				GameObject newButton = Instantiate (buttonOBJ) as GameObject;
+				GameObject newButton = Instantiate (buttonOBJ);
 				newButton.SetActive (true);
 				newButton.transform.parent = questContent;
 				npc_button nButton = newButton.GetComponent<npc_button> ();
