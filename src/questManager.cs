@@ -168,8 +168,7 @@ public class questManager : MonoBehaviour
 	public virtual void questLoot(int id)
 	{
 		// Only quests 1006 and 1007 grant items; any other id adds nothing.
-		int switchVar = id;
-		switch(switchVar)
+		switch(id)
 		{
 			case 1006: //quest Find Your Head!
 			{
@@ -236,7 +235,6 @@ public class questManager : MonoBehaviour
 		}
 				//update text
 		iManager.updateText("QUEST ADDED");
-		newQFound = false;
 	}
 
 	//open close our quest windows
@@ -287,7 +285,6 @@ public class questManager : MonoBehaviour
 		}
 		}
 		
-		 i = 0;
 		// if we completed the quest add the next quest to our list: NPC HARD CODE SECTION
 		if(id == 1005) //complete find your head quest
 		{
