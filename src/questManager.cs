@@ -306,7 +306,7 @@ nManager.npcOBJ = nManager.questGivers[0]; // set NPC to the village leader
 			questLoot(1006);
 		if(id == 1001) //complete find your head quest
 		{
-		// The village leader gets 1007, so its icon shows whatever npcOBJ holds.
+		// The village leader gets 1007 and shows its quest icon.
 		nManager.questGivers[0].GetComponent<NPC>().questIcon.SetActive(true);
 		
 		nManager.npcOBJ = nManager.questGivers[0];
