@@ -49,11 +49,11 @@ public class bossSpawnScript : MonoBehaviour
         {
             yield return new WaitForSeconds(UnityEngine.Random.Range(yieldTimeMin, yieldTimeMax));
             var theEnemy = enemyPrefabs[UnityEngine.Random.Range(0, enemyPrefabs.Length)];
-            var spawnIndex = spawnPoints[UnityEngine.Random.Range(0, spawnPoints.Length)];
+            var spawnPoint = spawnPoints[UnityEngine.Random.Range(0, spawnPoints.Length)];
             Debug.Log("BOSS Zombie Spawned");
             Instantiate(theEnemy,
-                spawnIndex.position + new Vector3(UnityEngine.Random.Range(spawnXOffsetMin, spawnXOffsetMax), 0,
-                    UnityEngine.Random.Range(spawnZOffsetMin, spawnZOffsetMax)), spawnIndex.rotation);
+                spawnPoint.position + new Vector3(UnityEngine.Random.Range(spawnXOffsetMin, spawnXOffsetMax), 0,
+                    UnityEngine.Random.Range(spawnZOffsetMin, spawnZOffsetMax)), spawnPoint.rotation);
             enemyCounter++;
             ((masterSpawnScript)GetComponent(typeof(masterSpawnScript))).enemyCounter++;
         }

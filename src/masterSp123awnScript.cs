@@ -49,7 +49,7 @@ public class masterSp123awnScript : MonoBehaviour
             // A boss prefab is picked on every pass even when it is not used, so bossPrefabs must
             // not be empty.
             var bossEnemy = bossPrefabs[UnityEngine.Random.Range(0, bossPrefabs.Length)];
-            var spawnIndex = spawnPoints[UnityEngine.Random.Range(0, spawnPoints.Length)];
+            var spawnPoint = spawnPoints[UnityEngine.Random.Range(0, spawnPoints.Length)];
             if(spawnNum <= defaultSpawnNumber && enemyCounter >= maxSpawns)
                 spawnMore = false;
             else
@@ -69,8 +69,8 @@ public class masterSp123awnScript : MonoBehaviour
                 if (waveNumber == bossWave)
                 {
                     Instantiate(bossEnemy,
-                        spawnIndex.position + new Vector3(UnityEngine.Random.Range(spawnXOffsetMin, spawnXOffsetMax), 0,
-                            UnityEngine.Random.Range(spawnZOffsetMin, spawnZOffsetMax)), spawnIndex.rotation);
+                        spawnPoint.position + new Vector3(UnityEngine.Random.Range(spawnXOffsetMin, spawnXOffsetMax), 0,
+                            UnityEngine.Random.Range(spawnZOffsetMin, spawnZOffsetMax)), spawnPoint.rotation);
                     Debug.Log("Boss Spawned");
                     enemyCounter++;
                     bossWave = bossWave + delayBossWave;
@@ -79,8 +79,8 @@ public class masterSp123awnScript : MonoBehaviour
                 if (waveNumber != bossWave)
                 {
                     Instantiate(theEnemy,
-                        spawnIndex.position + new Vector3(UnityEngine.Random.Range(spawnXOffsetMin, spawnXOffsetMax), 0,
-                            UnityEngine.Random.Range(spawnZOffsetMin, spawnZOffsetMax)), spawnIndex.rotation);
+                        spawnPoint.position + new Vector3(UnityEngine.Random.Range(spawnXOffsetMin, spawnXOffsetMax), 0,
+                            UnityEngine.Random.Range(spawnZOffsetMin, spawnZOffsetMax)), spawnPoint.rotation);
                     Debug.Log("Zombie Spawned");
                 }
 
