@@ -185,13 +185,8 @@ public class LoginTests
 	public void ANameWithAPlusLoadsItsOwnProfile()
 	{
 		Scene.New();
-		HSController hs = Scene.Login();
-		Engine.Frame(0.02f);
-		Scene.Field(hs.usernameOBJ).text = "jo+kim";
-		Scene.Field(hs.passwordOBJ).text = "pw3";
-		Scene.Field(hs.emailOBJ).text = "jo@mail.example";
-		hs.REGUSER();
-		Assert.True(Engine.RunUntil(() => Scene.game != null && Scene.game.gs.pDetails != null, 10), Scene.loadingInfo.text);
+		Scene.Account(WWW.EscapeURL("jo+kim"), "pw3");
+		HSController hs = Scene.Play("jo+kim", "pw3");
 		Assert.Equal("jo+kim", hs.d.user);
 		Assert.Empty(Engine.errors);
 	}
